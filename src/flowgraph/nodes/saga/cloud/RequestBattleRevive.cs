@@ -1,0 +1,75 @@
+using UnityEngine;
+using flowgraph;
+using Saga.Database;
+using Saga.Database.Entities;
+using Saga;
+using Saga.Events;
+
+namespace flowgraph.nodes.saga.cloud
+{
+	/// <summary>
+	/// Graph node that revives every player hero in the battle, then continues after one second.
+	/// </summary>
+	[FlowgraphInput("Sync", AnchorType.Default)]
+	[FlowgraphOutput("OnFinished", AnchorType.Event)]
+	[FlowgraphOutput("OnFailed", AnchorType.Event)]
+	[System.Serializable]
+	public class RequestBattleRevive : Node
+	{
+		/// <summary>
+		/// Seconds to wait before OnFinished; it is not reset when the node runs again.
+		/// </summary>
+		float ddt = 1f;
+
+		public RequestBattleRevive() {}
+
+		public void Sync()
+		{
+			start();
+		}
+
+		public override void start()
+		{
+			// revive all units
+			BattleSlots heroSlots = BattleController.Instance.AllSlots.WithRelation( Saga.Common.Relation.Player );
+			foreach ( BattleSlotBase slot in heroSlots )
+			{
+				slot.Entity.IsAlive = true;
+				// Stats, the health stat, and effects are cleared before Initialize so the slot is
+				// rebuilt with full values.
+				slot.statsRel = BattleStats.zero;
+				slot.Entity.Stats.removeStat( Saga.Common.SkillStats.Health );
+				slot.effects.Clear();
+				slot.Alive = true;
+				slot.setActualCooldown(0);
+                slot.resetLocalEffects();
+				slot.Initialize( slot.Entity, BalanceAsset.Instance );
+				slot.setAlive();
+				BattleController.Instance.SpawnTrail( slot, "item-resurrect" );
+			}
+			// apply global effects after
+			foreach (BattleSlotBase slot in heroSlots)
+			{
+				slot.inintializePerksAndEquippment( heroSlots );
+				slot.applyGlobalEffects( heroSlots, BattleController.Instance.battle.PersistentPlayerActions );
+			}
+			base.start();
+		}
+
+		public override void update( float dt )
+		{
+			base.update( dt );
+			if (isRunning)
+			{
+				ddt -= dt;
+				// For example, at 60 frames per second about 60 updates pass before OnFinished
+				// fires.
+				if ( ddt <= 0 )
+				{
+					end();
+					SyncVia("OnFinished");
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace flowgraph.nodes.unity {
+    [FlowgraphNode("Spawn"), FlowgraphInput("Sync", AnchorType.Default), FlowgraphInput("Prefab", AnchorType.String), FlowgraphOutput("OnSpawned", AnchorType.Event), FlowgraphOutput("Object", AnchorType.Other)]
+	public class SpawnObject : Node {
+
+		public SpawnObject() {
+		}
+
+	}
+}
