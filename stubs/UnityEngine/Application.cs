@@ -1,0 +1,17 @@
+// Stand-in for the game engine's Application: persistentDataPath is the folder named by the
+// environment variable GAME_DATA_DIR, else a folder under the system temp dir.
+using System;
+using System.IO;
+
+namespace UnityEngine {
+	public static class Application {
+		public static string persistentDataPath {
+			get {
+				string path = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+				if (string.IsNullOrEmpty(path)) path = Path.Combine(Path.GetTempPath(), "game-data");
+				Directory.CreateDirectory(path);
+				return path;
+			}
+		}
+	}
+}

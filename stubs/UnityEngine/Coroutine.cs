@@ -1,0 +1,12 @@
+// Stand-in for the game engine's coroutine handle, returned by MonoBehaviour.StartCoroutine.
+using System.Collections;
+
+namespace UnityEngine {
+	public sealed class Coroutine {
+		internal MonoBehaviour owner;
+		internal IEnumerator routine;
+		internal int frame;
+		internal float wakeTime;
+		internal bool endOfFrame;
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for the game engine's log: writes each message as a line to standard output.
+namespace UnityEngine {
+	public static class Debug {
+		public static void Log(object message) {
+			System.Console.WriteLine(message);
+		}
+
+		public static void LogWarning(object message) {
+			System.Console.WriteLine("Warning: " + message);
+		}
+
+		public static void LogError(object message) {
+			System.Console.WriteLine("Error: " + message);
+		}
+	}
+}

@@ -1,0 +1,105 @@
+// The stand-in's own class, not an engine API: it plays the engine's main loop for a host
+// program or a test. Step(deltaTime) advances Time, runs Start once then Update on each active
+// behaviour, resumes coroutines, fires Invoke timers and carries out pending Destroys. The host
+// also feeds keys and application pause/quit through it, and a test can Reset it.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine {
+	public static class EngineLoop {
+		static readonly List<Coroutine> routines = new List<Coroutine>();
+		static readonly List<KeyValuePair<float, System.Action>> timers = new List<KeyValuePair<float, System.Action>>();
+
+		public static void Step(float deltaTime) {
+			Time.deltaTime = deltaTime;
+			Time.time += deltaTime;
+			Time.frameCount++;
+			MonoBehaviour[] behaviours = Behaviours();
+			foreach (MonoBehaviour b in behaviours) {
+				if (b && b.isActiveAndEnabled && !b.started) {
+					b.started = true;
+					b.Call("Start");
+				}
+			}
+			foreach (MonoBehaviour b in behaviours) {
+				if (b && b.isActiveAndEnabled) b.Call("Update");
+			}
+			Resume(false);
+			foreach (KeyValuePair<float, System.Action> timer in timers.ToArray()) {
+				if (timer.Key <= Time.time && timers.Remove(timer)) timer.Value();
+			}
+			Resume(true);
+			Input.EndFrame();
+		}
+
+		/// <summary>Destroys every object and clears time, timers, coroutines and input.</summary>
+		public static void Reset() {
+			foreach (GameObject g in GameObject.all.ToArray()) g.DestroyNow();
+			routines.Clear();
+			timers.Clear();
+			Input.EndFrame();
+			Time.time = 0f;
+			Time.frameCount = 0;
+		}
+
+		public static void PressKey(KeyCode key) {
+			Input.Press(key, true);
+		}
+
+		public static void ReleaseKey(KeyCode key) {
+			Input.Press(key, false);
+		}
+
+		/// <summary>Sends OnApplicationPause(paused) to every active behaviour.</summary>
+		public static void Pause(bool paused) {
+			foreach (MonoBehaviour b in Behaviours()) b.Call("OnApplicationPause", paused);
+		}
+
+		/// <summary>Sends OnApplicationQuit to every active behaviour.</summary>
+		public static void Quit() {
+			foreach (MonoBehaviour b in Behaviours()) b.Call("OnApplicationQuit");
+		}
+
+		static MonoBehaviour[] Behaviours() {
+			return GameObject.all.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+		}
+
+		internal static void ScheduleDestroy(Object obj, float delay) {
+			timers.Add(new KeyValuePair<float, System.Action>(Time.time + delay, obj.DestroyNow));
+		}
+
+		internal static void Invoke(MonoBehaviour owner, string method, float delay) {
+			timers.Add(new KeyValuePair<float, System.Action>(Time.time + delay, () => { if (owner) owner.Call(method); }));
+		}
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
+			routines.Add(c);
+			Advance(c);
+			return c;
+		}
+
+		static void Resume(bool endOfFrame) {
+			foreach (Coroutine c in routines.ToArray()) {
+				if (!c.owner || !c.owner.gameObject.activeInHierarchy) {
+					routines.Remove(c);
+				} else if (c.endOfFrame == endOfFrame && c.frame < Time.frameCount && c.wakeTime <= Time.time) {
+					Advance(c);
+				}
+			}
+		}
+
+		static void Advance(Coroutine c) {
+			if (!c.routine.MoveNext()) {
+				routines.Remove(c);
+				return;
+			}
+			WaitForSeconds wait = c.routine.Current as WaitForSeconds;
+			c.frame = Time.frameCount;
+			c.wakeTime = wait != null ? Time.time + wait.seconds : 0f;
+			c.endOfFrame = c.routine.Current is WaitForEndOfFrame;
+			if (c.endOfFrame) c.frame--;
+		}
+	}
+}

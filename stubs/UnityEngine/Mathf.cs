@@ -1,0 +1,18 @@
+// Stand-in for the game engine's float maths; rounding is to even, as the engine's.
+using System;
+
+namespace UnityEngine {
+	public static class Mathf {
+		public static float Clamp01(float value) {
+			return value < 0f ? 0f : value > 1f ? 1f : value;
+		}
+
+		public static float Round(float f) {
+			return (float)Math.Round(f);
+		}
+
+		public static int RoundToInt(float f) {
+			return (int)Math.Round(f);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+// Stand-in for the game engine's sprite renderer: nothing is drawn; it keeps its colour.
+namespace UnityEngine {
+	public class SpriteRenderer : Component {
+		public Color color = new Color(1f, 1f, 1f, 1f);
+	}
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using flowgraph;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in keeps its objects and time in static state, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests {
+	/// <summary>
+	/// A node for tests: records each firing of its Sync input with the value of its Value input.
+	/// </summary>
+	[FlowgraphInput("Sync", AnchorType.Default), FlowgraphInput("Value", AnchorType.Other)]
+	public class Probe : Node {
+		public readonly List<object> seen = new List<object>();
+
+		public void Sync() {
+			seen.Add(getInputValue("Value"));
+		}
+	}
+
+	/// <summary>
+	/// Base of tests that use the engine: each starts from an empty scene at time zero.
+	/// </summary>
+	public abstract class EngineTest {
+		protected EngineTest() {
+			EngineLoop.Reset();
+		}
+	}
+
+	public static class TestGraph {
+		/// <summary>
+		/// A new GameObject with a Flowgraph behaviour.
+		/// </summary>
+		public static Flowgraph New(string name = "Graph") {
+			return new GameObject(name).AddComponent<Flowgraph>();
+		}
+
+		/// <summary>
+		/// Links an output to a new probe's Sync, and optionally a value output to its Value.
+		/// </summary>
+		public static Probe Watch(this Flowgraph graph, Node node, string output, Node valueNode = null, string valueOutput = null) {
+			Probe probe = graph.AddNode(new Probe());
+			graph.Link(node, output, probe, "Sync");
+			if (valueNode != null) graph.Link(valueNode, valueOutput, probe, "Value");
+			return probe;
+		}
+
+		/// <summary>
+		/// What the action wrote to standard output (the engine's log), line by line.
+		/// </summary>
+		public static string[] Output(Action action) {
+			TextWriter original = Console.Out;
+			StringWriter writer = new StringWriter();
+			Console.SetOut(writer);
+			try {
+				action();
+			} finally {
+				Console.SetOut(original);
+			}
+			return writer.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
+		}
+	}
+}
