@@ -1,4 +1,4 @@
-// Namespaces that node files import and take nothing from yet.
+// Namespaces that files import and take nothing from yet.
 namespace flowgraph.variables {
 }
 
@@ -6,4 +6,10 @@ namespace flowgraph.operators {
 }
 
 namespace InitializationPhasing {
+}
+
+namespace Saga.Security {
+}
+
+namespace Star.Rework {
 }

@@ -5,6 +5,10 @@ namespace UnityEngine {
 			System.Console.WriteLine(message);
 		}
 
+		public static void LogFormat(string format, params object[] args) {
+			Log(string.Format(format, args));
+		}
+
 		public static void LogWarning(object message) {
 			System.Console.WriteLine("Warning: " + message);
 		}

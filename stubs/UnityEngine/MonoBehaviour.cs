@@ -6,6 +6,10 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool started;
 
+		public static void print(object message) {
+			Debug.Log(message);
+		}
+
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			return EngineLoop.StartCoroutine(this, routine);
 		}

@@ -10,17 +10,6 @@ using Xunit;
 namespace Game.Tests {
 	public class FlowgraphRuntimeTests : EngineTest {
 		[Fact]
-		public void FiringAnUndeclaredOutputDoesNothing() {
-			Flowgraph graph = TestGraph.New();
-			SaveToCache cache = graph.AddNode(new SaveToCache());
-			Probe next = graph.Watch(cache, "Sync");
-
-			cache.Sync();
-
-			Assert.Empty(next.seen);
-		}
-
-		[Fact]
 		public void InputsAreReadWhenTheNodeFiresFromTheLastLinkedOutput() {
 			Flowgraph graph = TestGraph.New();
 			Number first = graph.AddNode(new Number { value = 1 });

@@ -272,9 +272,7 @@ namespace Game.Tests {
 
 		[Fact]
 		public void J9_SaveFileThenReadFileGivesTheTextBack() {
-			string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-			Environment.SetEnvironmentVariable("GAME_DATA_DIR", folder);
-			try {
+			TestGraph.InNewDataFolder(folder => {
 				Flowgraph graph = TestGraph.New();
 				StringMy text = graph.AddNode(new StringMy { value = "saved line" });
 				SaveFile save = graph.AddNode(new SaveFile { fileName = "note.txt" });
@@ -290,10 +288,7 @@ namespace Game.Tests {
 				Assert.Equal(new object[] { "saved line" }, done.seen);
 				Assert.Null(missing.getValue("Text"));
 				Assert.Equal("saved line", File.ReadAllText(Path.Combine(folder, "note.txt")));
-			} finally {
-				Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-				Directory.Delete(folder, true);
-			}
+			});
 		}
 	}
 }

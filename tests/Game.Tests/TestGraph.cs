@@ -49,6 +49,20 @@ namespace Game.Tests {
 		}
 
 		/// <summary>
+		/// Runs the action with a new, empty persistent data folder, given to it.
+		/// </summary>
+		public static void InNewDataFolder(Action<string> action) {
+			string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("GAME_DATA_DIR", folder);
+			try {
+				action(folder);
+			} finally {
+				Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+				Directory.Delete(folder, true);
+			}
+		}
+
+		/// <summary>
 		/// What the action wrote to standard output (the engine's log), line by line.
 		/// </summary>
 		public static string[] Output(Action action) {

@@ -7,8 +7,7 @@ using flowgraph.variables;
 
 namespace flowgraph.nodes.IO {
     /// <summary>
-    /// Node that reads "Data" and fires "OnSuccess", a name not among its declared outputs; nothing
-    /// is cached.
+    /// Node that stores "Data" in the cache table named tableName, then fires Sync.
     /// </summary>
     [Serializable, FlowgraphInput("Data", AnchorType.Other), FlowgraphOutput("Sync", AnchorType.Default), FlowgraphInput("Sync", AnchorType.Default)]
     public class SaveToCache : Node {
@@ -16,7 +15,8 @@ namespace flowgraph.nodes.IO {
 		public string tableName = string.Empty;
 		public void Sync() {
 			object resultToSave = this.getInputValue("Data", null);
-			this.SyncVia("OnSuccess");
+			Cache.sharedInstance.setTableWithName(tableName, resultToSave);
+			this.SyncVia("Sync");
 		}
 	}
 }

@@ -1,0 +1,7 @@
+namespace Saga.Database.Entities {
+	/// <summary>
+	/// The item table.
+	/// </summary>
+	public class ItemList {
+	}
+}

@@ -1,0 +1,7 @@
+namespace Saga.Database.Entities {
+	/// <summary>
+	/// The NPC table.
+	/// </summary>
+	public class NpcList {
+	}
+}
