@@ -13,3 +13,9 @@ namespace Saga.Security {
 
 namespace Star.Rework {
 }
+
+namespace Saga.Common {
+}
+
+namespace Saga.Battle {
+}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The local player's profile: ids and credentials, kept in PlayerPrefs.
+/// The local player's profile: ids, credentials and settings, kept in PlayerPrefs.
 /// </summary>
 public class PlayerInfo {
 	public static readonly PlayerInfo sharedInstance = new PlayerInfo();
@@ -11,6 +11,15 @@ public class PlayerInfo {
 	public string userName = string.Empty;
 	public string userPass = string.Empty;
 	public string facebookId = string.Empty;
+	public Settings settings = new Settings();
+
+	/// <summary>
+	/// The player's sound choices.
+	/// </summary>
+	public class Settings {
+		public bool musicOn = true;
+		public bool sfxOn = true;
+	}
 
 	PlayerInfo() {
 		Load();
@@ -36,6 +45,8 @@ public class PlayerInfo {
 		userName = PlayerPrefs.GetString("userName");
 		userPass = PlayerPrefs.GetString("userPass");
 		facebookId = PlayerPrefs.GetString("facebookId");
+		settings.musicOn = PlayerPrefs.GetInt("musicOn", 1) != 0;
+		settings.sfxOn = PlayerPrefs.GetInt("sfxOn", 1) != 0;
 	}
 
 	public void Save() {
@@ -44,5 +55,7 @@ public class PlayerInfo {
 		PlayerPrefs.SetString("userName", userName);
 		PlayerPrefs.SetString("userPass", userPass);
 		PlayerPrefs.SetString("facebookId", facebookId);
+		PlayerPrefs.SetInt("musicOn", settings.musicOn ? 1 : 0);
+		PlayerPrefs.SetInt("sfxOn", settings.sfxOn ? 1 : 0);
 	}
 }

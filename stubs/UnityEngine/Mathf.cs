@@ -7,6 +7,10 @@ namespace UnityEngine {
 			return value < 0f ? 0f : value > 1f ? 1f : value;
 		}
 
+		public static float Min(float a, float b) {
+			return a < b ? a : b;
+		}
+
 		public static float Round(float f) {
 			return (float)Math.Round(f);
 		}

@@ -21,7 +21,7 @@ namespace flowgraph.nodes.saga.music
 		public void Sync()
 		{
 			BackgroundMusic.EnableMusic(music);
-			BackgroundMusic.EnableSfx(music);
+			BackgroundMusic.EnableSfx(sfx);
 			SyncVia("Sync");
 		}
 	}

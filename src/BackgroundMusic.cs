@@ -1,0 +1,15 @@
+/// <summary>
+/// The game's music and sound effect switches.
+/// </summary>
+public static class BackgroundMusic {
+	public static bool musicEnabled = true;
+	public static bool sfxEnabled = true;
+
+	public static void EnableMusic(bool enable) {
+		musicEnabled = enable;
+	}
+
+	public static void EnableSfx(bool enable) {
+		sfxEnabled = enable;
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The button a dialog was closed with.
+/// </summary>
+public enum DialogResult {
+	Ok,
+	Cancel
+}
