@@ -62,9 +62,8 @@ namespace flowgraph.nodes.warp {
 			setValue("RoomID",   eventObj.getId());
             setValue("UserName", eventObj.getRoomOwner());
 			
-            // The declared output is spelled "OnRoomCreaded", so this event name does not match
-            // it.
-            SyncVia("OnRoomCreated");
+            // Fires the declared output, spelled "OnRoomCreaded".
+            SyncVia("OnRoomCreaded");
 
         }
 
