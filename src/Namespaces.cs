@@ -13,3 +13,9 @@ namespace Saga.Security {
 
 namespace Star.Rework {
 }
+
+namespace AppWarpNet {
+}
+
+namespace Saga.App42 {
+}

@@ -1,16 +1,24 @@
+using System;
 using UnityEngine;
 
 /// <summary>
-/// The local player's profile: ids and credentials, kept in PlayerPrefs.
+/// The local player's profile: ids and credentials and the data versions held (clientInfo), kept
+/// in PlayerPrefs; and the clock offset to the server.
 /// </summary>
 public class PlayerInfo {
 	public static readonly PlayerInfo sharedInstance = new PlayerInfo();
+
+	/// <summary>
+	/// The client's clock less the server's.
+	/// </summary>
+	public static TimeSpan timeDifference;
 
 	public string playerId = string.Empty;
 	public string userId = string.Empty;
 	public string userName = string.Empty;
 	public string userPass = string.Empty;
 	public string facebookId = string.Empty;
+	public readonly ClientInfo clientInfo = new ClientInfo();
 
 	PlayerInfo() {
 		Load();
@@ -36,6 +44,7 @@ public class PlayerInfo {
 		userName = PlayerPrefs.GetString("userName");
 		userPass = PlayerPrefs.GetString("userPass");
 		facebookId = PlayerPrefs.GetString("facebookId");
+		clientInfo.Load();
 	}
 
 	public void Save() {
@@ -44,5 +53,21 @@ public class PlayerInfo {
 		PlayerPrefs.SetString("userName", userName);
 		PlayerPrefs.SetString("userPass", userPass);
 		PlayerPrefs.SetString("facebookId", facebookId);
+		clientInfo.Save();
+	}
+
+	/// <summary>
+	/// Forgets the player's ids and credentials (the data versions stay).
+	/// </summary>
+	public void Clear() {
+		playerId = userId = userName = userPass = facebookId = string.Empty;
+	}
+
+	/// <summary>
+	/// Clears the player and saves that, so the stored credentials are gone too.
+	/// </summary>
+	public void Reset() {
+		Clear();
+		Save();
 	}
 }

@@ -1,10 +1,21 @@
 // Stand-in for the game engine's Application: persistentDataPath is the folder named by the
-// environment variable GAME_DATA_DIR, else a folder under the system temp dir.
+// environment variable GAME_DATA_DIR, else a folder under the system temp dir. Scenes are engine
+// assets and are not loaded: LoadLevel and LoadLevelAsync keep the name of the scene asked for.
 using System;
 using System.IO;
 
 namespace UnityEngine {
 	public static class Application {
+		public static string loadedLevelName;
+
+		public static void LoadLevel(string name) {
+			loadedLevelName = name;
+		}
+
+		public static void LoadLevelAsync(string name) {
+			loadedLevelName = name;
+		}
+
 		public static string persistentDataPath {
 			get {
 				string path = Environment.GetEnvironmentVariable("GAME_DATA_DIR");

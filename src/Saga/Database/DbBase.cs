@@ -16,7 +16,7 @@ namespace Saga.Database {
 		/// Fills the marked properties from a JSON object; keys that are absent leave their
 		/// property as it is. False when the text is not a JSON object or a value does not convert.
 		/// </summary>
-		public bool Parse(string json) {
+		public virtual bool Parse(string json) {
 			try {
 				JsonObject obj = JsonNode.Parse(json) as JsonObject;
 				if (obj == null) return false;

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The game's text table: the text of each string id.
+/// </summary>
+public class LanguageAsset {
+	public static readonly LanguageAsset Instance = new LanguageAsset();
+	readonly Dictionary<string, string> texts = new Dictionary<string, string>();
+
+	/// <summary>
+	/// The id of the string with this text, or null.
+	/// </summary>
+	public string findId(string text) {
+		foreach (KeyValuePair<string, string> entry in texts) {
+			if (entry.Value == text) return entry.Key;
+		}
+		return null;
+	}
+}

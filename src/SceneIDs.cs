@@ -1,0 +1,6 @@
+/// <summary>
+/// The names of the game's scenes.
+/// </summary>
+public static class SceneIDs {
+	public const string Login = "Login";
+}

@@ -1,0 +1,23 @@
+using System.Text.Json.Nodes;
+using Saga.Database;
+
+namespace flowgraph.nodes.saga.data {
+	/// <summary>
+	/// The server's "server" document: the current version of each data table.
+	/// </summary>
+	public class ServerInfo : DbBase {
+		/// <summary>
+		/// The "tables" object (table name to version) as JSON text.
+		/// </summary>
+		[Db("tables")]
+		public string tables { get; set; }
+
+		/// <summary>
+		/// The table's version; 0 for a table the server does not list.
+		/// </summary>
+		public int getTableVersion(string table) {
+			JsonNode version = tables == null ? null : JsonNode.Parse(tables)[table];
+			return version == null ? 0 : version.GetValue<int>();
+		}
+	}
+}

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using com.shephertz.app42.paas.sdk.csharp.storage;
+using flowgraph;
+using flowgraph.nodes.data;
+using flowgraph.nodes.saga.cloud;
+using flowgraph.nodes.saga.data;
+using flowgraph.nodes.saga.requests;
+using Saga;
+using Saga.Database.Entities;
+using UnityEngine;
+using Xunit;
+using LoginNode = flowgraph.nodes.saga.cloud.RequestLogin;
+
+namespace Game.Tests {
+	public class CloudRequestTests : EngineTest {
+		public CloudRequestTests() {
+			DocumentStore.Reseed();
+			Cloud.initialize("game_db", "test-key", "test-secret");
+		}
+
+		static Storage Find(string collection, string docId) {
+			Storage found = null;
+			Cloud.storageService.FindDocumentById("game_db", collection, docId, new DbUtils.App42CallbackToDelegate(r => found = r as Storage));
+			return found;
+		}
+
+		[Fact]
+		public void J15_LoginSavesTheIdsAndAWrongPasswordSendsBackToLogin() {
+			TestGraph.InNewDataFolder(folder => {
+				Flowgraph graph = TestGraph.New();
+				StringMy name = graph.AddNode(new StringMy { value = "ann" });
+				StringMy pass = graph.AddNode(new StringMy { value = "ann-pass" });
+				LoginNode login = graph.AddNode(new LoginNode());
+				graph.Link(name, "Value", login, "userName");
+				graph.Link(pass, "Value", login, "userPass");
+				Probe success = graph.Watch(login, "OnLoginSuccess", login, "playerId");
+				Probe failed = graph.Watch(login, "OnLoginFailed", login, "error");
+
+				login.Sync();
+				EngineLoop.Step(0.1f);
+				Assert.Equal(new object[] { "p-1001" }, success.seen);
+				PlayerInfo.sharedInstance.Load();
+				Assert.Equal("u-1001", PlayerInfo.sharedInstance.userId);
+
+				pass.value = "wrong";
+				Application.loadedLevelName = null;
+				TestGraph.Output(() => { login.Sync(); EngineLoop.Step(0.1f); });
+				PlayerInfo.sharedInstance.Load();
+				Assert.Equal("", PlayerInfo.sharedInstance.playerId);
+				Assert.Equal(SceneIDs.Login, Application.loadedLevelName);
+
+				name.value = "nobody";
+				login.Sync();
+				EngineLoop.Step(0.1f);
+				Assert.Equal(new object[] { "No document found in players" }, failed.seen);
+				Assert.Single(success.seen);
+			});
+		}
+
+		[Fact]
+		public void J16_ServerInfoIsReadAndATableMarkedUpToDate() {
+			TestGraph.InNewDataFolder(folder => {
+				Flowgraph graph = TestGraph.New();
+				RequestServer server = graph.AddNode(new RequestServer());
+				SetOrUpdateServerInfo set = graph.AddNode(new SetOrUpdateServerInfo());
+				IsTableUpToDate check = graph.AddNode(new IsTableUpToDate { tableName = "stats_sheet" });
+				MarkTableUpToDate mark = graph.AddNode(new MarkTableUpToDate { tableName = "stats_sheet" });
+				IsTableUpToDate recheck = graph.AddNode(new IsTableUpToDate { tableName = "stats_sheet" });
+				foreach (Node node in new Node[] { set, check, mark, recheck }) graph.Link(server, "serverInfo", node, "serverInfo");
+				graph.Link(server, "OnSuccess", set, "Sync");
+				graph.Link(set, "Sync", check, "Sync");
+				graph.Link(check, "OnOutDated", mark, "Sync");
+				graph.Link(mark, "Sync", recheck, "Sync");
+				Probe upToDate = graph.Watch(recheck, "OnUpToDate");
+				PlayerInfo.sharedInstance.clientInfo.setTableVersion("items", 0);
+				PlayerInfo.sharedInstance.clientInfo.setTableVersion("stats_sheet", 0);
+
+				TestGraph.Output(() => { server.Sync(); EngineLoop.Step(0.1f); });
+
+				Assert.Single(upToDate.seen);
+				Assert.Equal(2, PlayerInfo.sharedInstance.clientInfo.getTableVersionDiff("items"));
+				PlayerInfo.sharedInstance.Load();
+				Assert.Equal(1, PlayerInfo.sharedInstance.clientInfo.getTableVersion("stats_sheet"));
+			});
+		}
+
+		[Fact]
+		public void J16_RequestTimeStoresTheClientClockLessTheServers() {
+			Flowgraph graph = TestGraph.New();
+			RequestTime time = graph.AddNode(new RequestTime());
+			Probe done = graph.Watch(time, "OnSuccess", time, "Time");
+
+			TestGraph.Output(() => { time.Sync(); EngineLoop.Step(0.1f); });
+
+			DateTime server = (DateTime)Assert.Single(done.seen);
+			Assert.InRange(DateTime.UtcNow - server, TimeSpan.Zero, TimeSpan.FromSeconds(5));
+			Assert.InRange(DateTime.Now - server - PlayerInfo.timeDifference, TimeSpan.Zero, TimeSpan.FromSeconds(5));
+		}
+
+		[Fact]
+		public void J17_ItemsAreDownloadedOnlyWhenTheirVersionChanged() {
+			TestGraph.InNewDataFolder(folder => {
+				Flowgraph graph = TestGraph.New();
+				RequestItems items = graph.AddNode(new RequestItems());
+				Probe done = graph.Watch(items, "OnSuccess");
+				ServerInfo server = new ServerInfo();
+				server.Parse("{\"tables\":{\"items\":2}}");
+				PlayerInfo.sharedInstance.clientInfo.setServerInfo(server);
+				PlayerInfo.sharedInstance.clientInfo.setTableVersion("items", 1);
+
+				string[] log = TestGraph.Output(() => {
+					items.Sync();
+					EngineLoop.Step(0.1f);
+					items.Sync();
+					Cache.sharedInstance.items = new ItemList();
+					items.Sync();
+				});
+
+				Assert.Equal(new[] { "Warning: ITEMS VERSION DIFF 1 : REQUESTING...", "ITEMS LOADED FROM CACHE0 : REQUESTING...", "Warning: ITEMS LOADED FROM FILE" }, log);
+				Assert.Equal(3, done.seen.Count);
+				Assert.Equal(3, Cache.sharedInstance.items.Count);
+				Assert.True(PlayerInfo.sharedInstance.clientInfo.isUpToDate("items"));
+			});
+		}
+
+		[Fact]
+		public void J17_RequestCollectionsListsTheDatabase() {
+			Flowgraph graph = TestGraph.New();
+			RequestCollections request = graph.AddNode(new RequestCollections());
+			Probe done = graph.Watch(request, "OnFinished", request, "collections");
+
+			TestGraph.Output(() => { request.Sync(); EngineLoop.Step(0.1f); });
+
+			IList<Storage.JSONDocument> collections = (IList<Storage.JSONDocument>)Assert.Single(done.seen);
+			Assert.Equal(new[] { "items", "pitems", "players", "server" }, collections.Select(d => SimpleJSON.JSON.Parse(d.jsonDoc)["name"].Value));
+		}
+
+		[Fact]
+		public void J18_AnUnansweredRequestTimesOut() {
+			Flowgraph graph = TestGraph.New();
+			RequestUpdateUserFacebookId update = graph.AddNode(new RequestUpdateUserFacebookId());
+			List<SagaRequest> finished = new List<SagaRequest>();
+			SagaRequestHandler.Instance.OnRequestFinished += finished.Add;
+
+			update.Sync();
+			EngineLoop.Step(SagaRequest.TimeoutSeconds - 1f);
+			Assert.True(update.isRunning);
+			EngineLoop.Step(2f);
+
+			Assert.False(update.isRunning);
+			Assert.Equal(SagaRequest.Status.TimedOut, Assert.Single(finished).status);
+		}
+
+		[Fact]
+		public void J37_DbUtilsGivesAnItemByTitleIdAndGems() {
+			string[] log = TestGraph.Output(() => {
+				DbUtils.giveItemWithTitleIdTo("p-1001", "item_sword_iron", 3);
+				DbUtils.giveGemsTo("p-1001", 5);
+				DbUtils.giveGemsTo("p-404", 5);
+			});
+
+			Assert.Equal(new[] { "Item(s) added :)", "Gems(s) added :)", "No document found in players" }, log);
+			Assert.Equal("{\"items\":{\"1\":2,\"2\":3}}", Find("pitems", "b-1001").jsonDocList[0].jsonDoc);
+			Player player = SagaRequest.deserializeResult<Player>(Find("players", "p-1001"));
+			Assert.Equal(25, player.Gems);
+			Assert.Equal("ann-pass", player.Password);
+		}
+	}
+}
