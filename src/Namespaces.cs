@@ -19,3 +19,9 @@ namespace Saga.Common {
 
 namespace Saga.Battle {
 }
+
+namespace AppWarpNet {
+}
+
+namespace Saga.App42 {
+}

@@ -1,10 +1,17 @@
+using System;
 using UnityEngine;
 
 /// <summary>
-/// The local player's profile: ids, credentials and settings, kept in PlayerPrefs.
+/// The local player's profile: ids, credentials, settings and the data versions held
+/// (clientInfo), kept in PlayerPrefs; and the clock offset to the server.
 /// </summary>
 public class PlayerInfo {
 	public static readonly PlayerInfo sharedInstance = new PlayerInfo();
+
+	/// <summary>
+	/// The client's clock less the server's.
+	/// </summary>
+	public static TimeSpan timeDifference;
 
 	public string playerId = string.Empty;
 	public string userId = string.Empty;
@@ -20,6 +27,7 @@ public class PlayerInfo {
 		public bool musicOn = true;
 		public bool sfxOn = true;
 	}
+	public readonly ClientInfo clientInfo = new ClientInfo();
 
 	PlayerInfo() {
 		Load();
@@ -47,6 +55,7 @@ public class PlayerInfo {
 		facebookId = PlayerPrefs.GetString("facebookId");
 		settings.musicOn = PlayerPrefs.GetInt("musicOn", 1) != 0;
 		settings.sfxOn = PlayerPrefs.GetInt("sfxOn", 1) != 0;
+		clientInfo.Load();
 	}
 
 	public void Save() {
@@ -57,5 +66,21 @@ public class PlayerInfo {
 		PlayerPrefs.SetString("facebookId", facebookId);
 		PlayerPrefs.SetInt("musicOn", settings.musicOn ? 1 : 0);
 		PlayerPrefs.SetInt("sfxOn", settings.sfxOn ? 1 : 0);
+		clientInfo.Save();
+	}
+
+	/// <summary>
+	/// Forgets the player's ids and credentials (the data versions stay).
+	/// </summary>
+	public void Clear() {
+		playerId = userId = userName = userPass = facebookId = string.Empty;
+	}
+
+	/// <summary>
+	/// Clears the player and saves that, so the stored credentials are gone too.
+	/// </summary>
+	public void Reset() {
+		Clear();
+		Save();
 	}
 }
