@@ -25,3 +25,6 @@ namespace AppWarpNet {
 
 namespace Saga.App42 {
 }
+
+namespace TheGoblinQueen {
+}

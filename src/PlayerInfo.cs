@@ -13,12 +13,18 @@ public class PlayerInfo {
 	/// </summary>
 	public static TimeSpan timeDifference;
 
+	/// <summary>
+	/// When timeDifference was taken.
+	/// </summary>
+	public static DateTime timeInitial;
+
 	public string playerId = string.Empty;
 	public string userId = string.Empty;
 	public string userName = string.Empty;
 	public string userPass = string.Empty;
 	public string facebookId = string.Empty;
 	public Settings settings = new Settings();
+	public readonly ClientInfo clientInfo = new ClientInfo();
 
 	/// <summary>
 	/// The player's sound choices.
@@ -27,7 +33,6 @@ public class PlayerInfo {
 		public bool musicOn = true;
 		public bool sfxOn = true;
 	}
-	public readonly ClientInfo clientInfo = new ClientInfo();
 
 	PlayerInfo() {
 		Load();
@@ -38,6 +43,13 @@ public class PlayerInfo {
 	/// </summary>
 	public string deviceName {
 		get { return SystemInfo.deviceUniqueIdentifier; }
+	}
+
+	/// <summary>
+	/// The server's clock now.
+	/// </summary>
+	public static DateTime GetServerTime() {
+		return DateTime.Now - timeDifference;
 	}
 
 	/// <summary>

@@ -16,5 +16,9 @@ namespace UnityEngine {
 		public static void LogError(object message) {
 			System.Console.WriteLine("Error: " + message);
 		}
+
+		public static void LogErrorFormat(string format, params object[] args) {
+			LogError(string.Format(format, args));
+		}
 	}
 }

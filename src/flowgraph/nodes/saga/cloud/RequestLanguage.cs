@@ -28,8 +28,7 @@ namespace flowgraph.nodes.saga.cloud {
 
         }
         /// <summary>
-        /// Sync only prepares the date and logs it; it does not call start, so no request is sent
-        /// from here.
+        /// Sync prepares and logs the date, then starts the request.
         /// </summary>
         public void Sync() {
             // Reload so the stored date reflects the saved state, not stale memory.
@@ -42,6 +41,7 @@ namespace flowgraph.nodes.saga.cloud {
                 UnityEngine.Debug.LogErrorFormat("Last LocalLang ClientInfo Date WAS MIN");
             }
 			GoogleAnaliticsComponent.Instance.LogEvent("debug_stats", "strings_update_date", this.lastdate, 0L);
+            this.start();
         }
 		public override void start () {
 			base.start ();

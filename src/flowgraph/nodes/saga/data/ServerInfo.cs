@@ -1,11 +1,22 @@
+using System;
 using System.Text.Json.Nodes;
 using Saga.Database;
 
 namespace flowgraph.nodes.saga.data {
 	/// <summary>
-	/// The server's "server" document: the current version of each data table.
+	/// The server's "server" document: the current version of each data table, and the server's
+	/// date and version.
 	/// </summary>
 	public class ServerInfo : DbBase {
+		[Db("serverDate")]
+		public DateTime serverDate { get; set; }
+		[Db("majorVersion")]
+		public int majorVersion { get; set; }
+		[Db("minorVersion")]
+		public int minorVersion { get; set; }
+		[Db("revision")]
+		public int revision { get; set; }
+
 		/// <summary>
 		/// The "tables" object (table name to version) as JSON text.
 		/// </summary>

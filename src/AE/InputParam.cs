@@ -1,0 +1,12 @@
+namespace AE {
+	/// <summary>
+	/// The inputs a UnifiedRequest batch carries.
+	/// </summary>
+	public enum InputParam {
+		PlayerName,
+		PlayerPassword,
+		PlayerMail,
+		PlayerReset,
+		LangInput
+	}
+}

@@ -1,0 +1,11 @@
+namespace AE {
+	/// <summary>
+	/// The operations the game server answers in a UnifiedRequest batch.
+	/// </summary>
+	public enum RequestMode {
+		ServerInfo,
+		Register,
+		Balance,
+		LocalizedLanguage
+	}
+}

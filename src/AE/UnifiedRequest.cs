@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using Saga.Database;
+
+namespace AE {
+	/// <summary>
+	/// The batch of requests to the game server: the modes and inputs appended are sent together
+	/// by Send as one JSON request, and the one JSON reply is read into an Output with a section
+	/// per mode (null where that mode failed). The Output is kept in Data before the callbacks run.
+	/// </summary>
+	public class UnifiedRequest {
+		public static readonly UnifiedRequest Instance = new UnifiedRequest();
+
+		static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
+
+		public static Output Data { get; set; }
+
+		public SagaRequest.Options Options { get; set; }
+
+		readonly List<RequestMode> modes = new List<RequestMode>();
+		readonly JsonObject inputs = new JsonObject();
+		readonly List<voidOutput> completed = new List<voidOutput>();
+
+		public void AppendRequest(params RequestMode[] requestModes) {
+			modes.AddRange(requestModes);
+		}
+
+		public void AppendInputField(InputParam param, object value) {
+			inputs[param.ToString()] = JsonSerializer.SerializeToNode(value, json);
+		}
+
+		/// <summary>
+		/// Adds a callback for the reply of the next Send, run after Send's own.
+		/// </summary>
+		public void OnComplete(voidOutput callback) {
+			completed.Add(callback);
+		}
+
+		public void Send(voidOutput callback) {
+			JsonArray names = new JsonArray();
+			foreach (RequestMode mode in modes) names.Add(mode.ToString());
+			string batch = new JsonObject { ["modes"] = names, ["inputs"] = inputs.DeepClone() }.ToJsonString();
+			voidOutput[] callbacks = completed.ToArray();
+			modes.Clear();
+			inputs.Clear();
+			completed.Clear();
+			Data = Read(GameServer.Server.Handle(batch));
+			callback(Data);
+			foreach (voidOutput complete in callbacks) complete(Data);
+		}
+
+		static Output Read(string reply) {
+			JsonObject sections = JsonNode.Parse(reply).AsObject();
+			Output output = new Output();
+			foreach (FieldInfo field in typeof(Output).GetFields()) {
+				JsonNode section;
+				if (!sections.TryGetPropertyValue(field.Name, out section) || section == null) continue;
+				if (typeof(DbBase).IsAssignableFrom(field.FieldType)) {
+					DbBase record = (DbBase)Activator.CreateInstance(field.FieldType);
+					field.SetValue(output, record.Parse(section.ToJsonString()) ? record : null);
+				} else {
+					field.SetValue(output, section.Deserialize(field.FieldType, json));
+				}
+			}
+			return output;
+		}
+
+		/// <summary>
+		/// The reply: one section per mode, named as the field.
+		/// </summary>
+		public class Output {
+			public ServerInfo ServerInfoResponse;
+			public global::RequestRegister.RegisterResult Register;
+			public string Balance;
+			public LanguageResult LanguageOutput;
+		}
+
+		public class LanguageResult {
+			public Saga.Database.Entities.StringIDList lang_en;
+			public string lastDateUpdated;
+			public bool repeatRequest;
+		}
+	}
+}

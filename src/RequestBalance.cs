@@ -1,0 +1,5 @@
+/// <summary>
+/// The balance sheet download, now a UnifiedRequest mode.
+/// </summary>
+public class RequestBalance {
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// The language download, now a UnifiedRequest mode.
+/// </summary>
+public class RequestLanguage {
+}

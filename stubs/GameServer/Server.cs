@@ -1,0 +1,108 @@
+// Stand-in for the game's own server, which is not rebuilt here. It answers a batch of request
+// modes, {"modes": [...], "inputs": {...}} in and one JSON object out, with a section per answered
+// mode. Its state is seeded from the JSON files in data/ (copied beside the stub assembly), one
+// node per file, and the requests change it. A refused request answers its section as null; a
+// mode it does not serve is left out.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace GameServer {
+	public static class Server {
+		/// <summary>
+		/// The state, by seed file name. Stand-in only: tests read and change it.
+		/// </summary>
+		public static JsonObject Data { get; private set; }
+
+		static Server() {
+			Reset();
+		}
+
+		/// <summary>
+		/// Stand-in only: forgets every change and reloads the seed files.
+		/// </summary>
+		public static void Reset() {
+			Data = new JsonObject();
+			string folder = Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "GameServer", "data");
+			foreach (string file in Directory.GetFiles(folder, "*.json").OrderBy(f => f)) {
+				Data[Path.GetFileNameWithoutExtension(file)] = JsonNode.Parse(File.ReadAllText(file));
+			}
+		}
+
+		public static string Handle(string batch) {
+			JsonObject request = JsonNode.Parse(batch).AsObject();
+			JsonObject inputs = request["inputs"].AsObject();
+			JsonObject reply = new JsonObject();
+			foreach (JsonNode mode in request["modes"].AsArray()) {
+				switch ((string)mode) {
+					case "ServerInfo":
+						reply["ServerInfoResponse"] = ServerInfo();
+						break;
+					case "Register":
+						reply["Register"] = Register(inputs);
+						break;
+					case "Balance":
+						reply["Balance"] = Data["balance"]["stats_sheet"].DeepClone();
+						break;
+					case "LocalizedLanguage":
+						reply["LanguageOutput"] = Language(inputs["LangInput"]);
+						break;
+				}
+			}
+			return reply.ToJsonString();
+		}
+
+		static JsonNode ServerInfo() {
+			JsonObject info = Data["server"].DeepClone().AsObject();
+			info["serverDate"] = DateTime.UtcNow.ToString("o");
+			return info;
+		}
+
+		/// <summary>
+		/// A new player from the name, password and mail; an empty name is refused.
+		/// </summary>
+		static JsonNode Register(JsonObject inputs) {
+			string name = (string)inputs["PlayerName"];
+			if (string.IsNullOrEmpty(name)) return null;
+			JsonArray players = Data["players"].AsArray();
+			string number = (players.Count + 1).ToString();
+			JsonObject ids = new JsonObject { ["UserName"] = name, ["PlayerId"] = "player-" + number, ["UserId"] = "user-" + number };
+			JsonObject player = ids.DeepClone().AsObject();
+			player["Password"] = (string)inputs["PlayerPassword"];
+			player["Mail"] = (string)inputs["PlayerMail"];
+			players.Add(player);
+			return ids;
+		}
+
+		/// <summary>
+		/// The strings changed after the given date, a page at a time. The client asks again with
+		/// the same date while repeatRequest is true, so the server counts the pages it has sent
+		/// for that date.
+		/// </summary>
+		static JsonNode Language(JsonNode input) {
+			JsonObject language = Data["language"].AsObject();
+			string since = (string)input["lastDate"];
+			DateTime sinceDate;
+			if (!DateTime.TryParse(since, CultureInfo.InvariantCulture, DateTimeStyles.None, out sinceDate)) sinceDate = DateTime.MinValue;
+			JsonNode[] changed = language["strings"].AsArray()
+				.Where(s => DateTime.Parse((string)s["updated"], CultureInfo.InvariantCulture) > sinceDate)
+				.OrderBy(s => DateTime.Parse((string)s["updated"], CultureInfo.InvariantCulture)).ToArray();
+			JsonObject pagesSent = language["pagesSent"].AsObject();
+			int page = pagesSent.ContainsKey(since) ? (int)pagesSent[since] : 0;
+			int size = (int)language["pageSize"];
+			JsonNode[] strings = changed.Skip(page * size).Take(size).ToArray();
+			bool more = changed.Length > (page + 1) * size;
+			pagesSent.Remove(since);
+			if (more) pagesSent[since] = page + 1;
+			JsonObject texts = new JsonObject();
+			foreach (JsonNode s in strings) texts[(string)s["id"]] = (string)s["text"];
+			return new JsonObject {
+				["lang_en"] = texts,
+				["lastDateUpdated"] = strings.Length > 0 ? (string)strings.Last()["updated"] : since,
+				["repeatRequest"] = more
+			};
+		}
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for the game engine's Resources: a data asset is read from Resources/<path>.json beside
+// the program, its fields from the JSON object; other assets (prefabs, art) are not there: null.
+using System;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine {
+	public static class Resources {
+		public static T Load<T>(string path) where T : Object {
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
+			if (!File.Exists(file)) return null;
+			T asset = (T)JsonSerializer.Deserialize(File.ReadAllText(file), typeof(T), new JsonSerializerOptions { IncludeFields = true });
+			asset.name = Path.GetFileName(path);
+			return asset;
+		}
+	}
+}
