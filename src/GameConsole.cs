@@ -8,6 +8,10 @@ public static class GameConsole {
 		Debug.Log(message);
 	}
 
+	public static void LogFormat(string format, params object[] args) {
+		Debug.LogFormat(format, args);
+	}
+
 	public static void LogWarning(string message) {
 		Debug.LogWarning(message);
 	}

@@ -14,8 +14,5 @@ namespace Saga.Security {
 namespace Star.Rework {
 }
 
-namespace Saga.Common {
-}
-
 namespace Saga.Battle {
 }

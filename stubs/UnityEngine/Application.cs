@@ -1,10 +1,15 @@
 // Stand-in for the game engine's Application: persistentDataPath is the folder named by the
-// environment variable GAME_DATA_DIR, else a folder under the system temp dir.
+// environment variable GAME_DATA_DIR, else a folder under the system temp dir. The game never runs
+// inside the editor here, so isEditor is false.
 using System;
 using System.IO;
 
 namespace UnityEngine {
 	public static class Application {
+		public static bool isEditor {
+			get { return false; }
+		}
+
 		public static string persistentDataPath {
 			get {
 				string path = Environment.GetEnvironmentVariable("GAME_DATA_DIR");

@@ -14,9 +14,10 @@ namespace flowgraph.nodes.saga.ai
 		public GetCharacters() : base () {}
 
 		/// <summary>
-		/// The characters output is never set.
+		/// Outputs every living character on the battlefield through characters.
 		/// </summary>
 		public void Sync() {
+			setValue ("characters", BattleController.Instance.AllSlots.AllNotEmpty().Alive());
 			SyncVia ("Sync");
 		}
 	}

@@ -18,10 +18,17 @@ namespace flowgraph.nodes.saga.ai {
 		public Pick() : base () {}
 
 		/// <summary>
-		/// Always reports OnInvalid and never sets character.
+		/// Outputs the first of the characters through character and fires OnValid; with none it
+		/// fires OnInvalid.
 		/// </summary>
 		public void Sync() {
-			SyncVia ("OnInvalid");
+			BattleSlots characters = getInputValue ("characters") as BattleSlots;
+			if (characters == null || characters.Count == 0) {
+				SyncVia ("OnInvalid");
+				return;
+			}
+			setValue ("character", characters[0]);
+			SyncVia ("OnValid");
 		}
 	}
 }

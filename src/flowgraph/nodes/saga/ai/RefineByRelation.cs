@@ -21,11 +21,13 @@ namespace flowgraph.nodes.saga.ai
         public RefineByRelation() : base () {}
 
         /// <summary>
-        /// Fires "Sync", which is not among the declared outputs; OnFound and OnNotFound never
-        /// fire.
+        /// Keeps the characters of the node's relation: outputs them and fires OnFound, or
+        /// OnNotFound when none is left.
         /// </summary>
         public void Sync(){
-			SyncVia("Sync");
+			BattleSlots characters = (getInputValue("characters") as BattleSlots).WithRelation(Relation);
+			setValue("characters", characters);
+			SyncVia(characters.Count > 0 ? "OnFound" : "OnNotFound");
 		}
 
 		#region override

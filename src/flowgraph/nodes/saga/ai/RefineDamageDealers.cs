@@ -19,10 +19,13 @@ namespace flowgraph.nodes.saga.ai
         public RefineDamageDealers() : base () {}
 
         /// <summary>
-        /// Fires "Sync", which is not a declared output, and the characters input is ignored.
+        /// Keeps the characters with a damaging skill: outputs them and fires OnFound, or
+        /// OnNotFound when none is left.
         /// </summary>
         public void Sync(){
-			SyncVia("Sync");
+			BattleSlots characters = (getInputValue("characters") as BattleSlots).DamageDealers();
+			setValue("characters", characters);
+			SyncVia(characters.Count > 0 ? "OnFound" : "OnNotFound");
 		}
 	}
 }

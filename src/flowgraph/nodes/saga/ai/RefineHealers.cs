@@ -17,10 +17,13 @@ namespace flowgraph.nodes.saga.ai {
         public RefineHealers() : base () {}
 
 		/// <summary>
-		/// Fires "Sync", which is not a declared output, and no filtering happens.
+		/// Keeps the characters with a healing skill: outputs them and fires OnFound, or
+		/// OnNotFound when none is left.
 		/// </summary>
 		public void Sync() {
-			SyncVia ("Sync");
+			BattleSlots characters = (getInputValue("characters") as BattleSlots).Healers();
+			setValue("characters", characters);
+			SyncVia(characters.Count > 0 ? "OnFound" : "OnNotFound");
 		}
 	}
 }

@@ -15,13 +15,18 @@ namespace flowgraph.nodes.saga.ai
 	#endregion
 	[System.Serializable]
 	public class RefineLowHealth : Node {
+		public float threshold = 0.5f;
+
 		public RefineLowHealth() : base () {}
 
         /// <summary>
-        /// Fires "Sync", which is not a declared output, and no filtering happens.
+        /// Keeps the characters whose health is below threshold (a share) of their full health:
+        /// outputs them and fires OnFound, or OnNotFound when none is left.
         /// </summary>
         public void Sync(){
-			SyncVia("Sync");
+			BattleSlots characters = (getInputValue("characters") as BattleSlots).LowHealth(threshold);
+			setValue("characters", characters);
+			SyncVia(characters.Count > 0 ? "OnFound" : "OnNotFound");
 		}
 	}
 }

@@ -18,10 +18,13 @@ namespace flowgraph.nodes.saga.ai
         public RefineSuperCharged(): base () {}
 
 		/// <summary>
-		/// Fires "Sync", which is not a declared output, and no filtering happens.
+		/// Keeps the characters whose super charge is full: outputs them and fires OnFound, or
+		/// OnNotFound when none is left.
 		/// </summary>
 		public void Sync() {
-			SyncVia ("Sync");
+			BattleSlots characters = (getInputValue("characters") as BattleSlots).SuperCharged();
+			setValue("characters", characters);
+			SyncVia(characters.Count > 0 ? "OnFound" : "OnNotFound");
 		}
 	}
 }

@@ -1,0 +1,114 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Saga.Common;
+using UnityEngine;
+
+/// <summary>
+/// The battle scene's controller: the battle being fought, every unit's slot, whose turn it is
+/// and which wave. Slots are made from the battle's data and stand at anchors: the monsters' in
+/// hostileMonstersSlots (middle, up, down), the heroes' in friendlyUnitsSlots and, in PvP and PvA,
+/// the enemy heroes' in hostileUnitsSlots (UNIT_1 to UNIT_4).
+/// </summary>
+public class BattleController : MonoBehaviour {
+	public static BattleController Instance;
+
+	public BattleInfo battle;
+	public Relation Turn;
+	public int currentWave;
+	public BattleSlots AllSlots = new BattleSlots();
+	public BattlePanel battlePanel;
+	public GameObject[] hostileMonstersSlots;
+	public GameObject[] friendlyUnitsSlots;
+	public GameObject[] hostileUnitsSlots;
+	/// <summary>Seconds a monster takes to move one world unit.</summary>
+	public float timeForAnimationMoveBack = 0.25f;
+	/// <summary>The battle pack's music track.</summary>
+	public string music = "battle";
+
+	static readonly Slots[] monsterPlaces = { Slots.MON_1_MIDDLE, Slots.MON_1_UP | Slots.MON_2_UP, Slots.MON_1_DOWN | Slots.MON_3_DOWN };
+	static readonly Slots[] unitPlaces = { Slots.UNIT_1, Slots.UNIT_2, Slots.UNIT_3, Slots.UNIT_4 };
+
+	void Awake() {
+		Instance = this;
+	}
+
+	/// <summary>
+	/// Takes the battle and starts on its first wave; onFinished is called once the battle's
+	/// pack has loaded, on the next frame.
+	/// </summary>
+	public void setBattleInfo(BattleInfo info, Action onFinished) {
+		battle = info;
+		currentWave = 0;
+		StartCoroutine(loadPack(onFinished));
+	}
+
+	IEnumerator loadPack(Action onFinished) {
+		yield return null;
+		onFinished();
+	}
+
+	public bool InitializePlayerUnits() {
+		return addSlots<BattleSlotUnit>(battle.PlayerUnits, Relation.FRIENDLY);
+	}
+
+	public bool InitializeEnemyUnits() {
+		return addSlots<BattleSlotUnit>(battle.EnemyUnits, Relation.HOSTILE);
+	}
+
+	/// <summary>
+	/// Replaces the last wave's monsters with these.
+	/// </summary>
+	public bool InitializeEnemies(MonsterInfoList monsters) {
+		if (monsters == null || !canPlace(monsters, true, Relation.HOSTILE)) return false;
+		foreach (BattleSlotBase old in AllSlots.WithFraction(Fractions.MONSTERS)) {
+			AllSlots.Remove(old);
+			Destroy(old.gameObject);
+		}
+		foreach (MonsterInfo monster in monsters) {
+			addSlot<BattleSlotMonster>(monster, Relation.HOSTILE).Rooted = monster.Rooted;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// False, and no slot made, for no units or a unit whose place its side does not have.
+	/// </summary>
+	bool addSlots<T>(UnitInfoList units, Relation relation) where T : BattleSlotBase {
+		if (units == null || !canPlace(units, false, relation)) return false;
+		foreach (UnitInfo unit in units) addSlot<T>(unit, relation);
+		return true;
+	}
+
+	bool canPlace(IEnumerable<UnitInfo> units, bool monsters, Relation relation) {
+		return units.Any() && units.All(u => anchor(monsters, relation, u.Slot) != null);
+	}
+
+	T addSlot<T>(UnitInfo unit, Relation relation) where T : BattleSlotBase {
+		T slot = new GameObject(unit.Name).AddComponent<T>();
+		slot.Initialize(unit, relation);
+		slot.transform.parent = anchor(slot is BattleSlotMonster, relation, unit.Slot).transform;
+		slot.transform.localPosition = Vector3.zero;
+		AllSlots.Add(slot);
+		return slot;
+	}
+
+	GameObject anchor(bool monster, Relation relation, Slots slot) {
+		Slots[] places = monster ? monsterPlaces : unitPlaces;
+		GameObject[] anchors = monster ? hostileMonstersSlots : relation == Relation.FRIENDLY ? friendlyUnitsSlots : hostileUnitsSlots;
+		int index = Array.FindIndex(places, p => slot != 0 && (p & slot) == slot);
+		return index >= 0 && index < anchors.Length ? anchors[index] : null;
+	}
+
+	/// <summary>
+	/// Where a unit stands at a place: the position of that place's anchor.
+	/// </summary>
+	public static Vector3 getPositionForUnitAndSlot(BattleSlotBase unit, Slots slot) {
+		return Instance.anchor(unit is BattleSlotMonster, unit.Relation, slot).transform.position;
+	}
+
+	public void playMusic() {
+		BackgroundMusic.Play(music);
+	}
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Saga.Common;
+
+/// <summary>
+/// One battle as the server describes it: its mode, both sides with their units and items, the
+/// quest it belongs to and its waves (weavesCount of them; WaveInfo is the current one).
+/// </summary>
+public class BattleInfo {
+	public BattleMode mode;
+	public string PlayerId;
+	public string PlayerName;
+	public int PlayerLevel;
+	public string EnemyId;
+	public string EnemyName;
+	public int EnemyLevel;
+	public string MainQuestId;
+	public string SubQuestId;
+	public UnitInfoList PlayerUnits;
+	public InventoryItemInfoList PlayerItems;
+	public UnitInfoList EnemyUnits;
+	public InventoryItemInfoList EnemyItems;
+	public int weavesCount;
+	public WaveInfo WaveInfo;
+	public List<PvPPlayerData> pvpData;
+}

@@ -1,0 +1,10 @@
+using Saga.Common;
+
+/// <summary>
+/// A hero's place on the battlefield.
+/// </summary>
+public class BattleSlotUnit : BattleSlotBase {
+	public override Fractions Fraction {
+		get { return Fractions.Ally; }
+	}
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// An item the player owns. Later issues add the members their files call.
+/// </summary>
+public class InventoryItemInfo {
+}

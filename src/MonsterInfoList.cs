@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The monsters of one wave.
+/// </summary>
+public class MonsterInfoList : List<MonsterInfo> {
+}
