@@ -14,9 +14,6 @@ namespace Saga.Security {
 namespace Star.Rework {
 }
 
-namespace Saga.Common {
-}
-
 namespace Saga.Battle {
 }
 

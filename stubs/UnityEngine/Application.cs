@@ -1,6 +1,7 @@
 // Stand-in for the game engine's Application: persistentDataPath is the folder named by the
 // environment variable GAME_DATA_DIR, else a folder under the system temp dir. Scenes are engine
 // assets and are not loaded: LoadLevel and LoadLevelAsync keep the name of the scene asked for.
+// The game never runs inside the editor here, so isEditor is false.
 using System;
 using System.IO;
 
@@ -14,6 +15,10 @@ namespace UnityEngine {
 
 		public static void LoadLevelAsync(string name) {
 			loadedLevelName = name;
+		}
+
+		public static bool isEditor {
+			get { return false; }
 		}
 
 		public static string persistentDataPath {
