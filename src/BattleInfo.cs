@@ -22,4 +22,11 @@ public class BattleInfo {
 	public int weavesCount;
 	public WaveInfo WaveInfo;
 	public List<PvPPlayerData> pvpData;
+
+	/// <summary>
+	/// A PvP battle names both players and the enemy brings units.
+	/// </summary>
+	public bool IsValidPvP() {
+		return mode == BattleMode.PVP && pvpData != null && pvpData.Count == 2 && EnemyUnits != null && EnemyUnits.Count > 0;
+	}
 }

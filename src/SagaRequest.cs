@@ -1,4 +1,6 @@
 using System;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.storage;
 
@@ -85,6 +87,20 @@ public class SagaRequest : App42CallBack {
 	public static T deserializeResult<T>(Storage storage) where T : Saga.Database.DbBase, new() {
 		T record = new T();
 		return record.Parse(storage.jsonDocList[0].jsonDoc) ? record : null;
+	}
+
+	/// <summary>
+	/// The JSON of the answer's first document.
+	/// </summary>
+	protected string firstDocument() {
+		return ((Storage)result).jsonDocList[0].jsonDoc;
+	}
+
+	/// <summary>
+	/// A document read into plain fields; enums are written by name.
+	/// </summary>
+	protected static T fromJson<T>(string json) {
+		return JsonSerializer.Deserialize<T>(json, new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } });
 	}
 
 	public static string getDocId(Storage storage) {

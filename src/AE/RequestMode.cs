@@ -6,6 +6,10 @@ namespace AE {
 		ServerInfo,
 		Register,
 		Balance,
-		LocalizedLanguage
+		LocalizedLanguage,
+		EnterQuest,
+		Explore,
+		PlayerInventory,
+		PlayerParty
 	}
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Text.Json.Serialization;
 using Saga.Database;
 
 namespace AE {
@@ -14,7 +15,7 @@ namespace AE {
 	public class UnifiedRequest {
 		public static readonly UnifiedRequest Instance = new UnifiedRequest();
 
-		static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
+		static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
 
 		public static Output Data { get; set; }
 
@@ -76,6 +77,21 @@ namespace AE {
 			public global::RequestRegister.RegisterResult Register;
 			public string Balance;
 			public LanguageResult LanguageOutput;
+			public ExploreResult Explore;
+			public InventoryResult Inventory;
+			public SquadResult Squad;
+		}
+
+		public class ExploreResult {
+			public BattleInfo battleInfo;
+		}
+
+		public class InventoryResult {
+			public InventoryItemInfoList items;
+		}
+
+		public class SquadResult {
+			public UnitInfoList units;
 		}
 
 		public class LanguageResult {

@@ -49,6 +49,18 @@ namespace GameServer {
 					case "LocalizedLanguage":
 						reply["LanguageOutput"] = Language(inputs["LangInput"]);
 						break;
+					case "EnterQuest":
+						EnterQuest(inputs);
+						break;
+					case "Explore":
+						reply["Explore"] = Explore(inputs);
+						break;
+					case "PlayerInventory":
+						reply["Inventory"] = Section("items", Player(inputs), "items");
+						break;
+					case "PlayerParty":
+						reply["Squad"] = Section("units", Player(inputs), "units");
+						break;
 				}
 			}
 			return reply.ToJsonString();
@@ -58,6 +70,42 @@ namespace GameServer {
 			JsonObject info = Data["server"].DeepClone().AsObject();
 			info["serverDate"] = DateTime.UtcNow.ToString("o");
 			return info;
+		}
+
+		static JsonObject Player(JsonObject inputs) {
+			return (JsonObject)Data["players"].AsArray().FirstOrDefault(p => (string)p["PlayerId"] == (string)inputs["PlayerID"]);
+		}
+
+		/// <summary>
+		/// The player's value under key as a section {name: value}; null for an unknown player.
+		/// </summary>
+		static JsonNode Section(string name, JsonObject player, string key) {
+			return player == null ? null : new JsonObject { [name] = player[key].DeepClone() };
+		}
+
+		/// <summary>
+		/// The player enters the quest's encounter: it becomes the player's current one.
+		/// </summary>
+		static void EnterQuest(JsonObject inputs) {
+			JsonObject player = Player(inputs);
+			if (player != null) player["quest"] = new JsonObject { ["QuestID"] = (string)inputs["QuestID"], ["EncounterID"] = (string)inputs["EncounterID"] };
+		}
+
+		/// <summary>
+		/// The battle of a quest's encounter for the player: its waves, the first one to fight.
+		/// </summary>
+		static JsonNode Explore(JsonObject inputs) {
+			JsonObject player = Player(inputs);
+			JsonNode encounter = Data["quests"][(string)inputs["QuestID"] ?? ""]?[(string)inputs["EncounterID"] ?? ""];
+			if (player == null || encounter == null) return null;
+			JsonArray waves = encounter["waves"].AsArray();
+			return new JsonObject {
+				["battleInfo"] = new JsonObject {
+					["mode"] = "PVE", ["PlayerId"] = (string)player["PlayerId"], ["PlayerName"] = (string)player["UserName"],
+					["PlayerLevel"] = (int)player["level"], ["MainQuestId"] = (string)inputs["QuestID"], ["SubQuestId"] = (string)inputs["EncounterID"],
+					["EnemyName"] = (string)encounter["name"], ["weavesCount"] = waves.Count, ["WaveInfo"] = new JsonObject { ["Monsters"] = waves[0].DeepClone() }
+				}
+			};
 		}
 
 		/// <summary>

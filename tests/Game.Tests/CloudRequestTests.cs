@@ -134,7 +134,7 @@ namespace Game.Tests {
 			TestGraph.Output(() => { request.Sync(); EngineLoop.Step(0.1f); });
 
 			IList<Storage.JSONDocument> collections = (IList<Storage.JSONDocument>)Assert.Single(done.seen);
-			Assert.Equal(new[] { "items", "pitems", "players", "server" }, collections.Select(d => SimpleJSON.JSON.Parse(d.jsonDoc)["name"].Value));
+			Assert.Equal(new[] { "items", "pitems", "players", "server", "squads", "waves" }, collections.Select(d => SimpleJSON.JSON.Parse(d.jsonDoc)["name"].Value));
 		}
 
 		[Fact]

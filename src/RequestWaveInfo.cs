@@ -1,0 +1,32 @@
+using Saga;
+
+/// <summary>
+/// The monsters of one wave of a quest floor. Reads the cloud's "waves" collection, whose
+/// documents are named quest/encounter/floor/wave.
+/// </summary>
+public class RequestWaveInfo : SagaRequest {
+	public class WaveResult {
+		public MonsterList Monsters;
+	}
+
+	public WaveResult Result;
+	string waveId;
+
+	public static RequestWaveInfo New(string playerId, string questId, string encounterId, int floorIndex, int waveIndex, RequestFinishedDelegate finished, RequestStartedDelegate started = null) {
+		RequestWaveInfo request = new RequestWaveInfo();
+		request.waveId = string.Join("/", questId, encounterId, floorIndex, waveIndex);
+		request.OnRequestStarted += started;
+		request.OnRequestFinished += finished;
+		request.options = Options.Timeout;
+		request.start();
+		return request;
+	}
+
+	public override void send() {
+		Cloud.storageService.FindDocumentById("game_db", "waves", waveId, this);
+	}
+
+	public override void receive() {
+		Result = fromJson<WaveResult>(firstDocument());
+	}
+}

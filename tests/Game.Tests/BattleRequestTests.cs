@@ -1,0 +1,99 @@
+using com.shephertz.app42.paas.sdk.csharp.storage;
+using flowgraph;
+using flowgraph.nodes.data;
+using flowgraph.nodes.saga.battle;
+using flowgraph.nodes.saga.cloud;
+using Saga;
+using Saga.Common;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests {
+	public class BattleRequestTests : EngineTest {
+		public BattleRequestTests() {
+			GameServer.Server.Reset();
+			DocumentStore.Reseed();
+			Cloud.initialize("game_db", "test-key", "test-secret");
+		}
+
+		[Fact]
+		public void J18_SpecificBattleEntersTheQuestAndSetsUpItsFirstWave() {
+			BattleController controller = BattleNodeTests.Scene();
+			Flowgraph graph = TestGraph.New();
+			StringMy player = graph.AddNode(new StringMy { value = "p-1001" });
+			StringMy quest = graph.AddNode(new StringMy { value = "q-1" });
+			StringMy encounter = graph.AddNode(new StringMy { value = "e-1" });
+			RequestSpecificBattle request = graph.AddNode(new RequestSpecificBattle());
+			InitPvEBattle init = graph.AddNode(new InitPvEBattle());
+			InitMonsters monsters = graph.AddNode(new InitMonsters());
+			graph.Link(player, "Value", request, "playerId");
+			graph.Link(quest, "Value", request, "questId");
+			graph.Link(encounter, "Value", request, "subQuestId");
+			graph.Link(request, "OnSuccess", init, "Sync");
+			graph.Link(request, "battleInfo", init, "battleInfo");
+			graph.Link(init, "Sync", monsters, "Sync");
+			Probe placed = graph.Watch(monsters, "Sync");
+
+			request.Sync();
+			EngineLoop.Step(0.1f);
+
+			Assert.Single(placed.seen);
+			Assert.Equal(new[] { "Knight", "Priest", "Wolf", "Alpha" }, controller.AllSlots.ConvertAll(s => s.Title));
+			Assert.Equal(new object[] { "Wolf den", 2, 5 }, new object[] { controller.battle.EnemyName, controller.battle.weavesCount, controller.battle.PlayerLevel });
+			Assert.Equal("e-1", (string)GameServer.Server.Data["players"][0]["quest"]["EncounterID"]);
+		}
+
+		[Fact]
+		public void J18_RequestWaveGivesAWavesMonstersOrFails() {
+			Flowgraph graph = TestGraph.New();
+			StringMy quest = graph.AddNode(new StringMy { value = "q-1" });
+			StringMy encounter = graph.AddNode(new StringMy { value = "e-1" });
+			Number wave = graph.AddNode(new Number { value = 1 });
+			RequestWave request = graph.AddNode(new RequestWave());
+			graph.Link(quest, "Value", request, "questId");
+			graph.Link(encounter, "Value", request, "encounterId");
+			graph.Link(wave, "Value", request, "waveIndex");
+			Probe found = graph.Watch(request, "OnFinished", request, "monsters");
+			Probe failed = graph.Watch(request, "OnFailed");
+
+			request.Sync();
+			EngineLoop.Step(0.1f);
+			wave.value = 2;
+			request.Sync();
+			EngineLoop.Step(0.1f);
+
+			MonsterList monsters = Assert.IsType<MonsterList>(Assert.Single(found.seen));
+			Assert.True(monsters[0].Name == "Bear" && monsters[0].Rooted && monsters[0].Slot == Slots.MON_1_MIDDLE);
+			Assert.Single(failed.seen);
+		}
+
+		[Fact]
+		public void J18_PvAAndPvPBattlesPitTheSquadAgainstAnotherPlayer() {
+			Flowgraph graph = TestGraph.New();
+			StringMy me = graph.AddNode(new StringMy { value = "p-1001" });
+			StringMy target = graph.AddNode(new StringMy { value = "p-1002" });
+			RequestPvABattle pva = graph.AddNode(new RequestPvABattle());
+			RequestPvPBattle pvp = graph.AddNode(new RequestPvPBattle());
+			graph.Link(me, "Value", pva, "playerId");
+			graph.Link(me, "Value", pvp, "invaderPlayerId");
+			graph.Link(target, "Value", pvp, "targetPlayerId");
+			Probe pvaBattle = graph.Watch(pva, "OnFinished", pva, "battleInfo");
+			Probe pvpBattle = graph.Watch(pvp, "OnFinished", pvp, "battleInfo");
+			Probe pvpFailed = graph.Watch(pvp, "OnFailed");
+
+			pva.Sync();
+			pvp.Sync();
+			EngineLoop.Step(0.1f);
+			target.value = "p-9";
+			pvp.Sync();
+			EngineLoop.Step(0.1f);
+
+			BattleInfo vsAi = (BattleInfo)Assert.Single(pvaBattle.seen);
+			BattleInfo vsPlayer = (BattleInfo)Assert.Single(pvpBattle.seen);
+			Assert.Equal(new object[] { BattleMode.PVA, "bo", "Knight" }, new object[] { vsAi.mode, vsAi.EnemyName, vsAi.PlayerUnits[0].Name });
+			Assert.True(vsPlayer.IsValidPvP() && vsPlayer.pvpData[0].playerId == "p-1001" && vsPlayer.EnemyUnits[0].Name == "Archer");
+			Assert.False(vsAi.IsValidPvP());
+			Assert.Single(pvpFailed.seen);
+		}
+	}
+}
