@@ -10,12 +10,7 @@ public class RequestInventoryItems : SagaRequest {
 	public ItemList Result;
 
 	public static RequestInventoryItems New(RequestFinishedDelegate finished, RequestStartedDelegate started = null) {
-		RequestInventoryItems request = new RequestInventoryItems();
-		request.OnRequestStarted += started;
-		request.OnRequestFinished += finished;
-		request.options = Options.Timeout;
-		request.start();
-		return request;
+		return begin(new RequestInventoryItems(), finished, started);
 	}
 
 	public override void send() {

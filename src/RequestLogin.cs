@@ -21,14 +21,7 @@ public class RequestLogin : SagaRequest {
 	string userPass;
 
 	public static RequestLogin New(string userName, string userPass, RequestFinishedDelegate finished, RequestStartedDelegate started = null) {
-		RequestLogin request = new RequestLogin();
-		request.userName = userName;
-		request.userPass = userPass;
-		request.OnRequestStarted += started;
-		request.OnRequestFinished += finished;
-		request.options = Options.Timeout;
-		request.start();
-		return request;
+		return begin(new RequestLogin { userName = userName, userPass = userPass }, finished, started);
 	}
 
 	public override void send() {

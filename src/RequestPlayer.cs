@@ -10,13 +10,7 @@ public class RequestPlayer : SagaRequest {
 	string userId;
 
 	public static RequestPlayer New(string userId, RequestFinishedDelegate finished, RequestStartedDelegate started = null) {
-		RequestPlayer request = new RequestPlayer();
-		request.userId = userId;
-		request.OnRequestStarted += started;
-		request.OnRequestFinished += finished;
-		request.options = Options.Timeout;
-		request.start();
-		return request;
+		return begin(new RequestPlayer { userId = userId }, finished, started);
 	}
 
 	public override void send() {

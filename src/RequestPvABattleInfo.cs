@@ -20,14 +20,7 @@ public class RequestPvABattleInfo : SagaRequest {
 	string targetPlayerId;
 
 	public static RequestPvABattleInfo New(string playerId, string targetPlayerId, RequestFinishedDelegate finished, RequestStartedDelegate started = null) {
-		RequestPvABattleInfo request = new RequestPvABattleInfo();
-		request.playerId = playerId;
-		request.targetPlayerId = targetPlayerId;
-		request.OnRequestStarted += started;
-		request.OnRequestFinished += finished;
-		request.options = Options.Timeout;
-		request.start();
-		return request;
+		return begin(new RequestPvABattleInfo { playerId = playerId, targetPlayerId = targetPlayerId }, finished, started);
 	}
 
 	public override void send() {

@@ -5,12 +5,7 @@ using Saga;
 /// </summary>
 public class RequestUpdates : SagaRequest {
 	public static RequestUpdates New(RequestFinishedDelegate finished, RequestStartedDelegate started = null) {
-		RequestUpdates request = new RequestUpdates();
-		request.OnRequestStarted += started;
-		request.OnRequestFinished += finished;
-		request.options = Options.Timeout;
-		request.start();
-		return request;
+		return begin(new RequestUpdates(), finished, started);
 	}
 
 	public override void send() {

@@ -13,13 +13,7 @@ public class RequestWaveInfo : SagaRequest {
 	string waveId;
 
 	public static RequestWaveInfo New(string playerId, string questId, string encounterId, int floorIndex, int waveIndex, RequestFinishedDelegate finished, RequestStartedDelegate started = null) {
-		RequestWaveInfo request = new RequestWaveInfo();
-		request.waveId = string.Join("/", questId, encounterId, floorIndex, waveIndex);
-		request.OnRequestStarted += started;
-		request.OnRequestFinished += finished;
-		request.options = Options.Timeout;
-		request.start();
-		return request;
+		return begin(new RequestWaveInfo { waveId = string.Join("/", questId, encounterId, floorIndex, waveIndex) }, finished, started);
 	}
 
 	public override void send() {

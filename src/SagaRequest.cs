@@ -39,6 +39,17 @@ public class SagaRequest : App42CallBack {
 	public event RequestStartedDelegate OnRequestStarted;
 	public event RequestFinishedDelegate OnRequestFinished;
 
+	/// <summary>
+	/// The end of each request's New: subscribes the callbacks, arms the timeout and starts it.
+	/// </summary>
+	protected static T begin<T>(T request, RequestFinishedDelegate finished, RequestStartedDelegate started) where T : SagaRequest {
+		request.OnRequestStarted += started;
+		request.OnRequestFinished += finished;
+		request.options = Options.Timeout;
+		request.start();
+		return request;
+	}
+
 	public void start() {
 		status = Status.Sent;
 		if (OnRequestStarted != null) OnRequestStarted(this);
