@@ -9,7 +9,8 @@ using UnityEngine;
 /// The battle scene's controller: the battle being fought, every unit's slot, whose turn it is
 /// and which wave. Slots are made from the battle's data and stand at anchors: the monsters' in
 /// hostileMonstersSlots (middle, up, down), the heroes' in friendlyUnitsSlots and, in PvP and PvA,
-/// the enemy heroes' in hostileUnitsSlots (UNIT_1 to UNIT_4).
+/// the enemy heroes' in hostileUnitsSlots (UNIT_1 to UNIT_4). The player chooses the unit to act,
+/// its target and the item to use (Selected*); the conditions controller runs the units' perks.
 /// </summary>
 public class BattleController : MonoBehaviour {
 	public static BattleController Instance;
@@ -19,6 +20,10 @@ public class BattleController : MonoBehaviour {
 	public int currentWave;
 	public BattleSlots AllSlots = new BattleSlots();
 	public BattlePanel battlePanel;
+	public BattleSlotBase SelectedUnit;
+	public BattleSlotBase SelectedTarget;
+	public InventoryItemInfo SelectedItem;
+	public BattleConditionsController conditions = new BattleConditionsController();
 	public GameObject[] hostileMonstersSlots;
 	public GameObject[] friendlyUnitsSlots;
 	public GameObject[] hostileUnitsSlots;
@@ -73,11 +78,17 @@ public class BattleController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// False, and no slot made, for no units or a unit whose place its side does not have.
+	/// False, and no slot made, for no units or a unit whose place its side does not have. The
+	/// units' perks apply once the side stands, and the player's lasting effects on the heroes.
 	/// </summary>
 	bool addSlots<T>(UnitInfoList units, Relation relation) where T : BattleSlotBase {
 		if (units == null || !canPlace(units, false, relation)) return false;
 		foreach (UnitInfo unit in units) addSlot<T>(unit, relation);
+		BattleSlots side = AllSlots.WithRelation(relation);
+		foreach (BattleSlotBase slot in side) {
+			slot.inintializePerksAndEquippment(side);
+			if (relation == Relation.FRIENDLY) slot.applyGlobalEffects(side, battle.PersistentPlayerActions);
+		}
 		return true;
 	}
 
@@ -106,6 +117,21 @@ public class BattleController : MonoBehaviour {
 	/// </summary>
 	public static Vector3 getPositionForUnitAndSlot(BattleSlotBase unit, Slots slot) {
 		return Instance.anchor(unit is BattleSlotMonster, unit.Relation, slot).transform.position;
+	}
+
+	/// <summary>
+	/// A trail (named after its prefab) flying from a point to the target's center; it is gone
+	/// once it lands, after the delay and an action's time.
+	/// </summary>
+	public void SpawnTrail(BattleSlotBase target, string trail, Vector3 from, float delay) {
+		float time = delay + BalanceAsset.Instance.actionTime;
+		GameObject fx = new GameObject(trail);
+		MoveAnimation.CreateOrAdd(fx, from, target.center.position, time, true);
+		Destroy(fx, time);
+	}
+
+	public void SpawnTrail(BattleSlotBase target, string trail) {
+		SpawnTrail(target, trail, target.center.position, 0f);
 	}
 
 	public void playMusic() {

@@ -1,5 +1,9 @@
 /// <summary>
-/// An item the player owns. Later issues add the members their files call.
+/// An item the player owns: its id, texts and icon. Later issues add the members their files call.
 /// </summary>
 public class InventoryItemInfo {
+	public string Id;
+	public string name;
+	public string description;
+	public string icon;
 }

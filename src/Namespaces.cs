@@ -17,6 +17,9 @@ namespace Star.Rework {
 namespace Saga.Battle {
 }
 
+namespace Saga.Events {
+}
+
 namespace AppWarpNet {
 }
 

@@ -1,12 +1,18 @@
 using System.Collections.Generic;
 using Saga.Common;
+using Saga.Database.Entities;
 
 /// <summary>
-/// A unit as the server describes it: its name, the place it stands at, its health and skills.
+/// A unit as the server describes it: its id, name and level, the place it stands at, its health,
+/// whether it lives, its stats (with the health it kept from its last battle, if hurt) and skills.
 /// </summary>
 public class UnitInfo {
+	public string UnitID;
 	public string Name;
+	public int Level = 1;
 	public Slots Slot;
 	public int HP;
+	public bool IsAlive = true;
+	public PersistentStatList Stats = new PersistentStatList();
 	public List<SkillInfo> Skills = new List<SkillInfo>();
 }

@@ -7,6 +7,9 @@ namespace AE {
 		PlayerPassword,
 		PlayerMail,
 		PlayerReset,
-		LangInput
+		LangInput,
+		PlayerID,
+		QuestID,
+		NotifyBattleData
 	}
 }

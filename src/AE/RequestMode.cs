@@ -6,6 +6,10 @@ namespace AE {
 		ServerInfo,
 		Register,
 		Balance,
-		LocalizedLanguage
+		LocalizedLanguage,
+		NotifyBattleFinished,
+		CompleteQuest,
+		LeaveQuest,
+		ClaimRewards
 	}
 }

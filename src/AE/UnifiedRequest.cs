@@ -76,6 +76,7 @@ namespace AE {
 			public global::RequestRegister.RegisterResult Register;
 			public string Balance;
 			public LanguageResult LanguageOutput;
+			public NotifyBattleResult NotifyBattle;
 		}
 
 		public class LanguageResult {

@@ -49,6 +49,18 @@ namespace GameServer {
 					case "LocalizedLanguage":
 						reply["LanguageOutput"] = Language(inputs["LangInput"]);
 						break;
+					case "NotifyBattleFinished":
+						reply["NotifyBattle"] = NotifyBattle(inputs["NotifyBattleData"]);
+						break;
+					case "CompleteQuest":
+						reply["CompleteQuest"] = Book("completed", inputs);
+						break;
+					case "LeaveQuest":
+						reply["LeaveQuest"] = Book("left", inputs);
+						break;
+					case "ClaimRewards":
+						reply["ClaimRewards"] = Book("claimed", inputs);
+						break;
 				}
 			}
 			return reply.ToJsonString();
@@ -74,6 +86,25 @@ namespace GameServer {
 			player["Mail"] = (string)inputs["PlayerMail"];
 			players.Add(player);
 			return ids;
+		}
+
+		/// <summary>
+		/// Books a battle report and answers the player's experience and gems over all its reports.
+		/// </summary>
+		static JsonNode NotifyBattle(JsonNode report) {
+			JsonArray battles = Data["reports"]["battles"].AsArray();
+			battles.Add(report.DeepClone());
+			JsonNode[] mine = battles.Where(b => (string)b["playerId"] == (string)report["playerId"]).ToArray();
+			return new JsonObject { ["experience"] = mine.Sum(b => (int)b["experience"]), ["gems"] = mine.Sum(b => (int)b["gems"]) };
+		}
+
+		/// <summary>
+		/// Books a quest as completed, left or with its rewards claimed; answers the quest.
+		/// </summary>
+		static JsonNode Book(string list, JsonObject inputs) {
+			string quest = (string)inputs["QuestID"];
+			Data["reports"][list].AsArray().Add(quest);
+			return quest;
 		}
 
 		/// <summary>

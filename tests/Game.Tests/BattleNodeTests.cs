@@ -39,7 +39,7 @@ namespace Game.Tests {
 		}
 
 		/// <summary>A battle scene: the controller with its scene, panel and anchors.</summary>
-		static BattleController Scene() {
+		internal static BattleController Scene() {
 			GameObject scene = new GameObject("Battle");
 			BattleController controller = scene.AddComponent<BattleController>();
 			scene.AddComponent<BattleScene>();

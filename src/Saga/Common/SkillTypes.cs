@@ -1,9 +1,12 @@
 namespace Saga.Common {
 	/// <summary>
-	/// What a skill does to its targets.
+	/// What a skill or an action does to its targets: hurt or heal them, or raise or lower one of
+	/// their stats for a while (BUFF, DEBUFF).
 	/// </summary>
 	public enum SkillTypes {
 		DAMAGE,
-		HEAL
+		HEAL,
+		BUFF,
+		DEBUFF
 	}
 }

@@ -30,6 +30,7 @@ namespace flowgraph.nodes.saga.battle
 			base.start ();
 
 			targetIndex = 0;
+			controller = BattleController.Instance.conditions;
 			// Throws if conditionsToCheck is null; an empty array ends on the first update without
 			// running a check.
 			targetCount = conditionsToCheck.Length;

@@ -1,0 +1,23 @@
+using Saga.Database.Entities;
+
+/// <summary>
+/// A buff or debuff on a slot: value is added to its action's stat from the slot's turn start on,
+/// for the action's Duration in turns (0: the whole battle).
+/// </summary>
+public class Effect {
+	public Action action;
+	public BattleSlotBase slot;
+	public float value;
+	public int start;
+
+	public Effect(Action action, BattleSlotBase slot, float value) {
+		this.action = action;
+		this.slot = slot;
+		this.value = value;
+		start = slot.turn;
+	}
+
+	public ActionType effectType {
+		get { return action.Kind; }
+	}
+}
