@@ -10,6 +10,7 @@ namespace AE {
 		LangInput,
 		PlayerID,
 		QuestID,
-		EncounterID
+		EncounterID,
+		NotifyBattleData
 	}
 }

@@ -10,6 +10,10 @@ namespace AE {
 		EnterQuest,
 		Explore,
 		PlayerInventory,
-		PlayerParty
+		PlayerParty,
+		NotifyBattleFinished,
+		CompleteQuest,
+		LeaveQuest,
+		ClaimRewards
 	}
 }

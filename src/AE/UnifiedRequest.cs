@@ -77,6 +77,7 @@ namespace AE {
 			public global::RequestRegister.RegisterResult Register;
 			public string Balance;
 			public LanguageResult LanguageOutput;
+			public NotifyBattleResult NotifyBattle;
 			public ExploreResult Explore;
 			public InventoryResult Inventory;
 			public SquadResult Squad;
