@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json;
@@ -9,8 +10,9 @@ using Saga.Database;
 namespace AE {
 	/// <summary>
 	/// The batch of requests to the game server: the modes and inputs appended are sent together
-	/// by Send as one JSON request, and the one JSON reply is read into an Output with a section
-	/// per mode (null where that mode failed). The Output is kept in Data before the callbacks run.
+	/// by Send as one JSON request, and the one JSON reply is read, on the next frame, into an
+	/// Output with a section per mode (null where that mode failed). The Output is kept in Data
+	/// before the callbacks run.
 	/// </summary>
 	public class UnifiedRequest {
 		public static readonly UnifiedRequest Instance = new UnifiedRequest();
@@ -48,7 +50,16 @@ namespace AE {
 			modes.Clear();
 			inputs.Clear();
 			completed.Clear();
-			Data = Read(GameServer.Server.Handle(batch));
+			SagaRequestHandler.Instance.StartCoroutine(deliver(GameServer.Server.Handle(batch), callback, callbacks));
+		}
+
+		/// <summary>
+		/// The reply reaches the callbacks on the next frame of the game loop, as a network answer
+		/// would.
+		/// </summary>
+		static IEnumerator deliver(string reply, voidOutput callback, voidOutput[] callbacks) {
+			yield return null;
+			Data = Read(reply);
 			callback(Data);
 			foreach (voidOutput complete in callbacks) complete(Data);
 		}

@@ -36,6 +36,7 @@ namespace Game.Tests {
 
 			request.Sync();
 			EngineLoop.Step(0.1f);
+			EngineLoop.Step(0.1f);
 
 			Assert.Single(placed.seen);
 			Assert.Equal(new[] { "Knight", "Priest", "Wolf", "Alpha" }, controller.AllSlots.ConvertAll(s => s.Title));

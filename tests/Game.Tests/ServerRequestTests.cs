@@ -16,6 +16,13 @@ namespace Game.Tests {
 			GameServer.Server.Reset();
 		}
 
+		/// <summary>
+		/// Steps the engine once for each answer the server sends.
+		/// </summary>
+		static void Answer(int answers) {
+			for (int i = 0; i < answers; i++) EngineLoop.Step(0.1f);
+		}
+
 		[Fact]
 		public void J15_RegisterStoresTheNewIdsAndRefusesAnEmptyName() {
 			TestGraph.InNewDataFolder(folder => {
@@ -27,12 +34,14 @@ namespace Game.Tests {
 				Probe refused = graph.Watch(register, "OnRegisterFailed");
 
 				register.Sync();
+				EngineLoop.Step(0.1f);
 				Assert.Equal(new object[] { "player-2" }, registered.seen);
 				PlayerInfo.sharedInstance.Load();
 				Assert.Equal(new[] { "ann", "user-2" }, new[] { PlayerInfo.sharedInstance.userName, PlayerInfo.sharedInstance.userId });
 
 				name.value = "";
 				register.Sync();
+				EngineLoop.Step(0.1f);
 				Assert.Single(refused.seen);
 				Assert.Equal("", PlayerInfo.sharedInstance.userId);
 			});
@@ -51,12 +60,14 @@ namespace Game.Tests {
 			Probe failed = graph.Watch(request, "OnFailed");
 
 			request.Sync();
+			EngineLoop.Step(0.1f);
 			flowgraph.nodes.saga.data.ServerInfo info = Assert.IsAssignableFrom<flowgraph.nodes.saga.data.ServerInfo>(Assert.Single(finished.seen));
 			Assert.Equal(1, info.getTableVersion("items"));
 			Assert.True(Math.Abs(PlayerInfo.timeDifference.TotalSeconds) < 5);
 
 			GameServer.Server.Data["server"]["minorVersion"] = 1;
 			request.Sync();
+			EngineLoop.Step(0.1f);
 			Assert.Single(failed.seen);
 			Assert.True(errors.activeSelf && panel.panelUpdate.activeSelf);
 		}
@@ -70,6 +81,7 @@ namespace Game.Tests {
 
 				UnifiedRequest.Data = null;
 				balance.Sync();
+				EngineLoop.Step(0.1f);
 				Assert.StartsWith("unit,hp", UnifiedRequest.Data.Balance);
 				Assert.False(balance.isRunning);
 
@@ -83,6 +95,7 @@ namespace Game.Tests {
 				newer.Parse("{\"tables\":{\"stats_sheet\":2}}");
 				PlayerInfo.sharedInstance.clientInfo.setServerInfo(newer);
 				balance.Sync();
+				EngineLoop.Step(0.1f);
 				PlayerInfo.sharedInstance.clientInfo.setServerInfo(null);
 				Assert.NotNull(UnifiedRequest.Data);
 				Assert.Single(fromFile.seen);
@@ -96,8 +109,8 @@ namespace Game.Tests {
 				LanguageNode language = graph.AddNode(new LanguageNode());
 				Probe done = graph.Watch(language, "OnSuccess");
 
-				string[] first = TestGraph.Output(language.Sync);
-				string[] second = TestGraph.Output(language.Sync);
+				string[] first = TestGraph.Output(() => { language.Sync(); Answer(3); });
+				string[] second = TestGraph.Output(() => { language.Sync(); Answer(1); });
 
 				Assert.Contains("Analytics event debug_stats/strings_downloaded_pages/3/0", first);
 				Assert.Contains("Analytics event debug_stats/strings_downloaded_pages/1/0", second);

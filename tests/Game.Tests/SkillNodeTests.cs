@@ -221,6 +221,7 @@ namespace Game.Tests {
 			Probe result = graph.Watch(withData, "OnFinished", withData, "Result");
 
 			won.Sync();
+			EngineLoop.Step(0.1f);
 			JsonNode report = Reports("battles")[0];
 			JsonNode knight = report["units"][0], priest = report["units"][1];
 			Assert.Equal("q1", (string)Reports("completed")[0]);
@@ -232,6 +233,7 @@ namespace Game.Tests {
 			Assert.Single(finished.seen);
 
 			withData.Sync();
+			EngineLoop.Step(0.1f);
 			NotifyBattleResult totals = Assert.IsType<NotifyBattleResult>(Assert.Single(result.seen));
 			Assert.Equal(new[] { 100, 8 }, new[] { totals.experience, totals.gems });
 			Assert.Equal(50, (int)Reports("battles")[1]["units"][1]["experience"]);
@@ -244,12 +246,15 @@ namespace Game.Tests {
 			RequestBattleLost lost = graph.AddNode(new RequestBattleLost());
 			RequestLeaveQuest leave = graph.AddNode(new RequestLeaveQuest());
 			Probe left = graph.Watch(leave, "OnFinished");
+			Probe lostDone = graph.Watch(lost, "OnFinished");
 
 			controller.battle.bossKilled = true;
 			lost.Sync();
+			EngineLoop.Step(0.1f);
 			Assert.Equal("q1", (string)Reports("completed")[0]);
 			controller.battle.bossKilled = false;
 			leave.Sync();
+			EngineLoop.Step(0.1f);
 
 			Assert.Equal("q1", (string)Reports("left")[0]);
 			Assert.Single(Reports("completed").AsArray());
@@ -257,6 +262,7 @@ namespace Game.Tests {
 			Assert.Equal(2, Reports("battles")[0]["units"][0]["actions"].AsArray().Count);
 			Assert.True(SoundManager.sharedManager.music.paused);
 			Assert.Single(left.seen);
+			Assert.Single(lostDone.seen);
 		}
 
 		[Fact]
