@@ -8,6 +8,14 @@ public class LanguageAsset {
 	readonly Dictionary<string, string> texts = new Dictionary<string, string>();
 
 	/// <summary>
+	/// The text of the string id, or null.
+	/// </summary>
+	public string findText(string id) {
+		string text;
+		return texts.TryGetValue(id, out text) ? text : null;
+	}
+
+	/// <summary>
 	/// The id of the string with this text, or null.
 	/// </summary>
 	public string findId(string text) {

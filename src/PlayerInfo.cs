@@ -27,6 +27,11 @@ public class PlayerInfo {
 	public readonly ClientInfo clientInfo = new ClientInfo();
 
 	/// <summary>
+	/// The running client's version, from the build's version asset.
+	/// </summary>
+	public Version ClientVersion = ReadClientVersion();
+
+	/// <summary>
 	/// The player's sound choices.
 	/// </summary>
 	public class Settings {
@@ -43,6 +48,11 @@ public class PlayerInfo {
 	/// </summary>
 	public string deviceName {
 		get { return SystemInfo.deviceUniqueIdentifier; }
+	}
+
+	static Version ReadClientVersion() {
+		VersionAsset asset = Resources.Load<VersionAsset>("version");
+		return asset == null ? new Version(0, 0, 0) : new Version(asset.MajorVersion, asset.MinorVersion, asset.Build);
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using AE;
 
 /// <summary>
-/// Scene whose init asks AETopMenu for data and finishes right away.
+/// Scene whose init asks AETopMenu for data, sends the batch alone and finishes on its reply.
 /// </summary>
 public class TestIAP : IScene {
 
@@ -12,7 +12,7 @@ public class TestIAP : IScene {
 	{
 		base.init ();
 		AETopMenu.self.RequestData (finilize => {
-			finilize();
+			UnifiedRequest.Instance.Send (data => finilize());
 		});
 	}
 }

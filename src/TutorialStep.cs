@@ -2,5 +2,8 @@
 /// The steps of the tutorial.
 /// </summary>
 public enum TutorialStep {
-	State_Finished
+	State_Finished,
+	State_06_00,
+	State_06_03,
+	State_11_00
 }

@@ -7,6 +7,8 @@ namespace AE {
 		PlayerPassword,
 		PlayerMail,
 		PlayerReset,
-		LangInput
+		LangInput,
+		PlayerID,
+		QuestID
 	}
 }

@@ -6,6 +6,12 @@ namespace AE {
 		ServerInfo,
 		Register,
 		Balance,
-		LocalizedLanguage
+		LocalizedLanguage,
+		StatusBarInfo,
+		MercenariesDailyGeneration,
+		RefillStamina,
+		MapInfo,
+		ReviveUnits,
+		LeaveQuest
 	}
 }

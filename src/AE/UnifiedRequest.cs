@@ -76,6 +76,18 @@ namespace AE {
 			public global::RequestRegister.RegisterResult Register;
 			public string Balance;
 			public LanguageResult LanguageOutput;
+			public global::RequestStatusBarInfo.RequestStatusBarInfoResult StatusBarInfo;
+			public RefillStaminaResult RefillStamina;
+			public global::RequestMapInfo.RequestMapInfoResult MapInfo;
+			public ReviveResult Revive;
+		}
+
+		public class RefillStaminaResult {
+			public bool StaminaRefilled;
+		}
+
+		public class ReviveResult {
+			public bool SquadUnitsWereDamaged;
 		}
 
 		public class LanguageResult {

@@ -49,6 +49,15 @@ namespace GameServer {
 					case "LocalizedLanguage":
 						reply["LanguageOutput"] = Language(inputs["LangInput"]);
 						break;
+					case "StatusBarInfo":
+						reply["StatusBarInfo"] = StatusBarInfo(inputs);
+						break;
+					case "MercenariesDailyGeneration":
+						MercenariesDailyGeneration(inputs);
+						break;
+					case "RefillStamina":
+						reply["RefillStamina"] = RefillStamina(inputs);
+						break;
 				}
 			}
 			return reply.ToJsonString();
@@ -58,6 +67,59 @@ namespace GameServer {
 			JsonObject info = Data["server"].DeepClone().AsObject();
 			info["serverDate"] = DateTime.UtcNow.ToString("o");
 			return info;
+		}
+
+		static JsonObject Player(JsonObject inputs) {
+			return (JsonObject)Data["players"].AsArray().FirstOrDefault(p => (string)p["PlayerId"] == (string)inputs["PlayerID"]);
+		}
+
+		static long Now() {
+			return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		}
+
+		/// <summary>
+		/// The player's gems, level and experience, the level table, the stamina refill's price and
+		/// pace (the level's seconds per stamina), the mercenaries' offer left and the register
+		/// date; null for an unknown player.
+		/// </summary>
+		static JsonNode StatusBarInfo(JsonObject inputs) {
+			JsonObject player = Player(inputs);
+			if (player == null) return null;
+			JsonObject bar = Data["statusbar"].AsObject();
+			int level = (int)player["level"];
+			JsonNode levelData = bar["levels"].AsArray().First(l => (int)l["level"] == level);
+			JsonNode mercs = player["mercs"];
+			long left = mercs == null ? 0 : Math.Max((long)mercs["expires"] - Now(), 0);
+			return new JsonObject {
+				["gems"] = (long)player["gems"], ["level"] = level, ["experienceCurrent"] = (long)player["experience"],
+				["levels"] = bar["levels"].DeepClone(), ["refillStaminaCost"] = (int)bar["refillStaminaCost"],
+				["refill1StaminaInSeconds"] = (int)levelData["sec_per_stamina"],
+				["mercsCount"] = left > 0 ? (int)mercs["count"] : 0, ["mercsTimeLeft"] = left,
+				["registerDateMilis"] = (long)player["registerDateMilis"]
+			};
+		}
+
+		/// <summary>
+		/// The player's mercenaries' offer of the day: a new one, lasting to the end of the UTC day,
+		/// once the last one has run out.
+		/// </summary>
+		static void MercenariesDailyGeneration(JsonObject inputs) {
+			JsonObject player = Player(inputs);
+			if (player == null || (player["mercs"] != null && (long)player["mercs"]["expires"] > Now())) return;
+			long endOfDay = new DateTimeOffset(DateTime.UtcNow.Date.AddDays(1)).ToUnixTimeMilliseconds();
+			player["mercs"] = new JsonObject { ["count"] = (int)Data["statusbar"]["mercsDaily"], ["expires"] = endOfDay };
+		}
+
+		/// <summary>
+		/// The player pays the refill's price in gems; refused (false) without enough gems.
+		/// </summary>
+		static JsonNode RefillStamina(JsonObject inputs) {
+			JsonObject player = Player(inputs);
+			if (player == null) return null;
+			int cost = (int)Data["statusbar"]["refillStaminaCost"];
+			bool paid = (long)player["gems"] >= cost;
+			if (paid) player["gems"] = (long)player["gems"] - cost;
+			return new JsonObject { ["StaminaRefilled"] = paid };
 		}
 
 		/// <summary>

@@ -10,6 +10,14 @@ namespace UnityEngine {
 			this.a = a;
 		}
 
+		public static Color white {
+			get { return new Color(1f, 1f, 1f, 1f); }
+		}
+
+		public static Color clear {
+			get { return new Color(0f, 0f, 0f, 0f); }
+		}
+
 		public static Color Lerp(Color from, Color to, float t) {
 			t = Mathf.Clamp01(t);
 			return new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);

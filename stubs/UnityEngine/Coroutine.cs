@@ -5,6 +5,7 @@ namespace UnityEngine {
 	public sealed class Coroutine {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string name;
 		internal int frame;
 		internal float wakeTime;
 		internal bool endOfFrame;

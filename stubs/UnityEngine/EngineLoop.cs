@@ -1,7 +1,8 @@
 // The stand-in's own class, not an engine API: it plays the engine's main loop for a host
 // program or a test. Step(deltaTime) advances Time, runs Start once then Update on each active
 // behaviour, resumes coroutines, fires Invoke timers and carries out pending Destroys. The host
-// also feeds keys and application pause/quit through it, and a test can Reset it.
+// also feeds keys, mouse presses on objects and application pause/quit through it, and a test can
+// Reset it.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,6 +11,7 @@ namespace UnityEngine {
 	public static class EngineLoop {
 		static readonly List<Coroutine> routines = new List<Coroutine>();
 		static readonly List<KeyValuePair<float, System.Action>> timers = new List<KeyValuePair<float, System.Action>>();
+		static GameObject pressed;
 
 		public static void Step(float deltaTime) {
 			Time.deltaTime = deltaTime;
@@ -38,6 +40,7 @@ namespace UnityEngine {
 			foreach (GameObject g in GameObject.all.ToArray()) g.DestroyNow();
 			routines.Clear();
 			timers.Clear();
+			pressed = null;
 			Input.EndFrame();
 			Time.time = 0f;
 			Time.frameCount = 0;
@@ -49,6 +52,32 @@ namespace UnityEngine {
 
 		public static void ReleaseKey(KeyCode key) {
 			Input.Press(key, false);
+		}
+
+		/// <summary>
+		/// Stand-in only: the host presses the mouse button with the pointer over target (or over
+		/// nothing): the button is down this frame and the target's behaviours get OnMouseDown.
+		/// </summary>
+		public static void PressMouse(GameObject target) {
+			Input.PressMouse();
+			pressed = target;
+			if (target && target.activeInHierarchy) Send(target, "OnMouseDown");
+		}
+
+		/// <summary>
+		/// Stand-in only: the host releases the mouse button with the pointer over target: the object
+		/// pressed gets OnMouseUp, and OnMouseUpAsButton too when the pointer is still over it.
+		/// </summary>
+		public static void ReleaseMouse(GameObject target) {
+			GameObject was = pressed;
+			pressed = null;
+			if (!was || !was.activeInHierarchy) return;
+			Send(was, "OnMouseUp");
+			if (was == target) Send(was, "OnMouseUpAsButton");
+		}
+
+		static void Send(GameObject target, string message) {
+			foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToArray()) b.Call(message);
 		}
 
 		/// <summary>Sends OnApplicationPause(paused) to every active behaviour.</summary>
@@ -73,16 +102,22 @@ namespace UnityEngine {
 			timers.Add(new KeyValuePair<float, System.Action>(Time.time + delay, () => { if (owner) owner.Call(method); }));
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
-			Coroutine c = new Coroutine { owner = owner, routine = routine };
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null) {
+			Coroutine c = new Coroutine { owner = owner, routine = routine, name = name };
 			routines.Add(c);
 			Advance(c);
 			return c;
 		}
 
+		internal static void StopCoroutines(MonoBehaviour owner, string name) {
+			routines.RemoveAll(c => c.owner == owner && c.name == name);
+		}
+
 		static void Resume(bool endOfFrame) {
 			foreach (Coroutine c in routines.ToArray()) {
-				if (!c.owner || !c.owner.gameObject.activeInHierarchy) {
+				if (!routines.Contains(c)) {
+					continue;
+				} else if (!c.owner || !c.owner.gameObject.activeInHierarchy) {
 					routines.Remove(c);
 				} else if (c.endOfFrame == endOfFrame && c.frame < Time.frameCount && c.wakeTime <= Time.time) {
 					Advance(c);

@@ -45,6 +45,35 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>
+		/// An inactive-born copy of this object, its children and components (fields not yet
+		/// copied), each original mapped to its copy in copies.
+		/// </summary>
+		internal GameObject Copy(Dictionary<Object, Object> copies) {
+			GameObject copy = new GameObject(name) { tag = tag, active = active };
+			copies[this] = copy;
+			copies[transform] = copy.transform;
+			copy.transform.localEulerAngles = transform.localEulerAngles;
+			copy.transform.localScale = transform.localScale;
+			foreach (Component c in components) {
+				if (c is Transform) continue;
+				Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
+				copy.Attach(cc);
+				copies[c] = cc;
+			}
+			foreach (Transform child in transform.children) {
+				GameObject childCopy = child.gameObject.Copy(copies);
+				childCopy.transform.SetParent(copy.transform);
+				childCopy.transform.localPosition = child.localPosition;
+			}
+			return copy;
+		}
+
+		/// <summary>Wakes a new copy's behaviours when it is active.</summary>
+		internal void Wake() {
+			if (activeInHierarchy) SendActivation(true);
+		}
+
 		public T AddComponent<T>() where T : Component {
 			return (T)AddComponent(typeof(T));
 		}

@@ -1,5 +1,6 @@
-// Stand-in for the game engine's input: keys pressed or released this frame, fed by the host
-// through EngineLoop.PressKey/ReleaseKey and cleared at the end of each EngineLoop.Step.
+// Stand-in for the game engine's input: keys pressed or released and the mouse button pressed
+// this frame, fed by the host through EngineLoop.PressKey/ReleaseKey/PressMouse and cleared at the
+// end of each EngineLoop.Step.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -15,11 +16,23 @@ namespace UnityEngine {
 			return up.Contains(key);
 		}
 
+		static bool mouseDown;
+
+		/// <summary>Button 0 is the one the host presses.</summary>
+		public static bool GetMouseButtonDown(int button) {
+			return button == 0 && mouseDown;
+		}
+
+		internal static void PressMouse() {
+			mouseDown = true;
+		}
+
 		internal static void Press(KeyCode key, bool pressed) {
 			(pressed ? down : up).Add(key);
 		}
 
 		internal static void EndFrame() {
+			mouseDown = false;
 			down.Clear();
 			up.Clear();
 		}

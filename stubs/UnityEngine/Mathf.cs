@@ -15,6 +15,14 @@ namespace UnityEngine {
 			return a > b ? a : b;
 		}
 
+		public static float Lerp(float a, float b, float t) {
+			return a + (b - a) * Clamp01(t);
+		}
+
+		public static int FloorToInt(float f) {
+			return (int)Math.Floor(f);
+		}
+
 		public static float Round(float f) {
 			return (float)Math.Round(f);
 		}

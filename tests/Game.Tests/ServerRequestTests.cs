@@ -27,9 +27,9 @@ namespace Game.Tests {
 				Probe refused = graph.Watch(register, "OnRegisterFailed");
 
 				register.Sync();
-				Assert.Equal(new object[] { "player-1" }, registered.seen);
+				Assert.Equal(new object[] { "player-2" }, registered.seen);
 				PlayerInfo.sharedInstance.Load();
-				Assert.Equal(new[] { "ann", "user-1" }, new[] { PlayerInfo.sharedInstance.userName, PlayerInfo.sharedInstance.userId });
+				Assert.Equal(new[] { "ann", "user-2" }, new[] { PlayerInfo.sharedInstance.userName, PlayerInfo.sharedInstance.userId });
 
 				name.value = "";
 				register.Sync();

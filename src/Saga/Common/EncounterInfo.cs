@@ -1,0 +1,11 @@
+namespace Saga.Common {
+	/// <summary>
+	/// A quest on the world map: its id, kind and how far the player is with it.
+	/// </summary>
+	public class EncounterInfo {
+		public string QuestID;
+		public QuestType Type;
+
+		public QuestStatus Status { get; set; }
+	}
+}

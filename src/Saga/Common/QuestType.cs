@@ -1,0 +1,8 @@
+namespace Saga.Common {
+	/// <summary>
+	/// The kinds of quest.
+	/// </summary>
+	public enum QuestType {
+		Quest
+	}
+}

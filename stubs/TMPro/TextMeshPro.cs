@@ -1,0 +1,14 @@
+// Stand-in for TextMesh Pro's 3D text label (TMPro.TextMeshPro): nothing is drawn; it keeps its
+// text and colour.
+using UnityEngine;
+
+namespace TMPro {
+	public class TextMeshPro : Component {
+		public string text = string.Empty;
+		public Color color = Color.white;
+
+		/// <summary>Rebuilds the text mesh at once; there is no mesh here.</summary>
+		public void ForceMeshUpdate() {
+		}
+	}
+}

@@ -1,0 +1,48 @@
+// Stand-in for the game engine's 2D vector; it converts to and from Vector3 (z dropped or 0).
+using System;
+
+namespace UnityEngine {
+	public struct Vector2 {
+		public float x, y;
+
+		public Vector2(float x, float y) {
+			this.x = x;
+			this.y = y;
+		}
+
+		public static Vector2 left {
+			get { return new Vector2(-1f, 0f); }
+		}
+
+		public static Vector2 right {
+			get { return new Vector2(1f, 0f); }
+		}
+
+		public Vector2 normalized {
+			get {
+				float length = (float)Math.Sqrt(x * x + y * y);
+				return length > 0f ? new Vector2(x / length, y / length) : new Vector2(0f, 0f);
+			}
+		}
+
+		public static Vector2 operator *(Vector2 a, float d) {
+			return new Vector2(a.x * d, a.y * d);
+		}
+
+		public static float Distance(Vector2 a, Vector2 b) {
+			return (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
+		}
+
+		public static implicit operator Vector3(Vector2 v) {
+			return new Vector3(v.x, v.y, 0f);
+		}
+
+		public static implicit operator Vector2(Vector3 v) {
+			return new Vector2(v.x, v.y);
+		}
+
+		public override string ToString() {
+			return string.Format("({0:F1}, {1:F1})", x, y);
+		}
+	}
+}

@@ -1,0 +1,267 @@
+using System;
+using System.IO;
+using AE;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests {
+	/// <summary>
+	/// The top menu, its popups and side notifications, the settings buttons and the tweens, as
+	/// scenes of GameObjects stepped by the engine loop, with a fresh server and preferences.
+	/// </summary>
+	public class TopMenuTests : EngineTest, IDisposable {
+		readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+		public TopMenuTests() {
+			GameServer.Server.Reset();
+			Environment.SetEnvironmentVariable("GAME_DATA_DIR", folder);
+			PlayerInfo.sharedInstance.playerId = "p-1001";
+		}
+
+		public void Dispose() {
+			Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+			if (Directory.Exists(folder)) Directory.Delete(folder, true);
+		}
+
+		/// <summary>A component on a new child of parent, set up before it wakes.</summary>
+		static T Part<T>(Transform parent, Action<T> setUp = null) where T : Component {
+			GameObject g = new GameObject(typeof(T).Name);
+			g.SetActive(parent != null);
+			g.transform.parent = parent;
+			T part = g.AddComponent<T>();
+			if (setUp != null) setUp(part);
+			if (parent == null) g.SetActive(true);
+			return part;
+		}
+
+		static T Popup<T>(string id, Action<T> setUp = null) where T : Component {
+			return Part<T>(null, p => {
+				p.gameObject.AddComponent<AEPopup>().id = id;
+				if (setUp != null) setUp(p);
+			});
+		}
+
+		static bool Shown(Component popup) {
+			return popup.transform.localScale.x == 1f;
+		}
+
+		static void Click(Component button) {
+			EngineLoop.PressMouse(button.gameObject);
+			EngineLoop.ReleaseMouse(button.gameObject);
+		}
+
+		static AETopMenu TopMenu() {
+			return Part<AETopMenu>(null, menu => {
+				Transform t = menu.transform;
+				menu.bt_back = new GameObject("back");
+				menu.stamina_layout = new GameObject("stamina");
+				menu.notifyHandler = Part<AETopMenuNotifyHandler>(t, h => h.mask = Part<tk2dUIMask>(t));
+				Part<AETopMenuLevel>(t, l => {
+					l.lb_level = Part<TMPro.TextMeshPro>(t);
+					l.mask = Part<tk2dUIMask>(t, m => m.size = new Vector2(8.56f, 1f));
+					l.rank = Part<tk2dBaseSprite>(t);
+				});
+				Part<AETopMenuGems>(t, g => {
+					g.lb_gems_count = Part<TMPro.TextMeshPro>(t);
+					g.lb_anim_change = Part<TMPro.TextMeshPro>(t);
+					g.icon_anim_change = Part<tk2dBaseSprite>(t);
+				});
+				foreach (AETopMenuButton.Action social in new[] { AETopMenuButton.Action.GoFacebook, AETopMenuButton.Action.GoTwitter, AETopMenuButton.Action.GoYoutube }) {
+					Part<AETopMenuButton>(t, b => { b.action = social; b.gameObject.AddComponent<tk2dBaseSprite>(); });
+				}
+			});
+		}
+
+		/// <summary>The top menu in a scene whose start asks for the top bar's data.</summary>
+		static AETopMenu EnterScene(string scene) {
+			Utils.LoadLevelAsync(scene);
+			AETopMenu menu = TopMenu();
+			new GameObject("scene").AddComponent<TestIAP>();
+			EngineLoop.Step(0.1f);
+			return menu;
+		}
+
+		[Fact]
+		public void J29_SceneRequestFillsTheTopBarAndMarksTheSceneReady() {
+			UILoadPanel loading = new GameObject("loading").AddComponent<UILoadPanel>();
+			AETopMenu menu = EnterScene("ShopUnits");
+			EngineLoop.Step(0.5f);
+			EngineLoop.Step(0.5f);
+
+			Assert.True(AETopMenu.IsReady);
+			Assert.False(loading.gameObject.activeSelf);
+			Assert.Equal("squad_lvl 5", AETopMenuLevel.self.lb_level.text);
+			Assert.Equal("rank_01", AETopMenuLevel.self.rank.spriteName);
+			Assert.Equal(4.28f, AETopMenuLevel.self.mask.size.x, 3);
+			Assert.Equal("25", AETopMenuGems.self.lb_gems_count.text);
+			Assert.Equal(28, StaminaManager.Instance.Stamina);
+			Assert.Equal(3, menu.Info.mercsCount);
+
+			StaminaManager.Instance.Stamina = 5;
+			menu.RequestData(finilize => UnifiedRequest.Instance.Send(data => finilize()));
+			Assert.Equal(5, StaminaManager.Instance.Stamina);
+		}
+
+		[Fact]
+		public void J29_OldFeaturesUnlockOnceForAnOldPlayerAndNotForANewOne() {
+			Version running = PlayerInfo.sharedInstance.ClientVersion;
+			PlayerInfo.sharedInstance.ClientVersion = new Version(1, 12, 48);
+			try {
+				RequestStatusBarInfo.RequestStatusBarInfoResult info = new RequestStatusBarInfo.RequestStatusBarInfoResult { registerDateMilis = 1500000000000 };
+				VersionChangesChecker.Instance.Check(info);
+				Assert.False(AchievementsManager.Instance.IsUnlocked(AchievementIndex.UnlockLottery));
+
+				info.registerDateMilis = 1420070400000;
+				VersionChangesChecker.Instance.Check(info);
+				Assert.True(AchievementsManager.Instance.IsUnlocked(AchievementIndex.UnlockVault) && AchievementsManager.Instance.IsAnimated(AchievementIndex.UnlockVault));
+				Assert.Equal(11248, UserPrefs.GetLongByKey(UserPrefsKey.key_last_version_checked));
+
+				AchievementsManager.Instance.Lock(AchievementIndex.UnlockVault);
+				VersionChangesChecker.Instance.Check(info);
+				Assert.False(AchievementsManager.Instance.IsUnlocked(AchievementIndex.UnlockVault));
+			} finally {
+				PlayerInfo.sharedInstance.ClientVersion = running;
+			}
+		}
+
+		[Fact]
+		public void J29_TopMenuButtonsOpenTheirPopupsAndGoBack() {
+			BuyPremiumPopUp shop = Popup<BuyPremiumPopUp>("premium");
+			Utils.LoadLevelAsync("Lottery");
+			new GameObject("lottery").AddComponent<Chamber>();
+			EngineLoop.Step(0.1f);
+			AETopMenuButton premium = Part<AETopMenuButton>(null, b => b.action = AETopMenuButton.Action.ShowPopupPremiumCurrency);
+
+			Click(premium);
+			EngineLoop.Step(0.5f);
+			Assert.True(Shown(shop));
+			Assert.Equal(BuyPremiumPopUp.Mode.Diamonds, shop.mode);
+
+			Utils.LoadLevelAsync("Map");
+			new GameObject("map").AddComponent<Chamber>();
+			EngineLoop.Step(0.1f);
+			Click(premium);
+			Assert.Equal(BuyPremiumPopUp.Mode.Stamina, shop.mode);
+
+			Click(Part<AETopMenuButton>(null, b => { b.action = AETopMenuButton.Action.LeaveScene; b.glow = Part<tk2dBaseSprite>(b.transform); }));
+			Assert.Equal("Lottery", Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void J31_StaminaPopupRefillsForGemsAndRefusesWithoutThem() {
+			AETopMenu menu = EnterScene("Inventory");
+			AENoFunds noFunds = Popup<AENoFunds>("no_funds");
+			StaminaRefillPopup popup = Popup<StaminaRefillPopup>("stamina_refill", p => {
+				p.desc = Part<TMPro.TextMeshPro>(p.transform);
+				p.price = Part<TMPro.TextMeshPro>(p.transform);
+				foreach (StaminaRefillPopupButton.Action action in new[] { StaminaRefillPopupButton.Action.Dismiss, StaminaRefillPopupButton.Action.DismissRestore }) {
+					Part<StaminaRefillPopupButton>(p.transform, b => { b.action = action; b.label = Part<TMPro.TextMeshPro>(b.transform); });
+				}
+			});
+			EngineLoop.Step(0.1f);
+
+			popup.Show();
+			Assert.Equal("stamina_refill_close", StaminaRefillPopupButton.bt_dismiss.label.text);
+			Click(StaminaRefillPopupButton.bt_restore);
+			Assert.Equal(25, AETopMenuGems.self.Gems);
+
+			StaminaManager.Instance.Stamina = 3;
+			popup.Show();
+			Click(StaminaRefillPopupButton.bt_restore);
+			Assert.Equal(28, StaminaManager.Instance.Stamina);
+			Assert.Equal(15, AETopMenuGems.self.Gems);
+			Assert.Equal(15, (long)GameServer.Server.Data["players"][0]["gems"]);
+
+			GameServer.Server.Data["players"][0]["gems"] = 5L;
+			StaminaManager.Instance.Stamina = 3;
+			Click(StaminaRefillPopupButton.bt_restore);
+			Assert.Equal(3, StaminaManager.Instance.Stamina);
+			Assert.Equal(15, AETopMenuGems.self.Gems);
+
+			AETopMenuGems.self.UpdateGems(5);
+			Click(StaminaRefillPopupButton.bt_restore);
+			EngineLoop.Step(0.5f);
+			Assert.True(Shown(noFunds));
+			Assert.Equal(3, StaminaManager.Instance.Stamina);
+		}
+
+		[Fact]
+		public void J30_NotificationEntryCountsDownAndUnlocksOnce() {
+			AETopMenuNotifyItemUI item = Part<AETopMenuNotifyItemUI>(null, i => {
+				Transform t = i.transform;
+				i.gameObject.AddComponent<Rigidbody2D>();
+				i.handler = Part<AETopMenuNotifyHandler>(t, h => h.mask = Part<tk2dUIMask>(t));
+				i.red = Part<RedNotifier>(t, r => r.lb_count = Part<TMPro.TextMeshPro>(r.transform));
+				i.red_bg = new GameObject("red_bg");
+				i.lb_timer = Part<TMPro.TextMeshPro>(new GameObject("timer").transform);
+				i.icon = Part<tk2dBaseSprite>(t);
+				i.lock_anim = Part<LockAnim>(t, l => l.lockTop = Part<tk2dSprite>(l.transform));
+			});
+			Application.loadedLevelName = "Map";
+			AETopMenuNotifyHandler.Item mercs = new AETopMenuNotifyHandler.Item(AETopMenuNotifyItemUI.Action.Mercenaries, "a139", 3, 3725000);
+
+			item.SetItem(mercs);
+			Assert.Equal("01:02:05", item.lb_timer.text);
+			Assert.Equal("3", item.red.lb_count.text);
+			EngineLoop.Step(1f);
+			Assert.Equal("01:02:04", item.lb_timer.text);
+			Assert.False(item.icon.gameObject.activeSelf);
+			Click(item);
+			Assert.NotEqual("ShopUnits", Application.loadedLevelName);
+
+			AchievementsManager.Instance.MarkAsUnlocked(AchievementIndex.UnlockMercenaries);
+			item.SetItem(mercs);
+			Assert.True(item.icon.gameObject.activeSelf && item.lock_anim.gameObject.activeSelf);
+			for (int i = 0; i < 25; i++) EngineLoop.Step(0.1f);
+			Assert.False(item.lock_anim.gameObject.activeSelf);
+			Assert.Equal(1f, item.icon.color.a);
+			Assert.True(AchievementsManager.Instance.IsAnimated(AchievementIndex.UnlockMercenaries));
+			Assert.Equal("01:02:02", item.lb_timer.text);
+
+			item.SetItem(mercs);
+			Assert.False(item.lock_anim.gameObject.activeSelf);
+			Click(item);
+			Assert.Equal("ShopUnits", Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void J32_SettingsButtonsReachTheSettingsPopup() {
+			PlayerInfo.sharedInstance.Load();
+			Popup<SettingsPopUp>("settings");
+			SettingsPopUpButton music = Part<SettingsPopUpButton>(null, b => b.action = SettingsPopUpButton.Action.ToogleMusic);
+			SettingsPopUpButton unlock = Part<SettingsPopUpButton>(null, b => b.action = SettingsPopUpButton.Action.DEBUG_unlockAll);
+
+			Click(music);
+			PlayerInfo.sharedInstance.Load();
+			Assert.False(PlayerInfo.sharedInstance.settings.musicOn);
+			Assert.False(BackgroundMusic.musicEnabled);
+			Click(music);
+			Assert.True(BackgroundMusic.musicEnabled);
+
+			Click(unlock);
+			Assert.True(AchievementsManager.Instance.IsUnlocked(AchievementIndex.UnlockBlacksmith));
+			Assert.Same(unlock, SettingsPopUpButton.FindByAction(SettingsPopUpButton.Action.DEBUG_unlockAll));
+		}
+
+		[Fact]
+		public void J39_TweenMovesATransformAndADelayedCallRepeatsWhileItAsks() {
+			Transform moved = new GameObject("moved").transform;
+			Part<TestTweenAndTimeScale>(null, test => test.trans = moved);
+			EngineLoop.Step(0f);
+			EngineLoop.Step(2.5f);
+			Assert.Equal(2.5f, moved.localPosition.y, 3);
+			EngineLoop.Step(2.5f);
+			EngineLoop.Step(1f);
+			Assert.Equal(4f, moved.localPosition.y, 3);
+
+			int calls = 0;
+			TweenEngine.Instance.InvokeDelayed(() => ++calls < 3, 1f);
+			EngineLoop.Step(0.5f);
+			Assert.Equal(0, calls);
+			for (int i = 0; i < 5; i++) EngineLoop.Step(0.5f);
+			Assert.Equal(3, calls);
+			EngineLoop.Step(1f);
+			Assert.Equal(3, calls);
+		}
+	}
+}
