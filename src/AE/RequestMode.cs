@@ -14,6 +14,11 @@ namespace AE {
 		NotifyBattleFinished,
 		CompleteQuest,
 		LeaveQuest,
-		ClaimRewards
+		ClaimRewards,
+		StatusBarInfo,
+		MercenariesDailyGeneration,
+		RefillStamina,
+		MapInfo,
+		ReviveUnits
 	}
 }

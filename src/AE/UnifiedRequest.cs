@@ -92,6 +92,10 @@ namespace AE {
 			public ExploreResult Explore;
 			public InventoryResult Inventory;
 			public SquadResult Squad;
+			public global::RequestStatusBarInfo.RequestStatusBarInfoResult StatusBarInfo;
+			public RefillStaminaResult RefillStamina;
+			public global::RequestMapInfo.RequestMapInfoResult MapInfo;
+			public ReviveResult Revive;
 		}
 
 		public class ExploreResult {
@@ -104,6 +108,14 @@ namespace AE {
 
 		public class SquadResult {
 			public UnitInfoList units;
+		}
+
+		public class RefillStaminaResult {
+			public bool StaminaRefilled;
+		}
+
+		public class ReviveResult {
+			public bool SquadUnitsWereDamaged;
 		}
 
 		public class LanguageResult {
