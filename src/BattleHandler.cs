@@ -50,4 +50,10 @@ public class BattleHandler {
 	public void callActionPerformed(BattleSlotBase caster, BattleSlotBase target, SkillAction action, SkillPerformFlag flag, float power) {
 		if (OnActionPerformed != null) OnActionPerformed(caster, target, action, flag, power);
 	}
+
+	public event Action OnButtonUnitInfoPushed;
+
+	public void callButtonUnitInfoPushed() {
+		if (OnButtonUnitInfoPushed != null) OnButtonUnitInfoPushed();
+	}
 }

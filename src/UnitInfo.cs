@@ -4,7 +4,8 @@ using Saga.Database.Entities;
 
 /// <summary>
 /// A unit as the server describes it: its id, name and level, the place it stands at, its health,
-/// whether it lives, its stats (with the health it kept from its last battle, if hurt) and skills.
+/// whether it lives, its stats (with the health it kept from its last battle, if hurt), skills,
+/// look (Skin, its portrait's name) and the equipment it wears.
 /// </summary>
 public class UnitInfo {
 	public string UnitID;
@@ -15,4 +16,6 @@ public class UnitInfo {
 	public bool IsAlive = true;
 	public PersistentStatList Stats = new PersistentStatList();
 	public List<SkillInfo> Skills = new List<SkillInfo>();
+	public string Skin;
+	public List<EquippmentInfo> EquippedItems = new List<EquippmentInfo>();
 }

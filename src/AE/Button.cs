@@ -33,5 +33,11 @@ namespace AE {
 		void OnMouseUpAsButton() {
 			if (Active && R.InputEnabled) OnClick();
 		}
+
+		protected virtual void Start() {
+		}
+
+		/// <summary>Whether the button shows as the chosen one.</summary>
+		public bool Highlighted { get; set; }
 	}
 }

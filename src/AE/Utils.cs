@@ -124,5 +124,10 @@ namespace AE {
 		static string Byte(float channel) {
 			return Mathf.RoundToInt(Mathf.Clamp01(channel) * 255f).ToString("X2");
 		}
+
+		/// <summary>The text of an item's (or skill's) text id in the player's language.</summary>
+		public static string GetItemTitle(string id) {
+			return LocalLang.findTextWithStringId(id);
+		}
 	}
 }

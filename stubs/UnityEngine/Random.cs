@@ -40,5 +40,10 @@ namespace UnityEngine {
 				return p * (1f / length);
 			}
 		}
+
+		/// <summary>A whole number from min up to, not including, max.</summary>
+		public static int Range(int min, int max) {
+			return generator.Next(min, max);
+		}
 	}
 }
