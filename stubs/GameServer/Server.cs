@@ -69,6 +69,7 @@ namespace GameServer {
 						break;
 					case "LeaveQuest":
 						reply["LeaveQuest"] = Book("left", inputs);
+						Player(inputs)?.Remove("quest");
 						break;
 					case "ClaimRewards":
 						reply["ClaimRewards"] = Book("claimed", inputs);
@@ -81,6 +82,12 @@ namespace GameServer {
 						break;
 					case "RefillStamina":
 						reply["RefillStamina"] = RefillStamina(inputs);
+						break;
+					case "MapInfo":
+						reply["MapInfo"] = MapInfo(inputs);
+						break;
+					case "ReviveUnits":
+						reply["Revive"] = Revive(inputs);
 						break;
 				}
 			}
@@ -240,6 +247,50 @@ namespace GameServer {
 				["lastDateUpdated"] = strings.Length > 0 ? (string)strings.Last()["updated"] : since,
 				["repeatRequest"] = more
 			};
+		}
+
+		/// <summary>
+		/// The map as the player has opened it: each quest whose previous one ("after") is
+		/// completed, the completed ones first, latest first, then the others, InProgress for the
+		/// player's current quest; the regions holding them; the player's lottery keys. Null for an
+		/// unknown player.
+		/// </summary>
+		static JsonNode MapInfo(JsonObject inputs) {
+			JsonObject player = Player(inputs);
+			if (player == null) return null;
+			JsonObject map = Data["map"].AsObject();
+			string id = (string)player["PlayerId"];
+			string[] done = (map["completed"][id]?.AsArray() ?? new JsonArray()).Select(q => (string)q).ToArray();
+			string current = (string)player["quest"]?["QuestID"];
+			JsonNode[] open = map["quests"].AsArray().Where(q => q["after"] == null || done.Contains((string)q["after"])).ToArray();
+			JsonArray quests = new JsonArray();
+			foreach (JsonNode q in open.OrderBy(q => -Array.IndexOf(done, (string)q["QuestID"]))) {
+				string quest = (string)q["QuestID"];
+				quests.Add(new JsonObject {
+					["QuestID"] = quest, ["Type"] = (string)q["Type"], ["X"] = (float)q["X"], ["Y"] = (float)q["Y"],
+					["Status"] = done.Contains(quest) ? "Completed" : quest == current ? "InProgress" : "NotStarted"
+				});
+			}
+			JsonArray regions = new JsonArray(map["regions"].AsArray().Where(r => open.Any(q => (string)q["region"] == (string)r["skin"])).Select(r => r.DeepClone()).ToArray());
+			return new JsonObject { ["Quests"] = quests, ["Regions"] = regions, ["TotalLotteryKeysCount"] = (int?)map["lotteryKeys"][id] ?? 0 };
+		}
+
+		/// <summary>
+		/// Heals the player's squad: a dead unit lives again and a unit hurt in its last battle gets
+		/// its full health back. Answers whether any needed it.
+		/// </summary>
+		static JsonNode Revive(JsonObject inputs) {
+			JsonObject player = Player(inputs);
+			if (player == null) return null;
+			bool damaged = false;
+			foreach (JsonNode unit in player["units"].AsArray()) {
+				JsonObject stats = unit["Stats"] as JsonObject;
+				if ((bool?)unit["IsAlive"] != false && (stats?["Health"] == null || (float)stats["Health"] >= (int)unit["HP"])) continue;
+				damaged = true;
+				unit["IsAlive"] = true;
+				stats?.Remove("Health");
+			}
+			return new JsonObject { ["SquadUnitsWereDamaged"] = damaged };
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace Game.Tests {
 		}
 
 		/// <summary>A component on a new child of parent, set up before it wakes.</summary>
-		static T Part<T>(Transform parent, Action<T> setUp = null) where T : Component {
+		internal static T Part<T>(Transform parent, Action<T> setUp = null) where T : Component {
 			GameObject g = new GameObject(typeof(T).Name);
 			g.SetActive(parent != null);
 			g.transform.parent = parent;
@@ -34,23 +34,23 @@ namespace Game.Tests {
 			return part;
 		}
 
-		static T Popup<T>(string id, Action<T> setUp = null) where T : Component {
+		internal static T Popup<T>(string id, Action<T> setUp = null) where T : Component {
 			return Part<T>(null, p => {
 				p.gameObject.AddComponent<AEPopup>().id = id;
 				if (setUp != null) setUp(p);
 			});
 		}
 
-		static bool Shown(Component popup) {
+		internal static bool Shown(Component popup) {
 			return popup.transform.localScale.x == 1f;
 		}
 
-		static void Click(Component button) {
+		internal static void Click(Component button) {
 			EngineLoop.PressMouse(button.gameObject);
 			EngineLoop.ReleaseMouse(button.gameObject);
 		}
 
-		static AETopMenu TopMenu() {
+		internal static AETopMenu TopMenu() {
 			return Part<AETopMenu>(null, menu => {
 				Transform t = menu.transform;
 				menu.bt_back = new GameObject("back");
@@ -69,6 +69,19 @@ namespace Game.Tests {
 				foreach (AETopMenuButton.Action social in new[] { AETopMenuButton.Action.GoFacebook, AETopMenuButton.Action.GoTwitter, AETopMenuButton.Action.GoYoutube }) {
 					Part<AETopMenuButton>(t, b => { b.action = social; b.gameObject.AddComponent<tk2dBaseSprite>(); });
 				}
+			});
+		}
+
+		internal static AETopMenuNotifyItemUI NotifyItem() {
+			return Part<AETopMenuNotifyItemUI>(null, i => {
+				Transform t = i.transform;
+				i.gameObject.AddComponent<Rigidbody2D>();
+				i.handler = Part<AETopMenuNotifyHandler>(t, h => h.mask = Part<tk2dUIMask>(t));
+				i.red = Part<RedNotifier>(t, r => r.lb_count = Part<TMPro.TextMeshPro>(r.transform));
+				i.red_bg = new GameObject("red_bg");
+				i.lb_timer = Part<TMPro.TextMeshPro>(new GameObject("timer").transform);
+				i.icon = Part<tk2dBaseSprite>(t);
+				i.lock_anim = Part<LockAnim>(t, l => l.lockTop = Part<tk2dSprite>(l.transform));
 			});
 		}
 
@@ -189,16 +202,7 @@ namespace Game.Tests {
 
 		[Fact]
 		public void J30_NotificationEntryCountsDownAndUnlocksOnce() {
-			AETopMenuNotifyItemUI item = Part<AETopMenuNotifyItemUI>(null, i => {
-				Transform t = i.transform;
-				i.gameObject.AddComponent<Rigidbody2D>();
-				i.handler = Part<AETopMenuNotifyHandler>(t, h => h.mask = Part<tk2dUIMask>(t));
-				i.red = Part<RedNotifier>(t, r => r.lb_count = Part<TMPro.TextMeshPro>(r.transform));
-				i.red_bg = new GameObject("red_bg");
-				i.lb_timer = Part<TMPro.TextMeshPro>(new GameObject("timer").transform);
-				i.icon = Part<tk2dBaseSprite>(t);
-				i.lock_anim = Part<LockAnim>(t, l => l.lockTop = Part<tk2dSprite>(l.transform));
-			});
+			AETopMenuNotifyItemUI item = NotifyItem();
 			Application.loadedLevelName = "Map";
 			AETopMenuNotifyHandler.Item mercs = new AETopMenuNotifyHandler.Item(AETopMenuNotifyItemUI.Action.Mercenaries, "a139", 3, 3725000);
 

@@ -3,6 +3,7 @@ namespace Saga.Common {
 	/// The kinds of quest.
 	/// </summary>
 	public enum QuestType {
-		Quest
+		Quest,
+		Dungeon
 	}
 }

@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using AE;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.TopMenuTests;
+
+namespace Game.Tests {
+	/// <summary>
+	/// The world map scene (SceneMap, its pins and buttons) entered as the loader opens it, with a
+	/// fresh server and preferences.
+	/// </summary>
+	public class WorldMapTests : EngineTest, IDisposable {
+		readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+		public WorldMapTests() {
+			GameServer.Server.Reset();
+			Environment.SetEnvironmentVariable("GAME_DATA_DIR", folder);
+			PlayerInfo.sharedInstance.playerId = "p-1001";
+			R.InputEnabled = true;
+		}
+
+		public void Dispose() {
+			R.InputEnabled = true;
+			Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+			if (Directory.Exists(folder)) Directory.Delete(folder, true);
+		}
+
+		static JsonNode Player {
+			get { return GameServer.Server.Data["players"][0]; }
+		}
+
+		/// <summary>The map scene: top menu, popups, and the map with its camera, fog and pin sample.</summary>
+		static SceneMap Map() {
+			Utils.LoadLevelAsync("Map");
+			TopMenu().notifyHandler.items = new List<AETopMenuNotifyItemUI> { NotifyItem() };
+			Popup<MapQuestInfoPopUp>("quest_info");
+			Popup<MapDungeonInfoPopUp>("dungeon_info");
+			Part<AEPopup>(null, p => p.id = "teleport_break");
+			Popup<MapCityPopup>("city");
+			Popup<UnlockHanlder>("unlock");
+			Popup<TemplePopupEffectApplied>("temple", p => {
+				p.lb_top = Part<TMPro.TextMeshPro>(p.transform);
+				p.lb_name = Part<TMPro.TextMeshPro>(p.transform);
+				p.lb_desc = Part<TMPro.TextMeshPro>(p.transform);
+				p.icon = Part<tk2dBaseSprite>(p.transform);
+			});
+			Part<FastMenu>(null);
+			Transform world = new GameObject("world").transform;
+			GameObject prefabs = new GameObject("prefabs");
+			prefabs.SetActive(false);
+			return Part<SceneMap>(null, m => {
+				m.questButtonSample = Part<MapQuestButton>(prefabs.transform);
+				m.scrollCam = Part<AECameraScroll>(world, c => c.gameObject.AddComponent<Camera>());
+				m.matrixFogOfWar = Part<MapMatrixFogOfWar>(world);
+				m.bt_quest_parent = new GameObject("pins").transform;
+				m.bt_quest_parent.parent = world;
+				m.ship = Part<MapShipHandler>(world, s => s.gameObject.SetActive(false));
+			});
+		}
+
+		static void Run(float seconds) {
+			for (float t = 0f; t < seconds; t += 0.1f) EngineLoop.Step(0.1f);
+		}
+
+		static MapQuestButton Pin(string quest) {
+			return MapQuestButton.items.Find(b => b.Quest.QuestID == quest);
+		}
+
+		static MapButton Button(MapButton.Action action) {
+			return Part<MapButton>(null, b => { b.action = action; b.glow = new GameObject("glow"); });
+		}
+
+		static string Key(UserPrefsKey key) {
+			return UserPrefs.GetStringByKey(key);
+		}
+
+		[Fact]
+		public void J27_EnteringTheMapFadesTheDoneQuestRevealsTheNewRegionAndQuestAndUnlocksItsBuilding() {
+			UserPrefs.SetStringWithKey(UserPrefsKey.key_map_open_region, "r00_00");
+			UserPrefs.SetStringWithKey(UserPrefsKey.key_last_known_quests, "t01_tutor_02,d01_crypt,d01_mines");
+			UserPrefs.SetStringWithKey(UserPrefsKey.key_map_current_quest_id, "t01_tutor_02");
+			TutorialManager.Instance.SkipToStep(TutorialStep.State_11_00);
+			SceneMap map = Map();
+			Run(5f);
+
+			Assert.Equal(new[] { "t01_tutor_02", "t01_tutor_03", "d01_crypt", "d01_mines" }, MapQuestButton.items.Select(b => b.Quest.QuestID));
+			MapQuestButton current = Pin("t01_tutor_03");
+			Assert.Equal(Saga.Common.QuestStatus.InProgress, current.Quest.Status);
+			Assert.Equal(13f, current.CenterPosition.x, 3);
+			Assert.Equal(-4f, current.CenterPosition.y, 3);
+			Assert.Equal(current.CenterPosition.x, map.scrollCam.transform.position.x, 3);
+			Assert.Equal(current.CenterPosition.y, map.scrollCam.transform.position.y, 3);
+			Assert.Equal(new[] { "r00_01", "r00_01", "t01_tutor_03", "t01_tutor_02", "t01_tutor_02,t01_tutor_03,d01_crypt,d01_mines" },
+				new[] { map.matrixFogOfWar.openRegion, Key(UserPrefsKey.key_map_open_region), Key(UserPrefsKey.key_map_current_quest_id),
+					Key(UserPrefsKey.key_map_last_quest_id), Key(UserPrefsKey.key_last_known_quests) });
+			Assert.True(R.InputEnabled);
+			Assert.Equal(2, map.data.TotalLotteryKeysCount);
+			Assert.Equal(5, AETopMenu.self.Info.level);
+
+			Assert.True(AchievementsManager.Instance.IsUnlocked(AchievementIndex.UnlockBlacksmith));
+			Assert.True(Shown(UnlockHanlder.self));
+			Assert.False(map.scrollCam.scrollEnabled);
+			string[] log = TestGraph.Output(() => {
+				UnlockHanlder.self.pop.Hide();
+				Run(0.5f);
+			});
+			Assert.Contains("Tutorial step State_11_00", log);
+			Assert.True(map.scrollCam.scrollEnabled);
+		}
+
+		[Fact]
+		public void J27_ADamagedSquadIsHealedWithThePopupBeforeTheMapMoves() {
+			Player["units"][0]["IsAlive"] = false;
+			Player["units"][1]["Stats"] = new JsonObject { ["Health"] = 20f };
+			SceneMap map = Map();
+			Run(2f);
+
+			TemplePopupEffectApplied popup = TemplePopupEffectApplied.self;
+			Assert.True(Shown(popup));
+			Assert.Equal("txt_heal_done_nam", popup.lb_name.text);
+			Assert.True((bool)Player["units"][0]["IsAlive"]);
+			Assert.Null(Player["units"][1]["Stats"]["Health"]);
+			Assert.False(R.InputEnabled || UserPrefs.HasKey(UserPrefsKey.key_map_open_region));
+
+			popup.Popup.Hide();
+			Run(5f);
+			Assert.True(R.InputEnabled);
+			Assert.Equal("r00_01", Key(UserPrefsKey.key_map_open_region));
+			Assert.Equal("t01_tutor_03", Key(UserPrefsKey.key_map_current_quest_id));
+		}
+
+		[Fact]
+		public void J27_TutorialStepTakesTheMapOverInsteadOfTheHeal() {
+			TutorialManager.Instance.SkipToStep(TutorialStep.State_06_03);
+			Player["units"][0]["IsAlive"] = false;
+			SceneMap map = null;
+			string[] log = TestGraph.Output(() => {
+				map = Map();
+				Run(2f);
+			});
+
+			Assert.Contains("Tutorial step State_06_03", log);
+			Assert.True(map.ship.gameObject.activeSelf);
+			Assert.False(Shown(TemplePopupEffectApplied.self) || R.InputEnabled);
+			Assert.False(UserPrefs.HasKey(UserPrefsKey.key_map_open_region));
+		}
+
+		[Fact]
+		public void J27_GoQuestLeavesForTheQuestOnceThePopupHidesAndTheCameraComesBackThere() {
+			SceneMap map = Map();
+			Run(5f);
+			MapQuestButton pin = Pin("t01_tutor_03");
+			Click(pin);
+			Run(0.5f);
+			Assert.True(Shown(MapQuestInfoPopUp.self));
+			Assert.Same(pin.Quest, MapQuestInfoPopUp.self.quest);
+			Assert.False(map.scrollCam.scrollEnabled);
+
+			Click(Button(MapButton.Action.GoQuest));
+			Assert.NotEqual("Adventures", Application.loadedLevelName);
+			Run(0.5f);
+			Assert.Equal("Adventures", Application.loadedLevelName);
+			Assert.Equal("t01_tutor_03", Key(UserPrefsKey.key_started_quest_id));
+			Vector3 left = map.scrollCam.transform.position;
+			Assert.Equal(Mathg.Vector3ToString(left), Key(UserPrefsKey.key_map_scrollcam_last_pos));
+
+			EngineLoop.Reset();
+			map = Map();
+			EngineLoop.Step(0.1f);
+			EngineLoop.Step(0.1f);
+			Assert.Equal(left.x, map.scrollCam.transform.position.x, 3);
+			Assert.Equal(left.y, map.scrollCam.transform.position.y, 3);
+			Assert.Equal(-75f, map.scrollCam.transform.localPosition.z);
+		}
+
+		[Fact]
+		public void J27_BreakingATeleportLeavesThatDungeonThenGoesToTheOneTapped() {
+			Player["quest"] = new JsonObject { ["QuestID"] = "d01_crypt" };
+			UserPrefs.SetStringWithKey(UserPrefsKey.key_dungeon_teleported_id, "d01_crypt");
+			Map();
+			Run(5f);
+			Click(Pin("d01_mines"));
+			Run(0.5f);
+			Assert.True(Shown(AEPopup.GetPopUpByID("teleport_break")));
+			Assert.False(Shown(MapDungeonInfoPopUp.self));
+
+			Click(Button(MapButton.Action.TeleportBreakOk));
+			Run(1f);
+			Assert.Equal("d01_crypt", (string)GameServer.Server.Data["reports"]["left"][0]);
+			Assert.Null(Player["quest"]);
+			Assert.False(UserPrefs.HasKey(UserPrefsKey.key_dungeon_teleported_id));
+			Assert.Equal("d01_mines", Key(UserPrefsKey.key_started_quest_id));
+			Assert.Equal("Adventures", Application.loadedLevelName);
+		}
+	}
+}
