@@ -66,6 +66,7 @@ namespace GameServer {
 						break;
 					case "CompleteQuest":
 						reply["CompleteQuest"] = Book("completed", inputs);
+						CompleteOnMap(inputs);
 						break;
 					case "LeaveQuest":
 						reply["LeaveQuest"] = Book("left", inputs);
@@ -218,6 +219,16 @@ namespace GameServer {
 			string quest = (string)inputs["QuestID"];
 			Data["reports"][list].AsArray().Add(quest);
 			return quest;
+		}
+
+		/// <summary>
+		/// The player's map shows the quest completed.
+		/// </summary>
+		static void CompleteOnMap(JsonObject inputs) {
+			JsonObject completed = Data["map"]["completed"].AsObject();
+			string player = (string)inputs["PlayerID"] ?? "";
+			if (!completed.ContainsKey(player)) completed[player] = new JsonArray();
+			completed[player].AsArray().Add((string)inputs["QuestID"]);
 		}
 
 		/// <summary>
