@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// A popup of the scene, found by its id or its index among the live ones. It starts hidden
 /// (scaled to nothing); Show grows it back to its size and Hide shrinks it, raising OnWillShow
-/// before showing and OnDidHide once hidden.
+/// before showing, OnDidShow once shown and OnDidHide once hidden.
 /// </summary>
 public class AEPopup : MonoBehaviour {
 	static readonly List<AEPopup> popups = new List<AEPopup>();
@@ -40,11 +40,14 @@ public class AEPopup : MonoBehaviour {
 
 	public void Show() {
 		if (OnWillShow != null) OnWillShow();
-		AE.Tween.Create(transform, AE.TweenParam.Scale, animTime).RangeEnd(shownScale).LerpMode(AE.TweenMode.SlowEnd).Start();
+		AE.Tween.Create(transform, AE.TweenParam.Scale, animTime).RangeEnd(shownScale).LerpMode(AE.TweenMode.SlowEnd)
+			.SetOnFinish(tween => { if (OnDidShow != null) OnDidShow(); }).Start();
 	}
 
 	public void Hide() {
 		AE.Tween.Create(transform, AE.TweenParam.Scale, animTime).RangeEnd(Vector3.zero).LerpMode(AE.TweenMode.SlowStart)
 			.SetOnFinish(tween => { if (OnDidHide != null) OnDidHide(); }).Start();
 	}
+
+	public event AE.voidEmpty OnDidShow;
 }

@@ -11,7 +11,7 @@ public class IScene : MonoBehaviour {
 		CurrentScene = this;
 	}
 
-	void Start() {
+	protected virtual void Start() {
 		init();
 	}
 

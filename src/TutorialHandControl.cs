@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The tutorial's pointing hand: PointAt shows it and moves it to the point over duration seconds.
+/// The tutorial's pointing hand: PointAt shows it and moves it to the point over duration seconds;
+/// Hide hides it.
 /// It lives on its own GameObject, made when first asked for.
 /// </summary>
 public class TutorialHandControl : MonoBehaviour {
@@ -17,5 +18,9 @@ public class TutorialHandControl : MonoBehaviour {
 	public void PointAt(Vector3 pointer, float duration) {
 		gameObject.SetActive(true);
 		AE.Tween.Create(transform, AE.TweenParam.Position, duration).RangeEnd(pointer).LerpMode(AE.TweenMode.SlowEnd).Start();
+	}
+
+	public void Hide() {
+		gameObject.SetActive(false);
 	}
 }

@@ -24,6 +24,7 @@ namespace AE {
 		}
 
 		protected virtual void OnClick() {
+			if (del_OnClick != null) del_OnClick();
 		}
 
 		void OnMouseDown() {
@@ -33,5 +34,8 @@ namespace AE {
 		void OnMouseUpAsButton() {
 			if (Active && R.InputEnabled) OnClick();
 		}
+
+		/// <summary>Outside listeners of the click, called from OnClick before a subclass's own action.</summary>
+		public voidEmpty del_OnClick;
 	}
 }

@@ -19,6 +19,11 @@ namespace AE {
 		MercenariesDailyGeneration,
 		RefillStamina,
 		MapInfo,
-		ReviveUnits
+		ReviveUnits,
+		BlacksmithSchemas,
+		BlacksmithLearnSchema,
+		BlacksmithRemoveSchema,
+		BlacksmithAddSlots,
+		BlacksmithCraft
 	}
 }

@@ -96,6 +96,9 @@ namespace AE {
 			public RefillStaminaResult RefillStamina;
 			public global::RequestMapInfo.RequestMapInfoResult MapInfo;
 			public ReviveResult Revive;
+			public global::RequestBlacksmithSchematics.Data BlacksmithSchemas;
+			public global::RequestBlacksmithCraft.Data BlacksmithCraftItems;
+			public AddSlotsResult BlacksmithAddSlots;
 		}
 
 		public class ExploreResult {
@@ -122,6 +125,10 @@ namespace AE {
 			public Saga.Database.Entities.StringIDList lang_en;
 			public string lastDateUpdated;
 			public bool repeatRequest;
+		}
+
+		public class AddSlotsResult {
+			public int SlotsCount;
 		}
 	}
 }

@@ -82,6 +82,21 @@ namespace GameServer {
 					case "RefillStamina":
 						reply["RefillStamina"] = RefillStamina(inputs);
 						break;
+					case "BlacksmithSchemas":
+						reply["BlacksmithSchemas"] = BlacksmithSchemas(inputs);
+						break;
+					case "BlacksmithLearnSchema":
+						reply["BlacksmithLearnSchema"] = LearnSchema(inputs);
+						break;
+					case "BlacksmithRemoveSchema":
+						reply["BlacksmithRemoveSchema"] = RemoveSchema(inputs);
+						break;
+					case "BlacksmithAddSlots":
+						reply["BlacksmithAddSlots"] = AddSlots(inputs);
+						break;
+					case "BlacksmithCraft":
+						reply["BlacksmithCraftItems"] = Craft(inputs);
+						break;
 				}
 			}
 			return reply.ToJsonString();
@@ -240,6 +255,101 @@ namespace GameServer {
 				["lastDateUpdated"] = strings.Length > 0 ? (string)strings.Last()["updated"] : since,
 				["repeatRequest"] = more
 			};
+		}
+
+		/// <summary>
+		/// The player's blacksmith (slots, schematics held, materials); null for a player without one.
+		/// </summary>
+		static JsonObject Smith(JsonObject inputs) {
+			return (JsonObject)Data["blacksmith"]["players"][(string)inputs["PlayerID"] ?? ""];
+		}
+
+		/// <summary>The player's schematic the request names (CraftItemID), null when not held.</summary>
+		static JsonObject Schematic(JsonObject smith, JsonObject inputs) {
+			return smith == null ? null : (JsonObject)smith["schematics"].AsArray().FirstOrDefault(s => (string)s["Id"] == (string)inputs["CraftItemID"]);
+		}
+
+		/// <summary>Takes the gems from the player; false, taking none, when the player has fewer.</summary>
+		static bool Pay(JsonObject inputs, int gems) {
+			JsonObject player = Player(inputs);
+			if ((long)player["gems"] < gems) return false;
+			player["gems"] = (long)player["gems"] - gems;
+			return true;
+		}
+
+		/// <summary>
+		/// The blacksmith's level and prices, the player's slots and materials, and the schematics
+		/// held, each with its recipe and craft price; null for a player without a blacksmith.
+		/// </summary>
+		static JsonNode BlacksmithSchemas(JsonObject inputs) {
+			JsonObject smith = Smith(inputs);
+			if (smith == null) return null;
+			JsonNode bs = Data["blacksmith"];
+			JsonArray schemas = new JsonArray();
+			foreach (JsonNode held in smith["schematics"].AsArray()) {
+				JsonNode recipe = bs["schematics"][(string)held["Id"]];
+				schemas.Add(new JsonObject {
+					["Id"] = (string)held["Id"], ["itemID"] = (string)held["Id"], ["isLearned"] = (bool)held["isLearned"],
+					["costCraft"] = (int)recipe["costCraft"], ["items"] = recipe["items"].DeepClone()
+				});
+			}
+			return new JsonObject {
+				["schemas"] = schemas, ["bsUpCost"] = bs["bsUpCost"].DeepClone(), ["bsLevel"] = (int)bs["bsLevel"],
+				["costAddSlotsGems"] = (int)bs["costAddSlotsGems"], ["costLearnSchematicGems"] = (int)bs["costLearnSchematicGems"],
+				["schemSlotsCount"] = (int)smith["schemSlotsCount"], ["craftMats"] = smith["craftMats"].DeepClone()
+			};
+		}
+
+		/// <summary>
+		/// The player learns a schematic held, for the learning price in gems; refused (null) when it
+		/// is learned already, every slot holds a learned one or the gems are short.
+		/// </summary>
+		static JsonNode LearnSchema(JsonObject inputs) {
+			JsonObject smith = Smith(inputs);
+			JsonObject schematic = Schematic(smith, inputs);
+			if (schematic == null || (bool)schematic["isLearned"]) return null;
+			int learned = smith["schematics"].AsArray().Count(s => (bool)s["isLearned"]);
+			if (learned >= (int)smith["schemSlotsCount"] || !Pay(inputs, (int)Data["blacksmith"]["costLearnSchematicGems"])) return null;
+			schematic["isLearned"] = true;
+			return true;
+		}
+
+		/// <summary>The player scraps a schematic held; refused (null) when not held.</summary>
+		static JsonNode RemoveSchema(JsonObject inputs) {
+			JsonObject smith = Smith(inputs);
+			JsonObject schematic = Schematic(smith, inputs);
+			if (schematic == null) return null;
+			smith["schematics"].AsArray().Remove(schematic);
+			return true;
+		}
+
+		/// <summary>The player buys more slots for gems; answers the slots now, refused (null) when the gems are short.</summary>
+		static JsonNode AddSlots(JsonObject inputs) {
+			JsonObject smith = Smith(inputs);
+			if (smith == null || !Pay(inputs, (int)Data["blacksmith"]["costAddSlotsGems"])) return null;
+			smith["schemSlotsCount"] = (int)smith["schemSlotsCount"] + (int)Data["blacksmith"]["slotsAdded"];
+			return new JsonObject { ["SlotsCount"] = (int)smith["schemSlotsCount"] };
+		}
+
+		/// <summary>
+		/// The player crafts a learned schematic's item, paying the recipe's materials and the craft
+		/// price in gems; the item joins the player's items. Refused (no items) when the schematic
+		/// is not learned or a material or the gems are short.
+		/// </summary>
+		static JsonNode Craft(JsonObject inputs) {
+			JsonObject smith = Smith(inputs);
+			JsonObject schematic = Schematic(smith, inputs);
+			JsonObject none = new JsonObject { ["items"] = new JsonArray() };
+			if (schematic == null || !(bool)schematic["isLearned"]) return none;
+			JsonNode recipe = Data["blacksmith"]["schematics"][(string)schematic["Id"]];
+			JsonArray mats = smith["craftMats"].AsArray();
+			Func<JsonNode, JsonNode> held = m => mats.FirstOrDefault(h => (string)h["id"] == (string)m["Id"]);
+			if (recipe["items"].AsArray().Any(m => held(m) == null || (int)held(m)["count"] < (int)m["ccount"])) return none;
+			if (!Pay(inputs, (int)recipe["costCraft"])) return none;
+			foreach (JsonNode m in recipe["items"].AsArray()) held(m)["count"] = (int)held(m)["count"] - (int)m["ccount"];
+			JsonObject item = new JsonObject { ["Id"] = (string)recipe["result"], ["itemID"] = (string)recipe["result"], ["itemCount"] = 1 };
+			Player(inputs)["items"].AsArray().Add(item.DeepClone());
+			return new JsonObject { ["items"] = new JsonArray(item) };
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for TextMesh Pro's 3D text label (TMPro.TextMeshPro): nothing is drawn; it keeps its
-// text and colour.
+// text, colour and font size.
 using UnityEngine;
 
 namespace TMPro {
@@ -10,5 +10,7 @@ namespace TMPro {
 		/// <summary>Rebuilds the text mesh at once; there is no mesh here.</summary>
 		public void ForceMeshUpdate() {
 		}
+
+		public float fontSize;
 	}
 }
