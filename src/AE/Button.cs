@@ -24,6 +24,7 @@ namespace AE {
 		}
 
 		protected virtual void OnClick() {
+			if (del_OnClick != null) del_OnClick();
 		}
 
 		void OnMouseDown() {
@@ -39,5 +40,8 @@ namespace AE {
 
 		/// <summary>Whether the button shows as the chosen one.</summary>
 		public bool Highlighted { get; set; }
+
+		/// <summary>Outside listeners of the click, called from OnClick before a subclass's own action.</summary>
+		public voidEmpty del_OnClick;
 	}
 }
