@@ -28,3 +28,6 @@ namespace Saga.App42 {
 
 namespace TheGoblinQueen {
 }
+
+namespace UnityEngine.Rendering {
+}

@@ -105,4 +105,6 @@ public class PlayerInfo {
 		Clear();
 		Save();
 	}
+
+	public readonly ClientData clientData = new ClientData();
 }

@@ -3,4 +3,5 @@
 /// </summary>
 public static class SceneIDs {
 	public const string Login = "Login";
+	public const string PVE = "PVE";
 }

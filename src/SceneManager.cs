@@ -10,15 +10,27 @@ public class SceneManager {
 	public object sceneData;
 
 	public void changeScene(string sceneId) {
+		transitionBegins(sceneId);
 		Application.LoadLevel(sceneId);
 	}
 
 	public void changeSceneAsync(string sceneId) {
+		transitionBegins(sceneId);
 		Application.LoadLevelAsync(sceneId);
 	}
 
 	public void changeSceneAsyncEx(string sceneId, object data) {
+		transitionBegins(sceneId);
 		sceneData = data;
 		Application.LoadLevelAsync(sceneId);
+	}
+
+	/// <summary>
+	/// Raised with the scene's name as a change of scene begins.
+	/// </summary>
+	public event System.Action<string> OnSceneTransitionBegin;
+
+	void transitionBegins(string sceneId) {
+		if (OnSceneTransitionBegin != null) OnSceneTransitionBegin(sceneId);
 	}
 }

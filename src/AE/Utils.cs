@@ -124,5 +124,34 @@ namespace AE {
 		static string Byte(float channel) {
 			return Mathf.RoundToInt(Mathf.Clamp01(channel) * 255f).ToString("X2");
 		}
+
+		/// <summary>
+		/// Visits the children of root, and theirs, down to depth levels below it.
+		/// </summary>
+		public static void IterateChildren(Transform root, Action<Transform> visit, int depth) {
+			for (int i = 0; depth > 0 && i < root.childCount; i++) {
+				visit(root.GetChild(i));
+				IterateChildren(root.GetChild(i), visit, depth - 1);
+			}
+		}
+
+		/// <summary>
+		/// The box around every renderer of the transform and below it (an empty box at its
+		/// position when there is none).
+		/// </summary>
+		public static Bounds GetGameObjectBounds(Transform root) {
+			Bounds bounds = new Bounds(root.position, Vector3.zero);
+			bool any = false;
+			Action<Transform> add = t => {
+				Renderer r = t.GetComponent<Renderer>();
+				if (r == null) return;
+				if (any) bounds.Encapsulate(r.bounds);
+				else bounds = r.bounds;
+				any = true;
+			};
+			add(root);
+			IterateChildren(root, add, int.MaxValue);
+			return bounds;
+		}
 	}
 }

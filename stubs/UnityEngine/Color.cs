@@ -26,5 +26,17 @@ namespace UnityEngine {
 		public override string ToString() {
 			return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 		}
+
+		public static Color red {
+			get { return new Color(1f, 0f, 0f, 1f); }
+		}
+
+		public static Color green {
+			get { return new Color(0f, 1f, 0f, 1f); }
+		}
+
+		public static Color operator *(float d, Color c) {
+			return new Color(c.r * d, c.g * d, c.b * d, c.a * d);
+		}
 	}
 }

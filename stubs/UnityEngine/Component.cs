@@ -39,5 +39,11 @@ namespace UnityEngine {
 			gameObject.components.Remove(this);
 			base.DestroyNow();
 		}
+
+		/// <summary>A component is named after its GameObject.</summary>
+		public new string name {
+			get { return gameObject.name; }
+			set { gameObject.name = value; }
+		}
 	}
 }

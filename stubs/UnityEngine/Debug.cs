@@ -20,5 +20,9 @@ namespace UnityEngine {
 		public static void LogErrorFormat(string format, params object[] args) {
 			LogError(string.Format(format, args));
 		}
+
+		/// <summary>Nothing is drawn here.</summary>
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) {
+		}
 	}
 }

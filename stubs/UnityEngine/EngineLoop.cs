@@ -17,6 +17,7 @@ namespace UnityEngine {
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			Time.frameCount++;
+			if (pressed && pressed.activeInHierarchy) Send(pressed, "OnMouseDrag");
 			MonoBehaviour[] behaviours = Behaviours();
 			foreach (MonoBehaviour b in behaviours) {
 				if (b && b.isActiveAndEnabled && !b.started) {
@@ -56,12 +57,20 @@ namespace UnityEngine {
 
 		/// <summary>
 		/// Stand-in only: the host presses the mouse button with the pointer over target (or over
-		/// nothing): the button is down this frame and the target's behaviours get OnMouseDown.
+		/// nothing): the button is down this frame and the target's behaviours get OnMouseDown, then
+		/// OnMouseDrag each frame until the button is released.
 		/// </summary>
 		public static void PressMouse(GameObject target) {
 			Input.PressMouse();
 			pressed = target;
 			if (target && target.activeInHierarchy) Send(target, "OnMouseDown");
+		}
+
+		/// <summary>
+		/// Stand-in only: the host moves the pointer to a screen position (in pixels).
+		/// </summary>
+		public static void MoveMouse(Vector3 position) {
+			Input.mousePosition = position;
 		}
 
 		/// <summary>
@@ -71,6 +80,7 @@ namespace UnityEngine {
 		public static void ReleaseMouse(GameObject target) {
 			GameObject was = pressed;
 			pressed = null;
+			Input.ReleaseMouse();
 			if (!was || !was.activeInHierarchy) return;
 			Send(was, "OnMouseUp");
 			if (was == target) Send(was, "OnMouseUpAsButton");

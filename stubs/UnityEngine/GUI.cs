@@ -1,5 +1,5 @@
 // Stand-in for the game engine's immediate-mode GUI: nothing is drawn and no GUI event comes, so a
-// button is never pressed.
+// button is never pressed and a text field keeps its text.
 namespace UnityEngine {
 	public static class GUI {
 		public static void Box(Rect position, string text) {
@@ -7,6 +7,12 @@ namespace UnityEngine {
 
 		public static bool Button(Rect position, string text) {
 			return false;
+		}
+
+		public static GUISkin skin = new GUISkin();
+
+		public static string TextField(Rect position, string text) {
+			return text;
 		}
 	}
 }

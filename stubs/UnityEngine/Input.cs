@@ -1,6 +1,7 @@
-// Stand-in for the game engine's input: keys pressed or released and the mouse button pressed
-// this frame, fed by the host through EngineLoop.PressKey/ReleaseKey/PressMouse and cleared at the
-// end of each EngineLoop.Step.
+// Stand-in for the game engine's input: keys held, pressed or released and the mouse button pressed
+// or released this frame, and the pointer's position, fed by the host through EngineLoop
+// (PressKey/ReleaseKey, PressMouse/ReleaseMouse, MoveMouse); the frame's presses are cleared at the
+// end of each EngineLoop.Step. There is no touch screen.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -29,12 +30,36 @@ namespace UnityEngine {
 
 		internal static void Press(KeyCode key, bool pressed) {
 			(pressed ? down : up).Add(key);
+			if (pressed) held.Add(key);
+			else held.Remove(key);
 		}
 
 		internal static void EndFrame() {
 			mouseDown = false;
+			mouseUp = false;
 			down.Clear();
 			up.Clear();
+		}
+
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+		static bool mouseUp;
+
+		public static bool GetKey(KeyCode key) {
+			return held.Contains(key);
+		}
+
+		public static bool GetMouseButtonUp(int button) {
+			return button == 0 && mouseUp;
+		}
+
+		internal static void ReleaseMouse() {
+			mouseUp = true;
+		}
+
+		public static Vector3 mousePosition { get; internal set; }
+
+		public static int touchCount {
+			get { return 0; }
 		}
 	}
 }

@@ -71,5 +71,13 @@ namespace UnityEngine {
 		public override string ToString() {
 			return name;
 		}
+
+		public static T Instantiate<T>(T original) where T : Object {
+			return (T)Instantiate((Object)original);
+		}
+
+		/// <summary>Scenes are not unloaded here, so every object stays.</summary>
+		public static void DontDestroyOnLoad(Object target) {
+		}
 	}
 }

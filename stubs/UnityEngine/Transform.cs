@@ -74,5 +74,23 @@ namespace UnityEngine {
 				default: return new Vector3(v.x * c - v.y * s, v.x * s + v.y * c, v.z);
 			}
 		}
+
+		/// <summary>The rotation in the world (the parent's, then the local one).</summary>
+		public Quaternion rotation {
+			get {
+				Quaternion local = Quaternion.Euler(localEulerAngles);
+				return parentTransform != null ? parentTransform.rotation * local : local;
+			}
+			set { localEulerAngles = (parentTransform != null ? Quaternion.Inverse(parentTransform.rotation) * value : value).eulerAngles; }
+		}
+
+		/// <summary>Turns the transform by the Euler angles about its own axes.</summary>
+		public void Rotate(Vector3 eulers) {
+			localEulerAngles = (Quaternion.Euler(localEulerAngles) * Quaternion.Euler(eulers)).eulerAngles;
+		}
+
+		public void Rotate(float x, float y, float z) {
+			Rotate(new Vector3(x, y, z));
+		}
 	}
 }

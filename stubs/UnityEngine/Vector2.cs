@@ -44,5 +44,24 @@ namespace UnityEngine {
 		public override string ToString() {
 			return string.Format("({0:F1}, {1:F1})", x, y);
 		}
+
+		public static Vector2 zero {
+			get { return new Vector2(0f, 0f); }
+		}
+
+		public static Vector2 one {
+			get { return new Vector2(1f, 1f); }
+		}
+
+		public static Vector2 Scale(Vector2 a, Vector2 b) {
+			return new Vector2(a.x * b.x, a.y * b.y);
+		}
+
+		/// <summary>The angle between the two directions in degrees, from 0 to 180.</summary>
+		public static float Angle(Vector2 from, Vector2 to) {
+			double d = Math.Sqrt((from.x * from.x + from.y * from.y) * (to.x * to.x + to.y * to.y));
+			if (d == 0) return 0f;
+			return (float)(Math.Acos(Math.Max(-1.0, Math.Min(1.0, (from.x * to.x + from.y * to.y) / d))) * 180.0 / Math.PI);
+		}
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for 2D Toolkit's sprite base (tk2dBaseSprite): nothing is drawn; it keeps its colour and
-// the name of the sprite set on it.
+// Stand-in for 2D Toolkit's sprite base (tk2dBaseSprite): nothing is drawn; it keeps its colour,
+// scale, the name of the sprite set on it and that sprite's definition.
 using UnityEngine;
 
 public class tk2dBaseSprite : Component {
@@ -10,5 +10,13 @@ public class tk2dBaseSprite : Component {
 
 	public void SetSprite(string name) {
 		spriteName = name;
+	}
+
+	public Vector3 scale = Vector3.one;
+
+	public tk2dSpriteDefinition spriteDefinition = new tk2dSpriteDefinition();
+
+	public tk2dSpriteDefinition GetCurrentSpriteDef() {
+		return spriteDefinition;
 	}
 }
