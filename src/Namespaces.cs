@@ -31,3 +31,6 @@ namespace TheGoblinQueen {
 
 namespace UnityEngine.UI {
 }
+
+namespace UnityEngine.Rendering {
+}
