@@ -51,6 +51,7 @@ public class BattleController : MonoBehaviour {
 
 	IEnumerator loadPack(Action onFinished) {
 		yield return null;
+		BattleHandler.Instance.callBattleStarted(Turn);
 		onFinished();
 	}
 

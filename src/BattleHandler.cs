@@ -50,4 +50,57 @@ public class BattleHandler {
 	public void callActionPerformed(BattleSlotBase caster, BattleSlotBase target, SkillAction action, SkillPerformFlag flag, float power) {
 		if (OnActionPerformed != null) OnActionPerformed(caster, target, action, flag, power);
 	}
+
+	public event Action<BattleSlotBase, BattleSlotBase, SkillInfo, SkillAction> OnMainActionApplied;
+	public event Action<BattleSlotBase, BattleSlotBase, SkillInfo, SkillAction> OnSecondaryActionApplied;
+	public event Action<Effect, BattleSlotBase> OnEffectAdded;
+	public event Action<Effect, BattleSlotBase> OnEffectRemoved;
+	public event Action<Effect> OnEffectPerformed;
+	public event Action<BattleSlotBase> OnUnitDied;
+	public event Action<BattleSlotBase> OnUnitSelected;
+	public event Action<Relation> OnBattleStarted;
+	public event Action<Relation> OnBattleEnded;
+
+	// Raised by nothing here: the battle model has no miss chance, no effect that changes or
+	// switches on and off, and no unit dragging.
+	public event Action<BattleSlotBase, BattleSlotBase, SkillInfo> OnSkillMissed;
+	public event Action<Effect> OnEffectUpdated;
+	public event Action<Effect> OnEffectActiveChanged;
+	public event Action<BattleSlotBase> OnUnitDraggingEnded;
+
+	public void callMainActionApplied(BattleSlotBase caster, BattleSlotBase target, SkillInfo skill, SkillAction action) {
+		if (OnMainActionApplied != null) OnMainActionApplied(caster, target, skill, action);
+	}
+
+	public void callSecondaryActionApplied(BattleSlotBase caster, BattleSlotBase target, SkillInfo skill, SkillAction action) {
+		if (OnSecondaryActionApplied != null) OnSecondaryActionApplied(caster, target, skill, action);
+	}
+
+	public void callEffectAdded(Effect effect, BattleSlotBase target) {
+		if (OnEffectAdded != null) OnEffectAdded(effect, target);
+	}
+
+	public void callEffectRemoved(Effect effect, BattleSlotBase target) {
+		if (OnEffectRemoved != null) OnEffectRemoved(effect, target);
+	}
+
+	public void callEffectPerformed(Effect effect) {
+		if (OnEffectPerformed != null) OnEffectPerformed(effect);
+	}
+
+	public void callUnitDied(BattleSlotBase unit) {
+		if (OnUnitDied != null) OnUnitDied(unit);
+	}
+
+	public void callUnitSelected(BattleSlotBase unit) {
+		if (OnUnitSelected != null) OnUnitSelected(unit);
+	}
+
+	public void callBattleStarted(Relation turn) {
+		if (OnBattleStarted != null) OnBattleStarted(turn);
+	}
+
+	public void callBattleEnded(Relation turn) {
+		if (OnBattleEnded != null) OnBattleEnded(turn);
+	}
 }

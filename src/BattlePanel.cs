@@ -35,6 +35,7 @@ public class BattlePanel : MonoBehaviour {
 	}
 
 	IEnumerator show(GameObject banner, Action onFinished) {
+		BattleHandler.Instance.callBattleEnded(turn);
 		banner.SetActive(true);
 		yield return new WaitForSeconds(sequenceTime);
 		onFinished();

@@ -33,6 +33,9 @@ public abstract class BattleSlotBase : MonoBehaviour {
 	public List<Effect> effects = new List<Effect>();
 	/// <summary>The conditional perks that have run this battle: each runs once.</summary>
 	public List<Action> usedPerks = new List<Action>();
+	public bool skipDeathSound;
+	/// <summary>The effects whose icons it shows.</summary>
+	public List<Effect> icons = new List<Effect>();
 
 	public abstract Fractions Fraction { get; }
 
@@ -86,7 +89,10 @@ public abstract class BattleSlotBase : MonoBehaviour {
 	public void decreaseCooldown() {
 		if (cooldown > 0) cooldown--;
 		turn++;
-		effects.RemoveAll(e => e.action.Duration > 0 && turn - e.start >= e.action.Duration);
+		foreach (Effect ended in effects.Where(e => e.action.Duration > 0 && turn - e.start >= e.action.Duration).ToList()) {
+			effects.Remove(ended);
+			BattleHandler.Instance.callEffectRemoved(ended, this);
+		}
 	}
 
 	public void setActualCooldown(int turns) {
@@ -137,9 +143,11 @@ public abstract class BattleSlotBase : MonoBehaviour {
 		yield return new WaitForSeconds(BalanceAsset.Instance.castTime);
 		BattleHandler.Instance.callMainActionStarted(this, selected, skill, skill.mainAction);
 		float wait = apply(skill, skill.mainAction, targets, true, false);
+		BattleHandler.Instance.callMainActionApplied(this, selected, skill, skill.mainAction);
 		foreach (Action action in skill.actions) {
 			BattleSlots reached = BattleController.Instance.AllSlots.ForAction(action, Relation, this, selected, true);
 			wait = Mathf.Max(wait, apply(skill, action, reached, false, false));
+			BattleHandler.Instance.callSecondaryActionApplied(this, selected, skill, action);
 		}
 		yield return new WaitForSeconds(wait);
 		BattleHandler.Instance.callSkillPerformed(this, selected, skill);
@@ -163,7 +171,8 @@ public abstract class BattleSlotBase : MonoBehaviour {
 	/// target's full value; the caster's CritCh may multiply it. Damage is cut by the target's
 	/// DmgRed (blocked) and the target's Reflect share of it hurts the caster; health changes are
 	/// whole. A buff or debuff becomes an effect on the target, a persistent one with a
-	/// PersistentAction of its own. Each result is raised as OnActionPerformed, negative for a loss.
+	/// PersistentAction of its own (raised as OnEffectAdded); the effects that block are raised as
+	/// performed. Each result is raised as OnActionPerformed, negative for a loss.
 	/// </summary>
 	public static float applyActionForTargets(ApplyActionInfo info) {
 		BalanceAsset balance = BalanceAsset.Instance;
@@ -192,6 +201,7 @@ public abstract class BattleSlotBase : MonoBehaviour {
 			if (action.Type == SkillTypes.DAMAGE && target.getStat(SkillStats.DmgRed) > 0f) {
 				power *= 1f - target.getStat(SkillStats.DmgRed);
 				flag |= SkillPerformFlag.Blocked;
+				foreach (Effect guard in target.effects.Where(e => e.action.Stats == SkillStats.DmgRed)) BattleHandler.Instance.callEffectPerformed(guard);
 			}
 			bool health = action.Type == SkillTypes.DAMAGE || action.Type == SkillTypes.HEAL;
 			if (health) power = Mathf.Round(power);
@@ -202,6 +212,7 @@ public abstract class BattleSlotBase : MonoBehaviour {
 				Effect effect = new Effect(action.Kind == ActionType.Persistent ? persistent(action, power) : action, target, change);
 				target.effects.Add(effect);
 				info.effects.Add(effect);
+				BattleHandler.Instance.callEffectAdded(effect, target);
 			}
 			BattleHandler.Instance.callActionPerformed(caster, target, action, flag, change);
 			float reflected = Mathf.Round(action.Type == SkillTypes.DAMAGE ? power * target.getStat(SkillStats.Reflect) : 0f);
@@ -233,6 +244,21 @@ public abstract class BattleSlotBase : MonoBehaviour {
 		if (HP == 0 && Alive) {
 			Alive = Entity.IsAlive = false;
 			if (by != null) by.kills++;
+			BattleHandler.Instance.callUnitDied(this);
 		}
+	}
+
+	/// <summary>
+	/// Shows the effect's icon.
+	/// </summary>
+	public void addEffect(Effect effect) {
+		icons.Add(effect);
+	}
+
+	/// <summary>
+	/// Refreshes a stat after an effect on it ended. Stats are read live (getStat), so nothing is
+	/// kept that needs it.
+	/// </summary>
+	public void updateStats(SkillStats stat, SkillEffects kind) {
 	}
 }

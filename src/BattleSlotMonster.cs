@@ -7,6 +7,9 @@ using Saga.Common;
 public class BattleSlotMonster : BattleSlotBase {
 	public int sortingOrder;
 	public int inputPriority;
+	public BattleMonsterHelper helper = new BattleMonsterHelper();
+	/// <summary>Its own sounds, if it has them.</summary>
+	public MonsterSounds sounds;
 
 	public override Fractions Fraction {
 		get { return Fractions.MONSTERS; }

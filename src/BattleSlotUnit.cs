@@ -4,6 +4,8 @@ using Saga.Common;
 /// A hero's place on the battlefield.
 /// </summary>
 public class BattleSlotUnit : BattleSlotBase {
+	public BattleUnitHelper helper = new BattleUnitHelper();
+
 	public override Fractions Fraction {
 		get { return Fractions.Ally; }
 	}

@@ -20,4 +20,12 @@ public class Effect {
 	public ActionType effectType {
 		get { return action.Kind; }
 	}
+
+	/// <summary>Whether it counts now.</summary>
+	public bool Active = true;
+
+	/// <summary>It shows an icon on its slot when its action has one.</summary>
+	public bool showsIcon {
+		get { return !string.IsNullOrEmpty(action.getBigIcon()); }
+	}
 }

@@ -15,4 +15,7 @@ public class SkillInfo {
 	public Action mainAction = new Action();
 	public List<Action> actions = new List<Action>();
 	public int Cooldown = 1;
+	/// <summary>The sounds of its cast and of its hit.</summary>
+	public string SoundAct;
+	public string SoundHit;
 }

@@ -15,4 +15,7 @@ public class UnitInfo {
 	public bool IsAlive = true;
 	public PersistentStatList Stats = new PersistentStatList();
 	public List<SkillInfo> Skills = new List<SkillInfo>();
+	/// <summary>The sounds it makes when hit and when it dies.</summary>
+	public string SoundHit;
+	public string SoundDie;
 }

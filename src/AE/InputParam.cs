@@ -11,6 +11,7 @@ namespace AE {
 		PlayerID,
 		QuestID,
 		EncounterID,
-		NotifyBattleData
+		NotifyBattleData,
+		LootItems
 	}
 }

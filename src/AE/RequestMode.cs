@@ -19,6 +19,7 @@ namespace AE {
 		MercenariesDailyGeneration,
 		RefillStamina,
 		MapInfo,
-		ReviveUnits
+		ReviveUnits,
+		UpdateQuest
 	}
 }

@@ -82,9 +82,20 @@ namespace GameServer {
 					case "RefillStamina":
 						reply["RefillStamina"] = RefillStamina(inputs);
 						break;
+					case "UpdateQuest":
+						UpdateQuest(inputs);
+						break;
 				}
 			}
 			return reply.ToJsonString();
+		}
+
+		/// <summary>
+		/// The loot of the player's current quest becomes the items given.
+		/// </summary>
+		static void UpdateQuest(JsonObject inputs) {
+			JsonObject player = Player(inputs);
+			if (player != null && player["quest"] != null) player["quest"]["LootItems"] = inputs["LootItems"]?.DeepClone();
 		}
 
 		static JsonNode ServerInfo() {

@@ -14,7 +14,7 @@ namespace UnityEngine {
 		static GameObject pressed;
 
 		public static void Step(float deltaTime) {
-			Time.deltaTime = deltaTime;
+			Time.deltaTime = Time.unscaledDeltaTime = deltaTime;
 			Time.time += deltaTime;
 			Time.frameCount++;
 			MonoBehaviour[] behaviours = Behaviours();

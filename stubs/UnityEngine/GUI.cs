@@ -8,5 +8,8 @@ namespace UnityEngine {
 		public static bool Button(Rect position, string text) {
 			return false;
 		}
+
+		public static void Label(Rect position, string text) {
+		}
 	}
 }

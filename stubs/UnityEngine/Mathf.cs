@@ -30,5 +30,18 @@ namespace UnityEngine {
 		public static int RoundToInt(float f) {
 			return (int)Math.Round(f);
 		}
+
+		public const float PI = (float)Math.PI;
+
+		public static float Sin(float f) {
+			return (float)Math.Sin(f);
+		}
+
+		/// <summary>t going from 0 up to length and back down, over and over.</summary>
+		public static float PingPong(float t, float length) {
+			float r = t % (2f * length);
+			if (r < 0f) r += 2f * length;
+			return length - Math.Abs(r - length);
+		}
 	}
 }

@@ -10,6 +10,11 @@ namespace UnityEngine {
 			get { return (float)generator.NextDouble(); }
 		}
 
+		/// <summary>A number from min to max.</summary>
+		public static float Range(float min, float max) {
+			return min + value * (max - min);
+		}
+
 		/// <summary>A point inside the circle of radius 1.</summary>
 		public static Vector2 insideUnitCircle {
 			get {

@@ -9,5 +9,18 @@ namespace UnityEngine {
 			this.width = width;
 			this.height = height;
 		}
+
+		public Vector2 position {
+			get { return new Vector2(x, y); }
+			set { x = value.x; y = value.y; }
+		}
+
+		public Vector2 size {
+			get { return new Vector2(width, height); }
+		}
+
+		public Vector2 center {
+			get { return new Vector2(x + width / 2f, y + height / 2f); }
+		}
 	}
 }

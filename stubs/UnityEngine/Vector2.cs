@@ -10,6 +10,10 @@ namespace UnityEngine {
 			this.y = y;
 		}
 
+		public static Vector2 zero {
+			get { return new Vector2(0f, 0f); }
+		}
+
 		public static Vector2 left {
 			get { return new Vector2(-1f, 0f); }
 		}
@@ -39,6 +43,12 @@ namespace UnityEngine {
 
 		public static implicit operator Vector2(Vector3 v) {
 			return new Vector2(v.x, v.y);
+		}
+
+		/// <summary>The point a fraction t (clamped to 0..1) of the way from a to b.</summary>
+		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) {
+			t = Mathf.Clamp01(t);
+			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
 		}
 
 		public override string ToString() {

@@ -41,6 +41,9 @@ namespace Saga.Database.Entities {
 		public string Description { get; set; }
 		[Db("icon")]
 		public string Icon { get; set; }
+		/// <summary>Its effect takes hold as it lands, so its icon shows with no appear animation.</summary>
+		[Db("immediate")]
+		public bool ApplyEffectImmediate { get; set; }
 
 		public bool HasCondition {
 			get { return Condition != ActionConditionTrigger.NONE; }

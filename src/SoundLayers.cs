@@ -1,0 +1,6 @@
+/// <summary>
+/// The groups sounds play in.
+/// </summary>
+public enum SoundLayers {
+	Effects
+}
