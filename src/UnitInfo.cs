@@ -18,4 +18,7 @@ public class UnitInfo {
 	public List<SkillInfo> Skills = new List<SkillInfo>();
 	public string Skin;
 	public List<EquippmentInfo> EquippedItems = new List<EquippmentInfo>();
+	/// <summary>The sounds it makes when hit and when it dies.</summary>
+	public string SoundHit;
+	public string SoundDie;
 }

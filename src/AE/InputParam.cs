@@ -12,6 +12,7 @@ namespace AE {
 		QuestID,
 		EncounterID,
 		NotifyBattleData,
-		CraftItemID
+		CraftItemID,
+		LootItems
 	}
 }

@@ -24,6 +24,7 @@ namespace AE {
 		BlacksmithLearnSchema,
 		BlacksmithRemoveSchema,
 		BlacksmithAddSlots,
-		BlacksmithCraft
+		BlacksmithCraft,
+		UpdateQuest
 	}
 }

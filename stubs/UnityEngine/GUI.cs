@@ -14,5 +14,8 @@ namespace UnityEngine {
 		public static string TextField(Rect position, string text) {
 			return text;
 		}
+
+		public static void Label(Rect position, string text) {
+		}
 	}
 }

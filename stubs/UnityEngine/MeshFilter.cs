@@ -1,6 +1,6 @@
-// Stand-in for the game engine's mesh filter: the mesh a renderer draws.
+// Stand-in for the game engine's mesh filter: it holds the mesh its renderer draws.
 namespace UnityEngine {
 	public class MeshFilter : Component {
-		public Mesh sharedMesh;
+		public Mesh sharedMesh = new Mesh();
 	}
 }
