@@ -28,19 +28,8 @@ namespace Game.Tests {
 			if (Directory.Exists(folder)) Directory.Delete(folder, true);
 		}
 
-		/// <summary>A component on a new child of parent (or a new root object woken after setUp).</summary>
-		static T Part<T>(Transform parent, Action<T> setUp = null) where T : Component {
-			GameObject g = new GameObject(typeof(T).Name);
-			g.SetActive(parent != null);
-			g.transform.parent = parent;
-			T part = g.AddComponent<T>();
-			if (setUp != null) setUp(part);
-			g.SetActive(true);
-			return part;
-		}
-
 		static BlacksmithButton Button(Transform parent, Act action) {
-			return Part<BlacksmithButton>(parent, b => b.action = action);
+			return TestGraph.Part<BlacksmithButton>(parent, b => b.action = action);
 		}
 
 		/// <summary>A popup placed at x = 10, with buttons for the actions.</summary>
@@ -56,13 +45,8 @@ namespace Game.Tests {
 			return AEPopup.GetPopUpByID(id).transform.localScale.x == 1f;
 		}
 
-		static void Click(Component button) {
-			EngineLoop.PressMouse(button.gameObject);
-			EngineLoop.ReleaseMouse(button.gameObject);
-		}
-
 		static void Click(Act action) {
-			Click(BlacksmithButton.FindByAction(action));
+			TestGraph.Click(BlacksmithButton.FindByAction(action));
 		}
 
 		static void Step(float seconds) {
@@ -84,15 +68,15 @@ namespace Game.Tests {
 		/// <summary>Goes to the blacksmith scene (top menu, list, popups) and lets the server answer.</summary>
 		void Enter() {
 			Utils.LoadLevelAsync("Blacksmith");
-			Part<AETopMenu>(null, menu => {
+			TestGraph.Part<AETopMenu>(null, menu => {
 				Transform t = menu.transform;
 				menu.bt_back = new GameObject("back");
 				menu.stamina_layout = new GameObject("stamina");
-				menu.notifyHandler = Part<AETopMenuNotifyHandler>(t, h => h.mask = Part<tk2dUIMask>(t));
-				Part<AETopMenuLevel>(t, l => { l.lb_level = Part<TextMeshPro>(t); l.mask = Part<tk2dUIMask>(t); l.rank = Part<tk2dBaseSprite>(t); });
-				Part<AETopMenuGems>(t, g => { g.lb_gems_count = Part<TextMeshPro>(t); g.lb_anim_change = Part<TextMeshPro>(t); g.icon_anim_change = Part<tk2dBaseSprite>(t); });
+				menu.notifyHandler = TestGraph.Part<AETopMenuNotifyHandler>(t, h => h.mask = TestGraph.Part<tk2dUIMask>(t));
+				TestGraph.Part<AETopMenuLevel>(t, l => { l.lb_level = TestGraph.Part<TextMeshPro>(t); l.mask = TestGraph.Part<tk2dUIMask>(t); l.rank = TestGraph.Part<tk2dBaseSprite>(t); });
+				TestGraph.Part<AETopMenuGems>(t, g => { g.lb_gems_count = TestGraph.Part<TextMeshPro>(t); g.lb_anim_change = TestGraph.Part<TextMeshPro>(t); g.icon_anim_change = TestGraph.Part<tk2dBaseSprite>(t); });
 				foreach (AETopMenuButton.Action social in new[] { AETopMenuButton.Action.GoFacebook, AETopMenuButton.Action.GoTwitter, AETopMenuButton.Action.GoYoutube }) {
-					Part<AETopMenuButton>(t, b => { b.action = social; b.gameObject.AddComponent<tk2dBaseSprite>(); });
+					TestGraph.Part<AETopMenuButton>(t, b => { b.action = social; b.gameObject.AddComponent<tk2dBaseSprite>(); });
 				}
 			});
 			Popup("craft", Act.Craft, Act.CancelCraft).AddComponent<BlacksmithPopupCraft>();
@@ -106,20 +90,20 @@ namespace Game.Tests {
 			row.SetActive(false);
 			BlacksmithCollectionUI ui = row.AddComponent<BlacksmithCollectionUI>();
 			ui.bt_learn = Button(row.transform, Act.LearnSchematic);
-			ui.bt_craft = Part<AE.Button>(row.transform);
+			ui.bt_craft = TestGraph.Part<AE.Button>(row.transform);
 			Button(row.transform, Act.RemoveSchematic);
-			scene = Part<SceneBlacksmith>(null, s => {
-				s.scrollViewLearnedSchematics = Part<AEScrollViewHandler>(null, l => l.row = row);
-				s.lb_bs_lvl_slots_count = Part<TextMeshPro>(s.transform);
-				s.lb_add_schem_slot_cost = Part<TextMeshPro>(s.transform);
-				s.lb_ess_count = Enumerable.Range(0, 5).Select(i => Part<TextMeshPro>(s.transform)).ToArray();
+			scene = TestGraph.Part<SceneBlacksmith>(null, s => {
+				s.scrollViewLearnedSchematics = TestGraph.Part<AEScrollViewHandler>(null, l => l.row = row);
+				s.lb_bs_lvl_slots_count = TestGraph.Part<TextMeshPro>(s.transform);
+				s.lb_add_schem_slot_cost = TestGraph.Part<TextMeshPro>(s.transform);
+				s.lb_ess_count = Enumerable.Range(0, 5).Select(i => TestGraph.Part<TextMeshPro>(s.transform)).ToArray();
 			});
 			Step(0.1f);
 			Step(0.1f);
 		}
 
 		void Craft() {
-			Click(Row(0).bt_craft);
+			TestGraph.Click(Row(0).bt_craft);
 			Step(0.5f);
 			Click(Act.Craft);
 			Step(0.1f);
@@ -156,7 +140,7 @@ namespace Game.Tests {
 			Enter();
 			BlacksmithCollectionUI row = Row(0);
 			Assert.Equal("sch_sword_01", row.item.Id);
-			Click(row.bt_learn);
+			TestGraph.Click(row.bt_learn);
 			Step(0.5f);
 			Step(0.5f);
 			Assert.Equal(11f, TutorialHandControl.Instance.transform.position.x, 3);
@@ -164,7 +148,7 @@ namespace Game.Tests {
 			Step(0.5f);
 			Assert.Equal(1f, TutorialHandControl.Instance.transform.position.x, 3);
 
-			Click(row.bt_learn);
+			TestGraph.Click(row.bt_learn);
 			Step(0.5f);
 			Click(Act.DoLearn);
 			Step(0.1f);
@@ -181,7 +165,7 @@ namespace Game.Tests {
 			UserPrefs.SetBoolWithKey(UserPrefsKey.key_bs_tut_passed, true);
 			Enter();
 			InventoryItemInfo staff = Row(1).item;
-			Click(Row(1).bt_learn);
+			TestGraph.Click(Row(1).bt_learn);
 			Click(Act.DoLearn);
 			Step(0.1f);
 			Assert.True(staff.isLearned);
@@ -190,7 +174,7 @@ namespace Game.Tests {
 			Assert.Equal(20, ServerGems);
 			Assert.Equal("2<#00000000>/</color>2", scene.lb_bs_lvl_slots_count.text);
 
-			Click(Row(2).bt_learn);
+			TestGraph.Click(Row(2).bt_learn);
 			Step(0.5f);
 			Assert.True(Shown("add_schematic_slots") && !Shown("add_schematic"));
 			Click(Act.DoAddSlots);
@@ -199,7 +183,7 @@ namespace Game.Tests {
 			Assert.Equal(10, ServerGems);
 
 			AETopMenuGems.self.UpdateGems(3);
-			Click(Row(2).bt_learn);
+			TestGraph.Click(Row(2).bt_learn);
 			Click(Act.DoLearn);
 			Step(0.5f);
 			Assert.True(Shown("no_funds"));
@@ -218,7 +202,7 @@ namespace Game.Tests {
 			Assert.Equal(25, AETopMenuGems.self.Gems);
 			Assert.Equal(25, ServerGems);
 
-			Click(BlacksmithButton.FindByAction(Act.RemoveSchematic));
+			TestGraph.Click(BlacksmithButton.FindByAction(Act.RemoveSchematic));
 			Click(Act.DoRemoveSchematic);
 			Step(0.1f);
 			Assert.Equal(2, Smith["schematics"].AsArray().Count);

@@ -10,19 +10,8 @@ namespace Game.Tests {
 	/// Dialog actions, small behaviours and test scenes, as GameObjects stepped by the engine loop.
 	/// </summary>
 	public class SmallBehaviourTests : EngineTest {
-		/// <summary>A component on a new object (under parent), set up before it wakes.</summary>
-		static T Make<T>(Action<T> setUp = null, Transform parent = null) where T : Component {
-			GameObject g = new GameObject(typeof(T).Name);
-			g.SetActive(false);
-			g.transform.parent = parent;
-			T part = g.AddComponent<T>();
-			if (setUp != null) setUp(part);
-			g.SetActive(true);
-			return part;
-		}
-
 		static DialogController Dialogs(string xml) {
-			DialogController controller = Make<DialogController>();
+			DialogController controller = TestGraph.Part<DialogController>(null);
 			controller.Load(xml);
 			return controller;
 		}
@@ -76,9 +65,9 @@ namespace Game.Tests {
 				Screen.dpi = 400;
 				try {
 					string[] log = TestGraph.Output(() => {
-						Make<CheckResolution>(r => r.maxDPI = 300);
+						TestGraph.Part<CheckResolution>(null, r => r.maxDPI = 300);
 						EngineLoop.Step(0.1f);
-						Make<CheckResolution>(r => r.maxDPI = 300);
+						TestGraph.Part<CheckResolution>(null, r => r.maxDPI = 300);
 						EngineLoop.Step(0.1f);
 					});
 					Assert.Equal(new[] { 640, 360 }, new[] { Screen.width, Screen.height });
@@ -92,11 +81,11 @@ namespace Game.Tests {
 
 		[Fact]
 		public void CurveConstrainFollowsTheCurveOnce() {
-			Curve curve = Make<Curve>(k => {
+			Curve curve = TestGraph.Part<Curve>(null, k => {
 				k.transform.localPosition = new Vector3(10, 0, 0);
 				k.points = new[] { Vector3.zero, new Vector3(1, 0, 0), new Vector3(2, 0, 0), new Vector3(3, 0, 0) };
 			});
-			CurveConstrain follower = Make<CurveConstrain>(f => f.curve = curve);
+			CurveConstrain follower = TestGraph.Part<CurveConstrain>(null, f => f.curve = curve);
 			EngineLoop.Step(0.5f);
 			Assert.Equal("(11.5, 0.0, 0.0)", follower.transform.position.ToString());
 			Assert.Equal(90f, follower.transform.localEulerAngles.y, 3);
@@ -107,7 +96,7 @@ namespace Game.Tests {
 
 		[Fact]
 		public void DeactivateOnTouchHidesOnClick() {
-			DeactivateOnTouch overlay = Make<DeactivateOnTouch>();
+			DeactivateOnTouch overlay = TestGraph.Part<DeactivateOnTouch>(null);
 			EngineLoop.Step(0.1f);
 			Assert.True(overlay.gameObject.activeSelf);
 			EngineLoop.PressMouse(null);
@@ -118,7 +107,7 @@ namespace Game.Tests {
 		[Fact]
 		public void SegmentsIntersectionMarksTheCrossingOrParksX() {
 			Func<float, float, Transform> at = (x, y) => { Transform t = new GameObject().transform; t.position = new Vector3(x, y, 0); return t; };
-			TestSegmentsIntersection test = Make<TestSegmentsIntersection>(s => {
+			TestSegmentsIntersection test = TestGraph.Part<TestSegmentsIntersection>(null, s => {
 				s.A = at(0, 0); s.B = at(4, 4); s.C = at(0, 4); s.D = at(4, 0); s.X = at(0, 0);
 			});
 			EngineLoop.Step(0.1f);
@@ -130,7 +119,7 @@ namespace Game.Tests {
 
 		[Fact]
 		public void MonoInputDragsTheObjectWithTheMouse() {
-			MonoInput input = Make<MonoInput>();
+			MonoInput input = TestGraph.Part<MonoInput>(null);
 			string[] log = TestGraph.Output(() => {
 				EngineLoop.MoveMouse(new Vector3(500, 300, 0));
 				EngineLoop.PressMouse(input.gameObject);
@@ -151,17 +140,17 @@ namespace Game.Tests {
 			Texture2D map = new Texture2D(2, 1);
 			map.SetPixel(0, 0, new Color(0.25f, 0, 0));
 			map.SetPixel(1, 0, new Color(1, 0, 0));
-			tk2dSprite sample = Make<tk2dSprite>(s => s.gameObject.AddComponent<Renderer>().bounds = new Bounds(Vector3.zero, new Vector3(2, 2, 0)));
-			MatrixSkyTest sky = Make<MatrixSkyTest>(m => { m.texMaps = new[] { map }; m.sample = sample; m.ank = new GameObject().transform; });
+			tk2dSprite sample = TestGraph.Part<tk2dSprite>(null, s => s.gameObject.AddComponent<Renderer>().bounds = new Bounds(Vector3.zero, new Vector3(2, 2, 0)));
+			MatrixSkyTest sky = TestGraph.Part<MatrixSkyTest>(null, m => { m.texMaps = new[] { map }; m.sample = sample; m.ank = new GameObject().transform; });
 
-			TestCommonColor common = Make<TestCommonColor>();
-			SpriteRenderer child = Make<SpriteRenderer>(null, common.transform);
-			TMPro.TextMeshPro grandchild = Make<TMPro.TextMeshPro>(null, child.transform);
-			tk2dSprite tooDeep = Make<tk2dSprite>(null, grandchild.transform);
+			TestCommonColor common = TestGraph.Part<TestCommonColor>(null);
+			SpriteRenderer child = TestGraph.Part<SpriteRenderer>(common.transform);
+			TMPro.TextMeshPro grandchild = TestGraph.Part<TMPro.TextMeshPro>(child.transform);
+			tk2dSprite tooDeep = TestGraph.Part<tk2dSprite>(grandchild.transform);
 			common.alpha = 0.5f;
 
-			TMPro.TextMeshPro[] labels = { Make<TMPro.TextMeshPro>(), Make<TMPro.TextMeshPro>() };
-			Make<TestCycleText>(t => t.text = Make<AECycleTextMesh>(c => c.labels = labels));
+			TMPro.TextMeshPro[] labels = { TestGraph.Part<TMPro.TextMeshPro>(null), TestGraph.Part<TMPro.TextMeshPro>(null) };
+			TestGraph.Part<TestCycleText>(null, t => t.text = TestGraph.Part<AECycleTextMesh>(null, c => c.labels = labels));
 			for (int i = 0; i < 60; i++) EngineLoop.Step(0.02f);
 
 			tk2dSprite[] cells = { sky.transform.GetChild(0).GetComponent<tk2dSprite>(), sky.transform.GetChild(1).GetComponent<tk2dSprite>() };

@@ -49,6 +49,27 @@ namespace Game.Tests {
 		}
 
 		/// <summary>
+		/// A component on a new object under parent (none: a root object), set up before it wakes.
+		/// </summary>
+		public static T Part<T>(Transform parent, Action<T> setUp = null) where T : Component {
+			GameObject g = new GameObject(typeof(T).Name);
+			g.SetActive(false);
+			g.transform.parent = parent;
+			T part = g.AddComponent<T>();
+			if (setUp != null) setUp(part);
+			g.SetActive(true);
+			return part;
+		}
+
+		/// <summary>
+		/// A mouse press and release on the component's object.
+		/// </summary>
+		public static void Click(Component button) {
+			EngineLoop.PressMouse(button.gameObject);
+			EngineLoop.ReleaseMouse(button.gameObject);
+		}
+
+		/// <summary>
 		/// Runs the action with a new, empty persistent data folder, given to it.
 		/// </summary>
 		public static void InNewDataFolder(Action<string> action) {

@@ -23,19 +23,8 @@ namespace Game.Tests {
 			if (Directory.Exists(folder)) Directory.Delete(folder, true);
 		}
 
-		/// <summary>A component on a new child of parent, set up before it wakes.</summary>
-		internal static T Part<T>(Transform parent, Action<T> setUp = null) where T : Component {
-			GameObject g = new GameObject(typeof(T).Name);
-			g.SetActive(parent != null);
-			g.transform.parent = parent;
-			T part = g.AddComponent<T>();
-			if (setUp != null) setUp(part);
-			if (parent == null) g.SetActive(true);
-			return part;
-		}
-
 		internal static T Popup<T>(string id, Action<T> setUp = null) where T : Component {
-			return Part<T>(null, p => {
+			return TestGraph.Part<T>(null, p => {
 				p.gameObject.AddComponent<AEPopup>().id = id;
 				if (setUp != null) setUp(p);
 			});
@@ -45,43 +34,38 @@ namespace Game.Tests {
 			return popup.transform.localScale.x == 1f;
 		}
 
-		internal static void Click(Component button) {
-			EngineLoop.PressMouse(button.gameObject);
-			EngineLoop.ReleaseMouse(button.gameObject);
-		}
-
 		internal static AETopMenu TopMenu() {
-			return Part<AETopMenu>(null, menu => {
+			return TestGraph.Part<AETopMenu>(null, menu => {
 				Transform t = menu.transform;
 				menu.bt_back = new GameObject("back");
 				menu.stamina_layout = new GameObject("stamina");
-				menu.notifyHandler = Part<AETopMenuNotifyHandler>(t, h => h.mask = Part<tk2dUIMask>(t));
-				Part<AETopMenuLevel>(t, l => {
-					l.lb_level = Part<TMPro.TextMeshPro>(t);
-					l.mask = Part<tk2dUIMask>(t, m => m.size = new Vector2(8.56f, 1f));
-					l.rank = Part<tk2dBaseSprite>(t);
+				menu.notifyHandler = TestGraph.Part<AETopMenuNotifyHandler>(t, h => h.mask = TestGraph.Part<tk2dUIMask>(t));
+				TestGraph.Part<AETopMenuLevel>(t, l => {
+					l.lb_level = TestGraph.Part<TMPro.TextMeshPro>(t);
+					l.mask = TestGraph.Part<tk2dUIMask>(t, m => m.size = new Vector2(8.56f, 1f));
+					l.rank = TestGraph.Part<tk2dBaseSprite>(t);
 				});
-				Part<AETopMenuGems>(t, g => {
-					g.lb_gems_count = Part<TMPro.TextMeshPro>(t);
-					g.lb_anim_change = Part<TMPro.TextMeshPro>(t);
-					g.icon_anim_change = Part<tk2dBaseSprite>(t);
+				TestGraph.Part<AETopMenuGems>(t, g => {
+					g.lb_gems_count = TestGraph.Part<TMPro.TextMeshPro>(t);
+					g.lb_anim_change = TestGraph.Part<TMPro.TextMeshPro>(t);
+					g.icon_anim_change = TestGraph.Part<tk2dBaseSprite>(t);
 				});
 				foreach (AETopMenuButton.Action social in new[] { AETopMenuButton.Action.GoFacebook, AETopMenuButton.Action.GoTwitter, AETopMenuButton.Action.GoYoutube }) {
-					Part<AETopMenuButton>(t, b => { b.action = social; b.gameObject.AddComponent<tk2dBaseSprite>(); });
+					TestGraph.Part<AETopMenuButton>(t, b => { b.action = social; b.gameObject.AddComponent<tk2dBaseSprite>(); });
 				}
 			});
 		}
 
 		internal static AETopMenuNotifyItemUI NotifyItem() {
-			return Part<AETopMenuNotifyItemUI>(null, i => {
+			return TestGraph.Part<AETopMenuNotifyItemUI>(null, i => {
 				Transform t = i.transform;
 				i.gameObject.AddComponent<Rigidbody2D>();
-				i.handler = Part<AETopMenuNotifyHandler>(t, h => h.mask = Part<tk2dUIMask>(t));
-				i.red = Part<RedNotifier>(t, r => r.lb_count = Part<TMPro.TextMeshPro>(r.transform));
+				i.handler = TestGraph.Part<AETopMenuNotifyHandler>(t, h => h.mask = TestGraph.Part<tk2dUIMask>(t));
+				i.red = TestGraph.Part<RedNotifier>(t, r => r.lb_count = TestGraph.Part<TMPro.TextMeshPro>(r.transform));
 				i.red_bg = new GameObject("red_bg");
-				i.lb_timer = Part<TMPro.TextMeshPro>(new GameObject("timer").transform);
-				i.icon = Part<tk2dBaseSprite>(t);
-				i.lock_anim = Part<LockAnim>(t, l => l.lockTop = Part<tk2dSprite>(l.transform));
+				i.lb_timer = TestGraph.Part<TMPro.TextMeshPro>(new GameObject("timer").transform);
+				i.icon = TestGraph.Part<tk2dBaseSprite>(t);
+				i.lock_anim = TestGraph.Part<LockAnim>(t, l => l.lockTop = TestGraph.Part<tk2dSprite>(l.transform));
 			});
 		}
 
@@ -143,9 +127,9 @@ namespace Game.Tests {
 			Utils.LoadLevelAsync("Lottery");
 			new GameObject("lottery").AddComponent<Chamber>();
 			EngineLoop.Step(0.1f);
-			AETopMenuButton premium = Part<AETopMenuButton>(null, b => b.action = AETopMenuButton.Action.ShowPopupPremiumCurrency);
+			AETopMenuButton premium = TestGraph.Part<AETopMenuButton>(null, b => b.action = AETopMenuButton.Action.ShowPopupPremiumCurrency);
 
-			Click(premium);
+			TestGraph.Click(premium);
 			EngineLoop.Step(0.5f);
 			Assert.True(Shown(shop));
 			Assert.Equal(BuyPremiumPopUp.Mode.Diamonds, shop.mode);
@@ -153,10 +137,10 @@ namespace Game.Tests {
 			Utils.LoadLevelAsync("Map");
 			new GameObject("map").AddComponent<Chamber>();
 			EngineLoop.Step(0.1f);
-			Click(premium);
+			TestGraph.Click(premium);
 			Assert.Equal(BuyPremiumPopUp.Mode.Stamina, shop.mode);
 
-			Click(Part<AETopMenuButton>(null, b => { b.action = AETopMenuButton.Action.LeaveScene; b.glow = Part<tk2dBaseSprite>(b.transform); }));
+			TestGraph.Click(TestGraph.Part<AETopMenuButton>(null, b => { b.action = AETopMenuButton.Action.LeaveScene; b.glow = TestGraph.Part<tk2dBaseSprite>(b.transform); }));
 			Assert.Equal("Lottery", Application.loadedLevelName);
 		}
 
@@ -165,22 +149,22 @@ namespace Game.Tests {
 			AETopMenu menu = EnterScene("Inventory");
 			AENoFunds noFunds = Popup<AENoFunds>("no_funds");
 			StaminaRefillPopup popup = Popup<StaminaRefillPopup>("stamina_refill", p => {
-				p.desc = Part<TMPro.TextMeshPro>(p.transform);
-				p.price = Part<TMPro.TextMeshPro>(p.transform);
+				p.desc = TestGraph.Part<TMPro.TextMeshPro>(p.transform);
+				p.price = TestGraph.Part<TMPro.TextMeshPro>(p.transform);
 				foreach (StaminaRefillPopupButton.Action action in new[] { StaminaRefillPopupButton.Action.Dismiss, StaminaRefillPopupButton.Action.DismissRestore }) {
-					Part<StaminaRefillPopupButton>(p.transform, b => { b.action = action; b.label = Part<TMPro.TextMeshPro>(b.transform); });
+					TestGraph.Part<StaminaRefillPopupButton>(p.transform, b => { b.action = action; b.label = TestGraph.Part<TMPro.TextMeshPro>(b.transform); });
 				}
 			});
 			EngineLoop.Step(0.1f);
 
 			popup.Show();
 			Assert.Equal("stamina_refill_close", StaminaRefillPopupButton.bt_dismiss.label.text);
-			Click(StaminaRefillPopupButton.bt_restore);
+			TestGraph.Click(StaminaRefillPopupButton.bt_restore);
 			Assert.Equal(25, AETopMenuGems.self.Gems);
 
 			StaminaManager.Instance.Stamina = 3;
 			popup.Show();
-			Click(StaminaRefillPopupButton.bt_restore);
+			TestGraph.Click(StaminaRefillPopupButton.bt_restore);
 			EngineLoop.Step(0.1f);
 			Assert.Equal(28, StaminaManager.Instance.Stamina);
 			Assert.Equal(15, AETopMenuGems.self.Gems);
@@ -188,13 +172,13 @@ namespace Game.Tests {
 
 			GameServer.Server.Data["players"][0]["gems"] = 5L;
 			StaminaManager.Instance.Stamina = 3;
-			Click(StaminaRefillPopupButton.bt_restore);
+			TestGraph.Click(StaminaRefillPopupButton.bt_restore);
 			EngineLoop.Step(0.1f);
 			Assert.Equal(3, StaminaManager.Instance.Stamina);
 			Assert.Equal(15, AETopMenuGems.self.Gems);
 
 			AETopMenuGems.self.UpdateGems(5);
-			Click(StaminaRefillPopupButton.bt_restore);
+			TestGraph.Click(StaminaRefillPopupButton.bt_restore);
 			EngineLoop.Step(0.5f);
 			Assert.True(Shown(noFunds));
 			Assert.Equal(3, StaminaManager.Instance.Stamina);
@@ -212,7 +196,7 @@ namespace Game.Tests {
 			EngineLoop.Step(1f);
 			Assert.Equal("01:02:04", item.lb_timer.text);
 			Assert.False(item.icon.gameObject.activeSelf);
-			Click(item);
+			TestGraph.Click(item);
 			Assert.NotEqual("ShopUnits", Application.loadedLevelName);
 
 			AchievementsManager.Instance.MarkAsUnlocked(AchievementIndex.UnlockMercenaries);
@@ -226,7 +210,7 @@ namespace Game.Tests {
 
 			item.SetItem(mercs);
 			Assert.False(item.lock_anim.gameObject.activeSelf);
-			Click(item);
+			TestGraph.Click(item);
 			Assert.Equal("ShopUnits", Application.loadedLevelName);
 		}
 
@@ -234,17 +218,17 @@ namespace Game.Tests {
 		public void J32_SettingsButtonsReachTheSettingsPopup() {
 			PlayerInfo.sharedInstance.Load();
 			Popup<SettingsPopUp>("settings");
-			SettingsPopUpButton music = Part<SettingsPopUpButton>(null, b => b.action = SettingsPopUpButton.Action.ToogleMusic);
-			SettingsPopUpButton unlock = Part<SettingsPopUpButton>(null, b => b.action = SettingsPopUpButton.Action.DEBUG_unlockAll);
+			SettingsPopUpButton music = TestGraph.Part<SettingsPopUpButton>(null, b => b.action = SettingsPopUpButton.Action.ToogleMusic);
+			SettingsPopUpButton unlock = TestGraph.Part<SettingsPopUpButton>(null, b => b.action = SettingsPopUpButton.Action.DEBUG_unlockAll);
 
-			Click(music);
+			TestGraph.Click(music);
 			PlayerInfo.sharedInstance.Load();
 			Assert.False(PlayerInfo.sharedInstance.settings.musicOn);
 			Assert.False(BackgroundMusic.musicEnabled);
-			Click(music);
+			TestGraph.Click(music);
 			Assert.True(BackgroundMusic.musicEnabled);
 
-			Click(unlock);
+			TestGraph.Click(unlock);
 			Assert.True(AchievementsManager.Instance.IsUnlocked(AchievementIndex.UnlockBlacksmith));
 			Assert.Same(unlock, SettingsPopUpButton.FindByAction(SettingsPopUpButton.Action.DEBUG_unlockAll));
 		}
@@ -252,7 +236,7 @@ namespace Game.Tests {
 		[Fact]
 		public void J39_TweenMovesATransformAndADelayedCallRepeatsWhileItAsks() {
 			Transform moved = new GameObject("moved").transform;
-			Part<TestTweenAndTimeScale>(null, test => test.trans = moved);
+			TestGraph.Part<TestTweenAndTimeScale>(null, test => test.trans = moved);
 			EngineLoop.Step(0f);
 			EngineLoop.Step(2.5f);
 			Assert.Equal(2.5f, moved.localPosition.y, 3);

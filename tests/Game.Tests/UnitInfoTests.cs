@@ -10,22 +10,6 @@ namespace Game.Tests {
 	/// button and scroll view test scenes, as GameObjects stepped by the engine loop.
 	/// </summary>
 	public class UnitInfoTests : EngineTest {
-		/// <summary>A component on a new object under parent, set up before it wakes.</summary>
-		static T Part<T>(Transform parent, Action<T> setUp = null) where T : Component {
-			GameObject g = new GameObject(typeof(T).Name);
-			g.SetActive(false);
-			g.transform.parent = parent;
-			T part = g.AddComponent<T>();
-			if (setUp != null) setUp(part);
-			g.SetActive(true);
-			return part;
-		}
-
-		static void Click(Component button) {
-			EngineLoop.PressMouse(button.gameObject);
-			EngineLoop.ReleaseMouse(button.gameObject);
-		}
-
 		static void Run(float seconds) {
 			for (float t = 0f; t < seconds - 0.01f; t += 0.1f) EngineLoop.Step(0.1f);
 		}
@@ -40,11 +24,11 @@ namespace Game.Tests {
 			SpriteManager.findManagerByNameOrAdd("characters").sprites.Add(knight);
 			SpriteManager.findManagerByNameOrAdd("skills").sprites.Add(fire);
 			AEUnitInfoListSlotUI[] slots = new AEUnitInfoListSlotUI[6];
-			AEUnitInfoListUnitUI row = Part<AEUnitInfoListUnitUI>(null, r => {
-				r.icon = Part<SpriteRenderer>(r.transform, s => s.sprite = fire);
+			AEUnitInfoListUnitUI row = TestGraph.Part<AEUnitInfoListUnitUI>(null, r => {
+				r.icon = TestGraph.Part<SpriteRenderer>(r.transform, s => s.sprite = fire);
 				r.bt_prev = new GameObject("prev");
 				r.bt_next = new GameObject("next");
-				for (int i = 0; i < 6; i++) slots[i] = Part<AEUnitInfoListSlotUI>(r.transform);
+				for (int i = 0; i < 6; i++) slots[i] = TestGraph.Part<AEUnitInfoListSlotUI>(r.transform);
 				r.slotLeft0 = slots[0]; r.slotLeft1 = slots[1]; r.slotLeft2 = slots[2];
 				r.slotRight0 = slots[3]; r.slotRight1 = slots[4]; r.slotRight2 = slots[5];
 			});
@@ -71,10 +55,10 @@ namespace Game.Tests {
 			EngineLoop.Step(0.1f);
 			Assert.Null(AEUnitInfoListUnitUI.FindByIndex(3));
 
-			AEUnitInfoPerksUI perk = Part<AEUnitInfoPerksUI>(null, p => {
-				p.icon = Part<SpriteRenderer>(p.transform);
-				p.lb_title = Part<TMPro.TextMeshPro>(p.transform);
-				p.lb_desc = Part<TMPro.TextMeshPro>(p.transform);
+			AEUnitInfoPerksUI perk = TestGraph.Part<AEUnitInfoPerksUI>(null, p => {
+				p.icon = TestGraph.Part<SpriteRenderer>(p.transform);
+				p.lb_title = TestGraph.Part<TMPro.TextMeshPro>(p.transform);
+				p.lb_desc = TestGraph.Part<TMPro.TextMeshPro>(p.transform);
 			});
 			perk.SetItem(new SkillInfo { Icon = "fire", Name = "skill_fire", Description = "skill_fire_desc" });
 			Assert.Same(fire, perk.icon.sprite);
@@ -86,8 +70,8 @@ namespace Game.Tests {
 
 		[Fact]
 		public void J33_InfoButtonAsksTheBattleForUnitInfoAndThePopupOpens() {
-			AEUnitInfoPopUp popup = Part<AEUnitInfoPopUp>(null, p => p.gameObject.AddComponent<AEPopup>());
-			ButtonInfo info = Part<ButtonInfo>(null);
+			AEUnitInfoPopUp popup = TestGraph.Part<AEUnitInfoPopUp>(null, p => p.gameObject.AddComponent<AEPopup>());
+			ButtonInfo info = TestGraph.Part<ButtonInfo>(null);
 			EngineLoop.Step(0.1f);
 			Assert.False(info.gameObject.activeSelf);
 
@@ -119,14 +103,14 @@ namespace Game.Tests {
 				big[i] = new Sprite { name = "big" + i };
 				small[i] = new Sprite { name = "small" + i };
 			}
-			FirstCharsPresentation intro = Part<FirstCharsPresentation>(null, p => {
-				p.charbg = Part<SpriteRenderer>(p.transform);
-				p.bgdark = Part<tk2dBaseSprite>(p.transform);
-				p.lb_desc = Part<TMPro.TextMeshPro>(p.transform);
+			FirstCharsPresentation intro = TestGraph.Part<FirstCharsPresentation>(null, p => {
+				p.charbg = TestGraph.Part<SpriteRenderer>(p.transform);
+				p.bgdark = TestGraph.Part<tk2dBaseSprite>(p.transform);
+				p.lb_desc = TestGraph.Part<TMPro.TextMeshPro>(p.transform);
 				Transform bar = new GameObject("bar").transform;
 				bar.parent = p.transform;
 				p.icons = new SpriteRenderer[4];
-				for (int i = 0; i < 4; i++) p.icons[i] = Part<SpriteRenderer>(bar);
+				for (int i = 0; i < 4; i++) p.icons[i] = TestGraph.Part<SpriteRenderer>(bar);
 				p.bigIcons = big;
 				p.smallIcons = small;
 			});
@@ -137,7 +121,7 @@ namespace Game.Tests {
 			intro.Show();
 			Run(0.6f);
 			Assert.Equal("Meet your new heroes!", intro.lb_desc.text);
-			Click(intro);
+			TestGraph.Click(intro);
 			Run(2.1f);
 			for (int i = 0; i < 4; i++) {
 				Assert.Same(big[i], intro.charbg.sprite);
@@ -145,13 +129,13 @@ namespace Game.Tests {
 				if (i < 3) Assert.Null(intro.icons[i + 1].sprite);
 				Run(1f);
 				Assert.Same(big[i], intro.charbg.sprite);
-				Click(intro);
+				TestGraph.Click(intro);
 				Run(0.7f);
 			}
 			Assert.StartsWith("Cu baietii", intro.lb_desc.text);
 			Assert.True(intro.gameObject.activeSelf);
 
-			Click(intro);
+			TestGraph.Click(intro);
 			Run(1f);
 			Assert.False(intro.gameObject.activeSelf);
 			Assert.Equal(0f, intro.charbg.color.a);
@@ -160,29 +144,29 @@ namespace Game.Tests {
 		[Fact]
 		public void J42_NavButtonsPushGoBackAndClearPopupsAndTestButtonsHighlightOne() {
 			Dictionary<string, AEPopup> popups = new Dictionary<string, AEPopup>();
-			foreach (string id in new[] { "base", "100", "103" }) popups[id] = Part<AEPopup>(null, p => p.id = id);
-			Func<NavButton.Action, NavButton> button = action => Part<NavButton>(null, b => b.action = action);
+			foreach (string id in new[] { "base", "100", "103" }) popups[id] = TestGraph.Part<AEPopup>(null, p => p.id = id);
+			Func<NavButton.Action, NavButton> button = action => TestGraph.Part<NavButton>(null, b => b.action = action);
 			NavButton open = button(NavButton.Action.CallPopUp), layer1 = button(NavButton.Action.Layer1);
 			NavButton layer11 = button(NavButton.Action.Layer11), back = button(NavButton.Action.Back), close = button(NavButton.Action.Close);
 
-			Click(open);
-			Click(layer1);
-			Click(layer11);
+			TestGraph.Click(open);
+			TestGraph.Click(layer1);
+			TestGraph.Click(layer11);
 			Run(0.5f);
 			Assert.True(Shown(popups["base"]) && Shown(popups["100"]) && Shown(popups["103"]));
-			Click(back);
+			TestGraph.Click(back);
 			Run(0.5f);
 			Assert.False(Shown(popups["103"]));
 			Assert.True(Shown(popups["100"]));
-			Click(close);
+			TestGraph.Click(close);
 			Run(0.5f);
 			Assert.False(Shown(popups["base"]) || Shown(popups["100"]));
 
-			TestAEButton a = Part<TestAEButton>(null), b = Part<TestAEButton>(null), off = Part<TestAEButton>(null);
+			TestAEButton a = TestGraph.Part<TestAEButton>(null), b = TestGraph.Part<TestAEButton>(null), off = TestGraph.Part<TestAEButton>(null);
 			off.Highlighted = true;
 			off.Active = false;
-			Click(a);
-			Click(b);
+			TestGraph.Click(a);
+			TestGraph.Click(b);
 			Assert.True(b.Highlighted && !a.Highlighted && off.Highlighted);
 		}
 
@@ -190,10 +174,10 @@ namespace Game.Tests {
 		public void J42_ScrollViewTestFillsRowsAndScrollsBackToTheFirst() {
 			GameObject template = new GameObject("row");
 			template.SetActive(false);
-			Part<tk2dTextMesh>(template.transform);
-			TestReusableScrollView test = Part<TestReusableScrollView>(null, t => {
-				t.scrollView = Part<AEScrollViewHandler>(null, v => v.row = template);
-				t.scrollViewH = Part<AEScrollViewHandler>(null, v => v.row = template);
+			TestGraph.Part<tk2dTextMesh>(template.transform);
+			TestReusableScrollView test = TestGraph.Part<TestReusableScrollView>(null, t => {
+				t.scrollView = TestGraph.Part<AEScrollViewHandler>(null, v => v.row = template);
+				t.scrollViewH = TestGraph.Part<AEScrollViewHandler>(null, v => v.row = template);
 			});
 			Assert.InRange(test.countH, 0, 24);
 			test.countH = 8;
@@ -218,9 +202,9 @@ namespace Game.Tests {
 			EngineLoop.Step(0.1f);
 			Assert.Equal("0", label(0));
 
-			TestReusableScrollViewButton reroll = Part<TestReusableScrollViewButton>(null, r => r.main = test);
+			TestReusableScrollViewButton reroll = TestGraph.Part<TestReusableScrollViewButton>(null, r => r.main = test);
 			test.countH = 99;
-			Click(reroll);
+			TestGraph.Click(reroll);
 			Assert.InRange(test.countH, 0, 24);
 		}
 	}

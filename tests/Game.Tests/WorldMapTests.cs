@@ -39,26 +39,26 @@ namespace Game.Tests {
 			TopMenu().notifyHandler.items = new List<AETopMenuNotifyItemUI> { NotifyItem() };
 			Popup<MapQuestInfoPopUp>("quest_info");
 			Popup<MapDungeonInfoPopUp>("dungeon_info");
-			Part<AEPopup>(null, p => p.id = "teleport_break");
+			TestGraph.Part<AEPopup>(null, p => p.id = "teleport_break");
 			Popup<MapCityPopup>("city");
 			Popup<UnlockHanlder>("unlock");
 			Popup<TemplePopupEffectApplied>("temple", p => {
-				p.lb_top = Part<TMPro.TextMeshPro>(p.transform);
-				p.lb_name = Part<TMPro.TextMeshPro>(p.transform);
-				p.lb_desc = Part<TMPro.TextMeshPro>(p.transform);
-				p.icon = Part<tk2dBaseSprite>(p.transform);
+				p.lb_top = TestGraph.Part<TMPro.TextMeshPro>(p.transform);
+				p.lb_name = TestGraph.Part<TMPro.TextMeshPro>(p.transform);
+				p.lb_desc = TestGraph.Part<TMPro.TextMeshPro>(p.transform);
+				p.icon = TestGraph.Part<tk2dBaseSprite>(p.transform);
 			});
-			Part<FastMenu>(null);
+			TestGraph.Part<FastMenu>(null);
 			Transform world = new GameObject("world").transform;
 			GameObject prefabs = new GameObject("prefabs");
 			prefabs.SetActive(false);
-			return Part<SceneMap>(null, m => {
-				m.questButtonSample = Part<MapQuestButton>(prefabs.transform);
-				m.scrollCam = Part<AECameraScroll>(world, c => c.gameObject.AddComponent<Camera>());
-				m.matrixFogOfWar = Part<MapMatrixFogOfWar>(world);
+			return TestGraph.Part<SceneMap>(null, m => {
+				m.questButtonSample = TestGraph.Part<MapQuestButton>(prefabs.transform);
+				m.scrollCam = TestGraph.Part<AECameraScroll>(world, c => c.gameObject.AddComponent<Camera>());
+				m.matrixFogOfWar = TestGraph.Part<MapMatrixFogOfWar>(world);
 				m.bt_quest_parent = new GameObject("pins").transform;
 				m.bt_quest_parent.parent = world;
-				m.ship = Part<MapShipHandler>(world, s => s.gameObject.SetActive(false));
+				m.ship = TestGraph.Part<MapShipHandler>(world, s => s.gameObject.SetActive(false));
 			});
 		}
 
@@ -71,7 +71,7 @@ namespace Game.Tests {
 		}
 
 		static MapButton Button(MapButton.Action action) {
-			return Part<MapButton>(null, b => { b.action = action; b.glow = new GameObject("glow"); });
+			return TestGraph.Part<MapButton>(null, b => { b.action = action; b.glow = new GameObject("glow"); });
 		}
 
 		static string Key(UserPrefsKey key) {
@@ -154,13 +154,13 @@ namespace Game.Tests {
 			SceneMap map = Map();
 			Run(5f);
 			MapQuestButton pin = Pin("t01_tutor_03");
-			Click(pin);
+			TestGraph.Click(pin);
 			Run(0.5f);
 			Assert.True(Shown(MapQuestInfoPopUp.self));
 			Assert.Same(pin.Quest, MapQuestInfoPopUp.self.quest);
 			Assert.False(map.scrollCam.scrollEnabled);
 
-			Click(Button(MapButton.Action.GoQuest));
+			TestGraph.Click(Button(MapButton.Action.GoQuest));
 			Assert.NotEqual("Adventures", Application.loadedLevelName);
 			Run(0.5f);
 			Assert.Equal("Adventures", Application.loadedLevelName);
@@ -183,12 +183,12 @@ namespace Game.Tests {
 			UserPrefs.SetStringWithKey(UserPrefsKey.key_dungeon_teleported_id, "d01_crypt");
 			Map();
 			Run(5f);
-			Click(Pin("d01_mines"));
+			TestGraph.Click(Pin("d01_mines"));
 			Run(0.5f);
 			Assert.True(Shown(AEPopup.GetPopUpByID("teleport_break")));
 			Assert.False(Shown(MapDungeonInfoPopUp.self));
 
-			Click(Button(MapButton.Action.TeleportBreakOk));
+			TestGraph.Click(Button(MapButton.Action.TeleportBreakOk));
 			Run(1f);
 			Assert.Equal("d01_crypt", (string)GameServer.Server.Data["reports"]["left"][0]);
 			Assert.Null(Player["quest"]);
