@@ -37,6 +37,7 @@ public class BattleController : MonoBehaviour {
 
 	void Awake() {
 		Instance = this;
+		BattleHandler.NewBattle();
 	}
 
 	/// <summary>

@@ -5,10 +5,15 @@ using SkillAction = Saga.Database.Entities.Action;
 /// <summary>
 /// The battle's event hub: the battle raises its events through the call* methods, and the HUD,
 /// sounds and effects listen on the events. An action's result comes with its flags and its
-/// power, negative for a loss.
+/// power, negative for a loss. Each battle scene gets a new hub, so listeners of an earlier
+/// battle are gone.
 /// </summary>
 public class BattleHandler {
-	public static readonly BattleHandler Instance = new BattleHandler();
+	public static BattleHandler Instance { get; private set; } = new BattleHandler();
+
+	internal static void NewBattle() {
+		Instance = new BattleHandler();
+	}
 
 	public event Action<Relation> OnTurnStarted;
 	public event Action<Relation> OnWaveStarted;

@@ -17,7 +17,6 @@ namespace Game.Tests {
 
 		public SkillNodeTests() {
 			GameServer.Server.Reset();
-			BattleHandler.Instance.OnActionPerformed += (caster, target, action, flag, power) => performed.Add(target.Title + " " + flag + " " + power);
 		}
 
 		static SkillAction Act(SkillTypes type, float value, bool area = false) {
@@ -33,8 +32,9 @@ namespace Game.Tests {
 		}
 
 		/// <summary>A PvE battle: the Knight (a strike) and the Priest (a heal) against the monsters.</summary>
-		static BattleController Fight(params MonsterInfo[] monsters) {
+		BattleController Fight(params MonsterInfo[] monsters) {
 			BattleController controller = BattleNodeTests.Scene();
+			BattleHandler.Instance.OnActionPerformed += (caster, target, action, flag, power) => performed.Add(target.Title + " " + flag + " " + power);
 			controller.battle = new BattleInfo {
 				PlayerId = "p1", MainQuestId = "q1", SubQuestId = "s1", PlayerLevel = 1,
 				PlayerUnits = new UnitInfoList { Unit<UnitInfo>("Knight", Slots.UNIT_1, Skill(Act(SkillTypes.DAMAGE, 20))), Unit<UnitInfo>("Priest", Slots.UNIT_2, Skill(Act(SkillTypes.HEAL, 20))) }
@@ -187,7 +187,7 @@ namespace Game.Tests {
 		}
 
 		/// <summary>The Knight, 2 kills, at 70 with a lasting and a passing buff; the Priest dead.</summary>
-		static BattleController Ended() {
+		BattleController Ended() {
 			BattleController controller = Fight(Monster("Wolf", Slots.MON_1_MIDDLE));
 			BattleInfo battle = controller.battle;
 			battle.Floor = 2;
