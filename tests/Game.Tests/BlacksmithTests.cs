@@ -13,20 +13,8 @@ namespace Game.Tests {
 	/// The blacksmith scene and its tutorial, with the top menu, list and popups as GameObjects
 	/// stepped by the engine loop, a fresh server and fresh preferences.
 	/// </summary>
-	public class BlacksmithTests : EngineTest, IDisposable {
-		readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+	public class BlacksmithTests : PlayerTest {
 		SceneBlacksmith scene;
-
-		public BlacksmithTests() {
-			GameServer.Server.Reset();
-			Environment.SetEnvironmentVariable("GAME_DATA_DIR", folder);
-			PlayerInfo.sharedInstance.playerId = "p-1001";
-		}
-
-		public void Dispose() {
-			Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-			if (Directory.Exists(folder)) Directory.Delete(folder, true);
-		}
 
 		static BlacksmithButton Button(Transform parent, Act action) {
 			return TestGraph.Part<BlacksmithButton>(parent, b => b.action = action);

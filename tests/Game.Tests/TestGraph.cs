@@ -30,6 +30,25 @@ namespace Game.Tests {
 		}
 	}
 
+	/// <summary>
+	/// Base of tests of the game's scenes: a fresh game server, a new empty persistent data folder
+	/// and the seeded player p-1001 as the local player.
+	/// </summary>
+	public abstract class PlayerTest : EngineTest, IDisposable {
+		readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+		protected PlayerTest() {
+			GameServer.Server.Reset();
+			Environment.SetEnvironmentVariable("GAME_DATA_DIR", folder);
+			PlayerInfo.sharedInstance.playerId = "p-1001";
+		}
+
+		public virtual void Dispose() {
+			Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+			if (Directory.Exists(folder)) Directory.Delete(folder, true);
+		}
+	}
+
 	public static class TestGraph {
 		/// <summary>
 		/// A new GameObject with a Flowgraph behaviour.

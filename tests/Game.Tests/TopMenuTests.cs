@@ -9,20 +9,7 @@ namespace Game.Tests {
 	/// The top menu, its popups and side notifications, the settings buttons and the tweens, as
 	/// scenes of GameObjects stepped by the engine loop, with a fresh server and preferences.
 	/// </summary>
-	public class TopMenuTests : EngineTest, IDisposable {
-		readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-
-		public TopMenuTests() {
-			GameServer.Server.Reset();
-			Environment.SetEnvironmentVariable("GAME_DATA_DIR", folder);
-			PlayerInfo.sharedInstance.playerId = "p-1001";
-		}
-
-		public void Dispose() {
-			Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-			if (Directory.Exists(folder)) Directory.Delete(folder, true);
-		}
-
+	public class TopMenuTests : PlayerTest {
 		internal static T Popup<T>(string id, Action<T> setUp = null) where T : Component {
 			return TestGraph.Part<T>(null, p => {
 				p.gameObject.AddComponent<AEPopup>().id = id;

@@ -13,20 +13,14 @@ namespace Game.Tests {
 	/// The world map scene (SceneMap, its pins and buttons) entered as the loader opens it, with a
 	/// fresh server and preferences.
 	/// </summary>
-	public class WorldMapTests : EngineTest, IDisposable {
-		readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-
+	public class WorldMapTests : PlayerTest {
 		public WorldMapTests() {
-			GameServer.Server.Reset();
-			Environment.SetEnvironmentVariable("GAME_DATA_DIR", folder);
-			PlayerInfo.sharedInstance.playerId = "p-1001";
 			R.InputEnabled = true;
 		}
 
-		public void Dispose() {
+		public override void Dispose() {
 			R.InputEnabled = true;
-			Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-			if (Directory.Exists(folder)) Directory.Delete(folder, true);
+			base.Dispose();
 		}
 
 		static JsonNode Player {
