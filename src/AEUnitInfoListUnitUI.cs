@@ -92,6 +92,9 @@ public class AEUnitInfoListUnitUI : MonoBehaviour
         if (uI == null)
             return;
         unitInfo = uI;
+        AEUnitInfoListSlotUI[] cells = { slotLeft0, slotLeft1, slotLeft2, slotRight0, slotRight1, slotRight2 };
+        for (int i = 0; i < cells.Length; i++)
+            cells[i].SetItem(null, listIndex * 6 + i);
         // Odd slot numbers fill the left column and even ones the right. Each row owns six
         // consecutive slot indices, so row 2 uses 12 to 17.
         icon.sprite = SpriteManager.findManagerByNameOrAdd("characters").findSpriteByName(unitInfo.Skin, null);
@@ -124,8 +127,8 @@ public class AEUnitInfoListUnitUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Re-runs SetUnit with the stored values. Slots whose item is no longer equipped keep their
-    /// old content, because only equipped items are written.
+    /// Re-runs SetUnit with the stored values, so slots whose item is no longer equipped are
+    /// emptied.
     /// </summary>
     public void Refresh()
     {

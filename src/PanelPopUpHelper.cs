@@ -13,6 +13,7 @@ public class PanelPopUpHelper : MonoBehaviour {
 	public event PanelResultHandler OnPanelResult;
 
 	public string popUpId = string.Empty;
+	public DialogResult result;
 
 	protected virtual void Awake() {
 		PanelManager.register(this);
@@ -36,6 +37,7 @@ public class PanelPopUpHelper : MonoBehaviour {
 	/// Called by the panel's buttons: reports the result, then closes the panel.
 	/// </summary>
 	public void setResult(DialogResult result) {
+		this.result = result;
 		if (OnPanelResult != null) OnPanelResult(result);
 		hide();
 	}

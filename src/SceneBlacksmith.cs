@@ -284,6 +284,7 @@ public class SceneBlacksmith : Chamber
 
 		// The slot count comes from the server's answer, not from adding to the local value.
 		SlotsCount = data.BlacksmithAddSlots.SlotsCount;
+		refresh_ui();
 	}
 
 	private void response_delete_schematic(AE.UnifiedRequest.Output data)

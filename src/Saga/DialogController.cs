@@ -10,7 +10,15 @@ namespace Saga {
 	/// </summary>
 	public class DialogController : MonoBehaviour {
 		public Group mainGroup = new Group();
+		/// <summary>
+		/// The dialog tree's XML, as the scene gives it; read when the controller wakes.
+		/// </summary>
+		public string dialogXml;
 		readonly List<Dialog> playing = new List<Dialog>();
+
+		void Awake() {
+			if (!string.IsNullOrEmpty(dialogXml)) Load(dialogXml);
+		}
 
 		public void Load(string xml) {
 			XmlDocument document = new XmlDocument();

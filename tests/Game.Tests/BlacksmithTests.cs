@@ -168,6 +168,7 @@ namespace Game.Tests {
 			Click(Act.DoAddSlots);
 			Step(0.1f);
 			Assert.Equal(4, scene.SlotsCount);
+			Assert.Equal("2<#00000000>/</color>4", scene.lb_bs_lvl_slots_count.text);
 			Assert.Equal(10, ServerGems);
 
 			AETopMenuGems.self.UpdateGems(3);

@@ -11,9 +11,7 @@ namespace Game.Tests {
 	/// </summary>
 	public class SmallBehaviourTests : EngineTest {
 		static DialogController Dialogs(string xml) {
-			DialogController controller = TestGraph.Part<DialogController>(null);
-			controller.Load(xml);
-			return controller;
+			return TestGraph.Part<DialogController>(null, c => c.dialogXml = xml);
 		}
 
 		[Fact]

@@ -48,18 +48,41 @@ namespace Game.Tests {
 		public void J25_DialogWithoutItsPanelStopsTheFlow() {
 			Flowgraph graph = TestGraph.New();
 			Dialog dialog = graph.AddNode(new Dialog { popUpId = "none" });
+			Probe[] outputs = { graph.Watch(dialog, "OnOpenned"), graph.Watch(dialog, "OnClosed"), graph.Watch(dialog, "OnResult") };
 			dialog.Sync();
 			Assert.False(dialog.isRunning);
+			Assert.All(outputs, output => Assert.Empty(output.seen));
 		}
 
 		[Fact]
-		public void J25_PanelOpensOnTheNextFrameAndCloseDialogHidesIt() {
+		public void J25_NetworkErrorDialogRetriesOnOkAndRestartsOnCancel() {
+			UIPanelNetworkError panel = NewPanel<UIPanelNetworkError>("popUpNetworkError");
+			Flowgraph graph = TestGraph.New();
+			DialogConnection connection = graph.AddNode(new DialogConnection());
+			Probe retry = graph.Watch(connection, "OnRetry");
+			Probe restart = graph.Watch(connection, "OnRestart");
+
+			connection.Sync();
+			Assert.True(panel.gameObject.activeSelf);
+			panel.setResult(DialogResult.Ok);
+			connection.Sync();
+			panel.setResult(DialogResult.Cancel);
+			panel.setResult(DialogResult.Ok);
+
+			Assert.False(panel.gameObject.activeSelf);
+			Assert.Single(retry.seen);
+			Assert.Single(restart.seen);
+		}
+
+		[Fact]
+		public void J25_PanelOpensOnTheNextFrameAndReportsItsCloseAndCloseDialogHidesIt() {
 			PanelPopUpHelper first = NewPanel<PanelPopUpHelper>("shop");
 			PanelPopUpHelper second = NewPanel<PanelPopUpHelper>("shop");
 			Flowgraph graph = TestGraph.New();
 			Panel open = graph.AddNode(new Panel { popUpId = "shop" });
 			CloseDialog close = graph.AddNode(new CloseDialog { popUpId = "shop" });
 			Probe opened = graph.Watch(open, "OnOpenned");
+			Probe panelClosed = graph.Watch(open, "OnClosed", open, "result");
 			Probe closed = graph.Watch(close, "Sync");
 
 			open.Sync();
@@ -67,9 +90,11 @@ namespace Game.Tests {
 			Assert.Empty(opened.seen);
 			EngineLoop.Step(0.1f);
 			Assert.Single(opened.seen);
+			first.setResult(DialogResult.Cancel);
 			close.Sync();
 
 			Assert.False(first.gameObject.activeSelf || second.gameObject.activeSelf);
+			Assert.Equal(new object[] { DialogResult.Cancel }, panelClosed.seen);
 			Assert.Single(closed.seen);
 		}
 

@@ -47,6 +47,9 @@ namespace Game.Tests {
 				Assert.Equal(12 + i, slots[i].slotIndex);
 			}
 			Assert.Same(row, AEUnitInfoListUnitUI.FindByIndex(2));
+			unit.EquippedItems.RemoveAll(e => e.Slot == EquippmentSlot.Slot_5);
+			row.Refresh();
+			Assert.Null(slots[2].item);
 
 			row.SetUnit(null, AEUnitInfoListUnitUI.ItemIndex.Last, 3);
 			Assert.Same(unit, row.UnitInfo);

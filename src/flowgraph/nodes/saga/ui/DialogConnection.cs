@@ -16,9 +16,21 @@ namespace flowgraph.nodes.saga.ui
 		public DialogConnection() : base () {}
 
 		/// <summary>
-		/// Does nothing and fires no output; OnResult is never subscribed here.
+		/// Shows the network error pop-up (popup, else the one PanelManager knows) and waits for its
+		/// result; without a pop-up nothing is shown and no output fires.
 		/// </summary>
 		public void Sync() {
+			if (!popup) popup = PanelManager.findAllDialogs("popUpNetworkError") as UIPanelNetworkError;
+			if (popup) {
+				popup.OnPanelResult += OnResult;
+				popup.show();
+				start();
+			}
+		}
+
+		public override void end () {
+			base.end ();
+			if (popup) popup.OnPanelResult -= OnResult;
 		}
 
 		void OnResult(DialogResult result){

@@ -24,6 +24,8 @@ namespace flowgraph.nodes.saga.ui
         /// Shows the dialogs for popUpId, then finishes on the next update.
         /// </summary>
         public void Sync() {
+			panel = PanelManager.findAllDialogs(popUpId);
+			if (panel) panel.OnPanelHidden += OnClosed;
 			PanelManager.showAllDialogs(popUpId);
             start();
         }
@@ -38,6 +40,9 @@ namespace flowgraph.nodes.saga.ui
   	    }		
 		
 		void OnClosed(){
+			panel.OnPanelHidden -= OnClosed;
+			setValue ("result", panel.result);
+			SyncVia ("OnClosed");
 		}
 		
 		public override void start () { 
