@@ -1,9 +1,11 @@
 // Stands in for the AppWarp multiplayer SDK's client and, in the same process, the server it talks
-// to: the user this client is connected as, the lobby and the rooms (id, name, owner, max users,
-// properties, joined users, subscribers). Each request changes that state at once and queues its
-// answer; Update() delivers the queued answers to every listener of that kind, iterating over a
-// copy as listeners remove themselves. Notifications go to the notification listeners when this
-// client's user subscribed to the room or lobby they happen in.
+// to, shared by every client: the users online, the lobby and the rooms (id, name, owner, max
+// users, properties, joined users, subscribers). GetInstance() is the game's own client, connected
+// as one user; ConnectAnother (stand-in only) gives a host or test the client of another user, with
+// listeners of its own. Each request changes the server at once and queues its answer; Update()
+// delivers a client's queued answers to every listener of that kind, iterating over a copy as
+// listeners remove themselves. Notifications go to the notification listeners of the client of
+// each user subscribed to the room or lobby they happen in; a private chat to its addressee's.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,10 +22,11 @@ namespace com.shephertz.app42.gaming.multiplayer.client {
 		}
 
 		static WarpClient instance;
+		static readonly List<WarpClient> online = new List<WarpClient>();
+		static readonly HashSet<string> lobby = new HashSet<string>(), lobbySubscribers = new HashSet<string>();
+		static readonly List<Room> rooms = new List<Room>();
 
 		string user;
-		readonly HashSet<string> lobby = new HashSet<string>(), lobbySubscribers = new HashSet<string>();
-		readonly List<Room> rooms = new List<Room>();
 		readonly List<Action> answers = new List<Action>();
 		readonly List<ConnectionRequestListener> connectionListeners = new List<ConnectionRequestListener>();
 		readonly List<ZoneRequestListener> zoneListeners = new List<ZoneRequestListener>();
@@ -54,6 +57,20 @@ namespace com.shephertz.app42.gaming.multiplayer.client {
 		/// </summary>
 		public static void Reset() {
 			instance = null;
+			online.Clear();
+			lobby.Clear();
+			lobbySubscribers.Clear();
+			rooms.Clear();
+		}
+
+		/// <summary>
+		/// Stand-in only, not in the SDK: a new client, on the same server, connecting as another
+		/// user (a second player); its caller pumps it with Update().
+		/// </summary>
+		public static WarpClient ConnectAnother(string userName) {
+			WarpClient client = new WarpClient();
+			client.Connect(userName);
+			return client;
 		}
 
 		public void Update() {
@@ -66,8 +83,8 @@ namespace com.shephertz.app42.gaming.multiplayer.client {
 			answers.Add(() => { foreach (T listener in listeners.ToArray()) call(listener); });
 		}
 
-		void Notify(HashSet<string> subscribers, Action<NotifyListener> call) {
-			if (subscribers.Contains(user)) Answer(notifyListeners, call);
+		static void Notify(HashSet<string> subscribers, Action<NotifyListener> call) {
+			foreach (WarpClient client in online) if (subscribers.Contains(client.user)) client.Answer(client.notifyListeners, call);
 		}
 
 		/// <summary>
@@ -133,23 +150,23 @@ namespace com.shephertz.app42.gaming.multiplayer.client {
 			notifyListeners.Remove(listener);
 		}
 
-		/// <summary>
-		/// The only user online in this process is the one this client is connected as.
-		/// </summary>
 		public void GetOnlineUsers() {
 			byte result = Connected(WarpResponseResultCode.SUCCESS);
-			string[] users = user != null ? new[] { user } : null;
+			string[] users = user != null ? online.Select(c => c.user).ToArray() : null;
 			Answer(zoneListeners, l => l.onGetOnlineUsersDone(new AllUsersEvent(result, users)));
 		}
 
 		public void Connect(string userName) {
 			byte result = string.IsNullOrEmpty(userName) ? WarpResponseResultCode.BAD_REQUEST : WarpResponseResultCode.SUCCESS;
-			if (result == WarpResponseResultCode.SUCCESS) user = userName;
+			if (result == WarpResponseResultCode.SUCCESS) {
+				user = userName;
+				Add(online, this);
+			}
 			Answer(connectionListeners, l => l.onConnectDone(new ConnectEvent(result)));
 		}
 
 		/// <summary>
-		/// The user leaves its rooms (their subscribers hear of it) and the lobby, and goes offline.
+		/// The user leaves its rooms and the lobby (their subscribers hear of it), and goes offline.
 		/// </summary>
 		public void Disconnect() {
 			byte result = Connected(WarpResponseResultCode.SUCCESS);
@@ -158,8 +175,9 @@ namespace com.shephertz.app42.gaming.multiplayer.client {
 				if (room.joined.Remove(name)) Notify(room.subscribers, l => l.onUserLeftRoom(room.data, name));
 				room.subscribers.Remove(name);
 			}
-			lobby.Remove(name);
+			if (lobby.Remove(name)) Notify(lobbySubscribers, l => l.onUserLeftLobby(new LobbyData(), name));
 			lobbySubscribers.Remove(name);
+			online.Remove(this);
 			user = null;
 			Answer(connectionListeners, l => l.onDisconnectDone(new ConnectEvent(result)));
 		}
@@ -208,7 +226,9 @@ namespace com.shephertz.app42.gaming.multiplayer.client {
 		public void JoinLobby() {
 			byte result = Connected(WarpResponseResultCode.SUCCESS);
 			if (result == WarpResponseResultCode.SUCCESS) lobby.Add(user);
+			string name = user;
 			Answer(lobbyListeners, l => l.onJoinLobbyDone(new LobbyEvent(result)));
+			if (result == WarpResponseResultCode.SUCCESS) Notify(lobbySubscribers, l => l.onUserJoinedLobby(new LobbyData(), name));
 		}
 
 		public void SubscribeLobby() {
@@ -230,18 +250,20 @@ namespace com.shephertz.app42.gaming.multiplayer.client {
 			Room room = rooms.Find(r => r.joined.Contains(user));
 			HashSet<string> subscribers = room != null ? room.subscribers : lobby.Contains(user) ? lobbySubscribers : null;
 			byte result = Connected(subscribers != null ? WarpResponseResultCode.SUCCESS : WarpResponseResultCode.BAD_REQUEST);
+			ChatEvent chat = new ChatEvent(user, message, room?.data.getId(), room == null);
 			Answer(chatListeners, l => l.onSendChatDone(result));
-			if (result == WarpResponseResultCode.SUCCESS) Notify(subscribers, l => l.onChatReceived(new ChatEvent()));
+			if (result == WarpResponseResultCode.SUCCESS) Notify(subscribers, l => l.onChatReceived(chat));
 		}
 
 		/// <summary>
-		/// Only a user online can receive it: here, the one this client is connected as.
+		/// Only a user online can receive it, on that user's client.
 		/// </summary>
 		public void sendPrivateChat(string toUser, string message) {
-			byte result = Connected(toUser == user ? WarpResponseResultCode.SUCCESS : WarpResponseResultCode.RESOURCE_NOT_FOUND);
+			WarpClient to = online.Find(c => c.user == toUser);
+			byte result = Connected(to != null ? WarpResponseResultCode.SUCCESS : WarpResponseResultCode.RESOURCE_NOT_FOUND);
 			string sender = user;
 			Answer(chatListeners, l => l.onSendPrivateChatDone(result));
-			if (result == WarpResponseResultCode.SUCCESS) Answer(notifyListeners, l => l.onPrivateChatReceived(sender, message));
+			if (result == WarpResponseResultCode.SUCCESS) to.Answer(to.notifyListeners, l => l.onPrivateChatReceived(sender, message));
 		}
 	}
 }

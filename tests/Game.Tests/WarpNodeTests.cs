@@ -1,4 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using com.shephertz.app42.gaming.multiplayer.client;
+using com.shephertz.app42.gaming.multiplayer.client.events;
+using com.shephertz.app42.gaming.multiplayer.client.listener;
 using flowgraph;
 using flowgraph.nodes.data;
 using flowgraph.nodes.warp;
@@ -9,6 +15,27 @@ namespace Game.Tests {
 	public class WarpNodeTests : EngineTest {
 		public WarpNodeTests() {
 			WarpClient.Reset();
+		}
+
+		/// <summary>
+		/// A listener of any warp kind that records each callback as its name and the names and
+		/// text it carries (a chat's sender, message and place).
+		/// </summary>
+		public class Heard : DispatchProxy {
+			public readonly List<string> seen = new List<string>();
+
+			public static Heard On<T>(Action<T> add) {
+				T listener = Create<T, Heard>();
+				add(listener);
+				return (Heard)(object)listener;
+			}
+
+			protected override object Invoke(MethodInfo method, object[] args) {
+				if (args[0] is ChatEvent chat) args = new object[] { chat.getSender(), chat.getMessage(), chat.isLocationLobby() ? "lobby" : chat.getLocationId() };
+				if (args[0] is AllUsersEvent users) args = users.getUserNames();
+				seen.Add(string.Join(" ", args.OfType<string>().Prepend(method.Name)));
+				return null;
+			}
 		}
 
 		static void Steps(int frames) {
@@ -49,6 +76,21 @@ namespace Game.Tests {
 			Assert.Single(online.seen);
 			Steps(1);
 			Assert.Single(disconnected.seen);
+		}
+
+		[Fact]
+		public void J11_TwoUsersAreOnlineAtOnceAndOnesDisconnectLeavesTheOther() {
+			Flowgraph graph = Online("ann");
+			Disconnect disconnect = graph.AddNode(new Disconnect());
+			WarpClient bob = WarpClient.ConnectAnother("bob");
+			Heard online = Heard.On<ZoneRequestListener>(bob.AddZoneRequestListener);
+
+			bob.GetOnlineUsers();
+			disconnect.Sync();
+			bob.GetOnlineUsers();
+			bob.Update();
+
+			Assert.Equal(new[] { "onGetOnlineUsersDone ann bob", "onGetOnlineUsersDone bob" }, online.seen);
 		}
 
 		[Fact]
@@ -125,61 +167,68 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void J13_RoomListenerSeesRoomsCreatedAndUsersJoiningAndLeaving() {
+		public void J13_RoomListenerSeesRoomsCreatedAndAnotherUserJoiningAndLeaving() {
 			Flowgraph graph = Online("ann");
 			SubscribeLobby lobby = graph.AddNode(new SubscribeLobby());
 			RoomLiestener listener = graph.AddNode(new RoomLiestener());
 			CreateRoom create = graph.AddNode(new CreateRoom { RoomName = "duel", RoomOwner = "ann", RoomUsers = 2 });
 			SubscribeRoom subscribe = graph.AddNode(new SubscribeRoom());
-			JoinRoom join = graph.AddNode(new JoinRoom());
-			Disconnect disconnect = graph.AddNode(new Disconnect());
 			graph.Link(lobby, "OnSubscribed", create, "Sync");
 			graph.Link(create, "OnRoomCreated", subscribe, "Sync");
-			graph.Link(subscribe, "OnSubscribed", join, "Sync");
-			graph.Link(join, "OnJoined", disconnect, "Sync");
 			graph.Link(create, "RoomID", subscribe, "RoomID");
-			graph.Link(create, "RoomID", join, "RoomID");
 			Probe created = graph.Watch(listener, "OnRoomCreaded", listener, "UserName");
 			Probe joined = graph.Watch(listener, "OnUserJoinedRoom", listener, "UserName");
-			Probe left = graph.Watch(listener, "OnUserLeftRoom", listener, "RoomID");
+			Probe left = graph.Watch(listener, "OnUserLeftRoom", listener, "UserName");
 
 			listener.Sync();
 			lobby.Sync();
-			Steps(6);
+			Steps(3);
+			WarpClient bob = WarpClient.ConnectAnother("bob");
+			bob.JoinRoom((string)create.getValue("RoomID"));
+			bob.Disconnect();
+			Steps(1);
 
 			Assert.Equal(new object[] { "ann" }, created.seen);
-			Assert.Equal(new object[] { "ann" }, joined.seen);
-			Assert.Equal(new object[] { create.getValue("RoomID") }, left.seen);
+			Assert.Equal(new object[] { "bob" }, joined.seen);
+			Assert.Equal(new object[] { "bob" }, left.seen);
 		}
 
 		[Fact]
-		public void J14_ChatGoesToTheLobbyAndPrivatelyToUsersOnline() {
+		public void J14_ChatReachesTheLobbysSubscribersAndPrivatelyOnlyItsAddressee() {
 			Flowgraph graph = Online("ann");
+			WarpClient bob = WarpClient.ConnectAnother("bob");
+			bob.SubscribeLobby();
+			Heard annHeard = Heard.On<NotifyListener>(WarpClient.GetInstance().AddNotificationListener);
+			Heard bobHeard = Heard.On<NotifyListener>(bob.AddNotificationListener);
 			JoinLobby join = graph.AddNode(new JoinLobby());
 			StringMy message = graph.AddNode(new StringMy { value = "hi" });
-			StringMy self = graph.AddNode(new StringMy { value = "ann" });
-			StringMy offline = graph.AddNode(new StringMy { value = "bob" });
+			StringMy online = graph.AddNode(new StringMy { value = "bob" });
+			StringMy offline = graph.AddNode(new StringMy { value = "cid" });
 			ChatSender chat = graph.AddNode(new ChatSender());
-			ChatSenderPrivate toSelf = graph.AddNode(new ChatSenderPrivate());
+			ChatSenderPrivate toOnline = graph.AddNode(new ChatSenderPrivate());
 			ChatSenderPrivate toOffline = graph.AddNode(new ChatSenderPrivate());
 			graph.Link(join, "OnJoined", chat, "Sync");
 			graph.Link(message, "Value", chat, "Message");
-			graph.Link(self, "Value", toSelf, "UserName");
+			graph.Link(online, "Value", toOnline, "UserName");
+			graph.Link(message, "Value", toOnline, "Message");
 			graph.Link(offline, "Value", toOffline, "UserName");
 			Probe sent = graph.Watch(chat, "OnMessageSent");
-			Probe whispered = graph.Watch(toSelf, "OnMessageSent");
+			Probe whispered = graph.Watch(toOnline, "OnMessageSent");
 			Probe failed = graph.Watch(toOffline, "OnSendFailed");
 
 			join.Sync();
 			Steps(2);
-			Assert.Single(sent.seen);
-
-			toSelf.Sync();
+			toOnline.Sync();
 			Steps(1);
-			Assert.Single(whispered.seen);
 			toOffline.Sync();
 			Steps(1);
+			bob.Update();
+
+			Assert.Single(sent.seen);
+			Assert.Single(whispered.seen);
 			Assert.Single(failed.seen);
+			Assert.Empty(annHeard.seen);
+			Assert.Equal(new[] { "onUserJoinedLobby ann", "onChatReceived ann hi lobby", "onPrivateChatReceived ann hi" }, bobHeard.seen);
 		}
 	}
 }
