@@ -194,7 +194,7 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void J14_ChatReachesTheLobbysSubscribersAndPrivatelyOnlyItsAddressee() {
+		public void J14_ChatAndLobbyNewsReachTheLobbysSubscribersAndPrivateChatOnlyItsAddressee() {
 			Flowgraph graph = Online("ann");
 			WarpClient bob = WarpClient.ConnectAnother("bob");
 			bob.SubscribeLobby();
@@ -207,11 +207,13 @@ namespace Game.Tests {
 			ChatSender chat = graph.AddNode(new ChatSender());
 			ChatSenderPrivate toOnline = graph.AddNode(new ChatSenderPrivate());
 			ChatSenderPrivate toOffline = graph.AddNode(new ChatSenderPrivate());
+			Disconnect disconnect = graph.AddNode(new Disconnect());
 			graph.Link(join, "OnJoined", chat, "Sync");
 			graph.Link(message, "Value", chat, "Message");
 			graph.Link(online, "Value", toOnline, "UserName");
 			graph.Link(message, "Value", toOnline, "Message");
 			graph.Link(offline, "Value", toOffline, "UserName");
+			graph.Link(toOffline, "OnSendFailed", disconnect, "Sync");
 			Probe sent = graph.Watch(chat, "OnMessageSent");
 			Probe whispered = graph.Watch(toOnline, "OnMessageSent");
 			Probe failed = graph.Watch(toOffline, "OnSendFailed");
@@ -228,7 +230,7 @@ namespace Game.Tests {
 			Assert.Single(whispered.seen);
 			Assert.Single(failed.seen);
 			Assert.Empty(annHeard.seen);
-			Assert.Equal(new[] { "onUserJoinedLobby ann", "onChatReceived ann hi lobby", "onPrivateChatReceived ann hi" }, bobHeard.seen);
+			Assert.Equal(new[] { "onUserJoinedLobby ann", "onChatReceived ann hi lobby", "onPrivateChatReceived ann hi", "onUserLeftLobby ann" }, bobHeard.seen);
 		}
 	}
 }
