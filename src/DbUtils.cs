@@ -143,6 +143,7 @@ public class DbUtils
 	}
 
 	public static void giveItemWithIdTo(string pid, string itemId, int count) {
+		ItemGiver.GiveByItemId(pid, itemId, count);
 	}	
 
 	public static void giveItemWithTitleIdTo(string pid, string itemTitleId, int count) {

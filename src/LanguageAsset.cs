@@ -16,6 +16,13 @@ public class LanguageAsset {
 	}
 
 	/// <summary>
+	/// Takes the texts of these string ids, in place of older ones.
+	/// </summary>
+	public void AddTexts(IDictionary<string, string> strings) {
+		foreach (KeyValuePair<string, string> entry in strings) texts[entry.Key] = entry.Value;
+	}
+
+	/// <summary>
 	/// The id of the string with this text, or null.
 	/// </summary>
 	public string findId(string text) {

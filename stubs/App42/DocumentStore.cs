@@ -46,6 +46,14 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage {
 		}
 
 		/// <summary>
+		/// Stand-in only: stores a new document (the game server stand-in's new players).
+		/// </summary>
+		internal static void Add(string db, string collection, string docId, JsonNode doc) {
+			string now = DateTime.UtcNow.ToString("o");
+			Collection(db, collection).Add(new Storage.JSONDocument { docId = docId, jsonDoc = doc.ToJsonString(), createdAt = now, updatedAt = now });
+		}
+
+		/// <summary>
 		/// The documents that match, copied, as one answer; none is an error, as in the cloud.
 		/// </summary>
 		internal static Storage Find(string db, string collection, Predicate<Storage.JSONDocument> match) {

@@ -7,7 +7,9 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Text.Json.Nodes;
+using com.shephertz.app42.paas.sdk.csharp.storage;
 
 namespace GameServer {
 	public static class Server {
@@ -213,18 +215,30 @@ namespace GameServer {
 		}
 
 		/// <summary>
-		/// A new player from the name, password and mail; an empty name is refused.
+		/// A new player from the name, password and mail, at level 1 with nothing yet, and its cloud
+		/// document with an empty bag; an empty or taken name is refused.
 		/// </summary>
 		static JsonNode Register(JsonObject inputs) {
 			string name = (string)inputs["PlayerName"];
-			if (string.IsNullOrEmpty(name)) return null;
+			string cloudName = Convert.ToBase64String(Encoding.UTF8.GetBytes(name ?? ""));
+			if (string.IsNullOrEmpty(name) || DocumentStore.Collection("game_db", "players").Any(d => DocumentStore.Value(d, "name") == cloudName)) return null;
 			JsonArray players = Data["players"].AsArray();
 			string number = (players.Count + 1).ToString();
 			JsonObject ids = new JsonObject { ["UserName"] = name, ["PlayerId"] = "player-" + number, ["UserId"] = "user-" + number };
 			JsonObject player = ids.DeepClone().AsObject();
 			player["Password"] = (string)inputs["PlayerPassword"];
 			player["Mail"] = (string)inputs["PlayerMail"];
+			player["level"] = 1;
+			player["gems"] = 0L;
+			player["experience"] = 0L;
+			player["registerDateMilis"] = Now();
+			player["units"] = new JsonArray();
+			player["items"] = new JsonArray();
 			players.Add(player);
+			DocumentStore.Add("game_db", "pitems", "bag-" + number, new JsonObject { ["items"] = new JsonObject() });
+			DocumentStore.Add("game_db", "players", "player-" + number, new JsonObject {
+				["id"] = "user-" + number, ["name"] = cloudName, ["pass"] = (string)player["Password"], ["level"] = 1, ["gems"] = 0, ["inventory"] = "bag-" + number
+			});
 			return ids;
 		}
 

@@ -13,7 +13,6 @@ namespace Game.Tests {
 		public BattleRequestTests() {
 			GameServer.Server.Reset();
 			DocumentStore.Reseed();
-			Cloud.initialize("game_db", "test-key", "test-secret");
 		}
 
 		[Fact]

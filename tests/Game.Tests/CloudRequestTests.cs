@@ -17,7 +17,6 @@ namespace Game.Tests {
 	public class CloudRequestTests : EngineTest {
 		public CloudRequestTests() {
 			DocumentStore.Reseed();
-			Cloud.initialize("game_db", "test-key", "test-secret");
 		}
 
 		static Storage Find(string collection, string docId) {
@@ -154,15 +153,16 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void J37_DbUtilsGivesAnItemByTitleIdAndGems() {
+		public void J37_DbUtilsGivesAnItemByTitleIdOrIdAndGems() {
 			string[] log = TestGraph.Output(() => {
 				DbUtils.giveItemWithTitleIdTo("p-1001", "item_sword_iron", 3);
+				DbUtils.giveItemWithIdTo("p-1001", "3", 1);
 				DbUtils.giveGemsTo("p-1001", 5);
 				DbUtils.giveGemsTo("p-404", 5);
 			});
 
-			Assert.Equal(new[] { "Item(s) added :)", "Gems(s) added :)", "No document found in players" }, log);
-			Assert.Equal("{\"items\":{\"1\":2,\"2\":3}}", Find("pitems", "b-1001").jsonDocList[0].jsonDoc);
+			Assert.Equal(new[] { "Item(s) added :)", "Item(s) added :)", "Gems(s) added :)", "No document found in players" }, log);
+			Assert.Equal("{\"items\":{\"1\":2,\"2\":3,\"3\":1}}", Find("pitems", "b-1001").jsonDocList[0].jsonDoc);
 			Player player = SagaRequest.deserializeResult<Player>(Find("players", "p-1001"));
 			Assert.Equal(25, player.Gems);
 			Assert.Equal("ann-pass", player.Password);

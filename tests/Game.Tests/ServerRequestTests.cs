@@ -1,11 +1,13 @@
 using System;
 using AE;
+using com.shephertz.app42.paas.sdk.csharp.storage;
 using flowgraph;
 using flowgraph.nodes.data;
 using flowgraph.nodes.saga.requests;
 using Saga;
 using UnityEngine;
 using Xunit;
+using LoginNode = flowgraph.nodes.saga.cloud.RequestLogin;
 using BalanceNode = flowgraph.nodes.saga.cloud.RequestBalance;
 using LanguageNode = flowgraph.nodes.saga.cloud.RequestLanguage;
 using RegisterNode = flowgraph.nodes.saga.cloud.RequestRegister;
@@ -24,25 +26,36 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void J15_RegisterStoresTheNewIdsAndRefusesAnEmptyName() {
+		public void J15_ANewNameRegistersAndLogsInAndATakenOrEmptyNameIsRefused() {
 			TestGraph.InNewDataFolder(folder => {
+				DocumentStore.Reseed();
 				Flowgraph graph = TestGraph.New();
-				StringMy name = graph.AddNode(new StringMy { value = "ann" });
+				StringMy name = graph.AddNode(new StringMy { value = "cora" });
+				StringMy pass = graph.AddNode(new StringMy { value = "cora-pass" });
 				RegisterNode register = graph.AddNode(new RegisterNode());
+				LoginNode login = graph.AddNode(new LoginNode());
 				graph.Link(name, "Value", register, "userName");
+				graph.Link(pass, "Value", register, "userPassword");
+				graph.Link(name, "Value", login, "userName");
+				graph.Link(pass, "Value", login, "userPass");
+				graph.Link(register, "OnRegisterSuccess", login, "Sync");
 				Probe registered = graph.Watch(register, "OnRegisterSuccess", register, "playerId");
+				Probe loggedIn = graph.Watch(login, "OnLoginSuccess", login, "userId");
 				Probe refused = graph.Watch(register, "OnRegisterFailed");
 
 				register.Sync();
-				EngineLoop.Step(0.1f);
+				Answer(2);
 				Assert.Equal(new object[] { "player-2" }, registered.seen);
+				Assert.Equal(new object[] { "user-2" }, loggedIn.seen);
 				PlayerInfo.sharedInstance.Load();
-				Assert.Equal(new[] { "ann", "user-2" }, new[] { PlayerInfo.sharedInstance.userName, PlayerInfo.sharedInstance.userId });
+				Assert.Equal(new[] { "cora", "player-2" }, new[] { PlayerInfo.sharedInstance.userName, PlayerInfo.sharedInstance.playerId });
 
-				name.value = "";
-				register.Sync();
-				EngineLoop.Step(0.1f);
-				Assert.Single(refused.seen);
+				foreach (string taken in new[] { "ann", "" }) {
+					name.value = taken;
+					register.Sync();
+					EngineLoop.Step(0.1f);
+				}
+				Assert.Equal(2, refused.seen.Count);
 				Assert.Equal("", PlayerInfo.sharedInstance.userId);
 			});
 		}
@@ -73,32 +86,33 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void J17_BalanceIsDownloadedOnlyWithoutACurrentLocalCopy() {
+		public void J17_BalanceIsDownloadedAndKeptOnlyWithoutACurrentLocalCopy() {
 			TestGraph.InNewDataFolder(folder => {
 				Flowgraph graph = TestGraph.New();
 				BalanceNode balance = graph.AddNode(new BalanceNode());
-				Probe fromFile = graph.Watch(balance, "OnSuccess");
+				Probe success = graph.Watch(balance, "OnSuccess");
 
 				UnifiedRequest.Data = null;
 				balance.Sync();
 				EngineLoop.Step(0.1f);
-				Assert.StartsWith("unit,hp", UnifiedRequest.Data.Balance);
-				Assert.False(balance.isRunning);
+				Assert.StartsWith("unit,hp", UnityFile.ReadFile("stats_sheet.csv", true));
+				Assert.Single(success.seen);
 
 				UnityFile.SaveFile("stats_sheet.csv", "cached", true);
 				UnifiedRequest.Data = null;
 				balance.Sync();
 				Assert.Null(UnifiedRequest.Data);
-				Assert.Single(fromFile.seen);
+				Assert.Equal(2, success.seen.Count);
 
 				flowgraph.nodes.saga.data.ServerInfo newer = new flowgraph.nodes.saga.data.ServerInfo();
 				newer.Parse("{\"tables\":{\"stats_sheet\":2}}");
 				PlayerInfo.sharedInstance.clientInfo.setServerInfo(newer);
 				balance.Sync();
 				EngineLoop.Step(0.1f);
+				Assert.True(PlayerInfo.sharedInstance.clientInfo.isUpToDate("stats_sheet"));
 				PlayerInfo.sharedInstance.clientInfo.setServerInfo(null);
-				Assert.NotNull(UnifiedRequest.Data);
-				Assert.Single(fromFile.seen);
+				Assert.StartsWith("unit,hp", UnityFile.ReadFile("stats_sheet.csv", true));
+				Assert.Equal(3, success.seen.Count);
 			});
 		}
 
@@ -116,6 +130,7 @@ namespace Game.Tests {
 				Assert.Contains("Analytics event debug_stats/strings_downloaded_pages/1/0", second);
 				Assert.Equal(new DateTime(2026, 5, 1, 10, 0, 0), PlayerInfo.sharedInstance.clientInfo.LastLangDateTime);
 				Assert.Equal(2, done.seen.Count);
+				Assert.Equal(new[] { "Play", "Cancel" }, new[] { LocalLang.findTextWithStringId("menu_play"), LocalLang.findTextWithStringId("popup_cancel") });
 			});
 		}
 	}

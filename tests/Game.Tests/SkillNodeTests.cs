@@ -36,7 +36,7 @@ namespace Game.Tests {
 			BattleController controller = BattleNodeTests.Scene();
 			BattleHandler.Instance.OnActionPerformed += (caster, target, action, flag, power) => performed.Add(target.Title + " " + flag + " " + power);
 			controller.battle = new BattleInfo {
-				PlayerId = "p1", MainQuestId = "q1", SubQuestId = "s1", PlayerLevel = 1,
+				PlayerId = "p-1001", MainQuestId = "q1", SubQuestId = "s1", PlayerLevel = 1,
 				PlayerUnits = new UnitInfoList { Unit<UnitInfo>("Knight", Slots.UNIT_1, Skill(Act(SkillTypes.DAMAGE, 20))), Unit<UnitInfo>("Priest", Slots.UNIT_2, Skill(Act(SkillTypes.HEAL, 20))) }
 			};
 			Assert.True(controller.InitializePlayerUnits() && controller.InitializeEnemies([.. monsters]));
@@ -203,7 +203,7 @@ namespace Game.Tests {
 			knight.effects.Add(new Effect(new SkillAction { Type = SkillTypes.BUFF, Stats = SkillStats.EvCh, Value = 0.1f }, knight, 0.1f));
 			priest.HP = 0;
 			priest.Alive = false;
-			PlayerInfo.sharedInstance.playerId = "p1";
+			PlayerInfo.sharedInstance.playerId = "p-1001";
 			return controller;
 		}
 
@@ -225,6 +225,7 @@ namespace Game.Tests {
 			JsonNode report = Reports("battles")[0];
 			JsonNode knight = report["units"][0], priest = report["units"][1];
 			Assert.Equal("q1", (string)Reports("completed")[0]);
+			Assert.Equal("q1", (string)GameServer.Server.Data["map"]["completed"]["p-1001"].AsArray().Last());
 			Assert.Equal("q1", (string)Reports("claimed")[0]);
 			Assert.Equal(new object[] { 70f, 2, 50, true, 1 }, new object[] { (float)knight["stats"]["Health"], (int)knight["kills"], (int)knight["experience"], (bool)knight["alive"], knight["actions"].AsArray().Count });
 			Assert.Equal(new object[] { 0f, 0, false }, new object[] { (float)priest["stats"]["Health"], (int)priest["experience"], (bool)priest["alive"] });
@@ -288,7 +289,10 @@ namespace Game.Tests {
 			Steps(3);
 			Assert.Empty(finished.seen);
 			Steps(1);
+			Assert.Single(finished.seen);
 
+			revive.Sync();
+			Steps(3);
 			Assert.Single(finished.seen);
 		}
 	}

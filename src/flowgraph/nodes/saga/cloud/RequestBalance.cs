@@ -39,7 +39,8 @@ namespace flowgraph.nodes.saga.cloud {
             }
         }
         /// <summary>
-        /// The request callback ends the node but fires no output event.
+        /// The request keeps the downloaded sheet in the local file, marks its table current and
+        /// fires OnSuccess; OnFailed when the reply has no sheet.
         /// </summary>
         public override void start() {
             base.start();
@@ -49,6 +50,14 @@ namespace flowgraph.nodes.saga.cloud {
                 if(this.isRunning) {
                     this.end();
                     string output = data.Balance;
+                    if(string.IsNullOrEmpty(output)) {
+                        this.SyncVia("OnFailed");
+                    } else {
+                        UnityFile.SaveFile("stats_sheet.csv", output, true);
+                        PlayerInfo.sharedInstance.clientInfo.updateTableToServer("stats_sheet");
+                        PlayerInfo.sharedInstance.Save();
+                        this.SyncVia("OnSuccess");
+                    }
                 }
             });
         }

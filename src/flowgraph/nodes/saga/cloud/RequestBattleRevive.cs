@@ -17,7 +17,7 @@ namespace flowgraph.nodes.saga.cloud
 	public class RequestBattleRevive : Node
 	{
 		/// <summary>
-		/// Seconds to wait before OnFinished; it is not reset when the node runs again.
+		/// Seconds to wait before OnFinished; reset when the node starts.
 		/// </summary>
 		float ddt = 1f;
 
@@ -53,6 +53,7 @@ namespace flowgraph.nodes.saga.cloud
 				slot.inintializePerksAndEquippment( heroSlots );
 				slot.applyGlobalEffects( heroSlots, BattleController.Instance.battle.PersistentPlayerActions );
 			}
+			ddt = 1f;
 			base.start();
 		}
 

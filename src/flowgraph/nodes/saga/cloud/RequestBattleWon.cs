@@ -37,6 +37,7 @@ namespace flowgraph.nodes.saga.cloud
 			{
 				request.AppendRequest( AE.RequestMode.ClaimRewards );
 				request.AppendRequest( AE.RequestMode.CompleteQuest );
+				request.AppendInputField( AE.InputParam.PlayerID, BattleController.Instance.battle.PlayerId );
 				request.AppendInputField( AE.InputParam.QuestID, BattleController.Instance.battle.MainQuestId );
 			}
 			// The battle report is always sent, whether or not the quest is completed.

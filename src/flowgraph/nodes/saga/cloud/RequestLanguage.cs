@@ -56,6 +56,7 @@ namespace flowgraph.nodes.saga.cloud {
                 this.end();
                 if(data.LanguageOutput != null) {
                     Saga.Database.Entities.StringIDList resultLangEn = data.LanguageOutput.lang_en;
+                    LanguageAsset.Instance.AddTexts(resultLangEn);
                     string lastRequestDate = data.LanguageOutput.lastDateUpdated;
 					// If the server date cannot be converted, the server time is stored as the
 					// fallback.

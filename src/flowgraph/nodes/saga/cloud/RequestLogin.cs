@@ -44,6 +44,7 @@ namespace flowgraph.nodes.saga.cloud {
                         PlayerInfo.sharedInstance.userId = result.Result.UserId;
                         PlayerInfo.sharedInstance.Save();
                         this.setValue("playerId", result.Result.PlayerId.ToString());
+                        this.setValue("userId", result.Result.UserId);
                         this.SyncVia("OnLoginSuccess");
                     } else {
                         GameConsole.LogErrorFormat("Login error: {0}", result.Result.ErrorMessage);
