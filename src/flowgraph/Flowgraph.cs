@@ -16,11 +16,11 @@ namespace flowgraph {
 		}
 
 		/// <summary>
-		/// Links an output of one node to an input of another; an input keeps one link.
+		/// Links an output of one node to an input of another. An input may be linked from several
+		/// outputs: each of them fires it, and its value is read from the last one linked.
 		/// </summary>
 		public void Link(Node from, string output, Node to, string input) {
 			InputAnchor anchor = to.getInput(input);
-			if (anchor.link != null) anchor.link.links.Remove(anchor);
 			anchor.link = from.getOutputByTitle(output);
 			anchor.link.links.Add(anchor);
 		}
@@ -29,19 +29,19 @@ namespace flowgraph {
 			get { return nodes.Exists(n => n.isRunning); }
 		}
 
-		public float GetProgress() {
-			float progress = float.NegativeInfinity;
-			foreach (Node node in nodes) progress = System.Math.Max(progress, node.GetProgress());
-			return progress;
-		}
-
 		void Start() {
 			foreach (Node node in nodes.ToArray()) node.init();
 			foreach (Node node in nodes.ToArray()) node.OnStarted();
 		}
 
+		/// <summary>
+		/// A node started during this frame's updates is first updated in the next frame.
+		/// </summary>
 		void Update() {
-			foreach (Node node in nodes.ToArray()) node.update(Time.deltaTime);
+			List<Node> idle = nodes.FindAll(n => !n.isRunning);
+			foreach (Node node in nodes.ToArray()) {
+				if (!node.isRunning || !idle.Contains(node)) node.update(Time.deltaTime);
+			}
 		}
 
 		void OnApplicationPause(bool paused) {

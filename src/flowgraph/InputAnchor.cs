@@ -1,6 +1,7 @@
 namespace flowgraph {
 	/// <summary>
-	/// An input of a node; it is linked to at most one output, from which its value is read.
+	/// An input of a node; several outputs may fire it, and its value is read from the last one
+	/// linked.
 	/// </summary>
 	public class InputAnchor {
 		public readonly Node node;

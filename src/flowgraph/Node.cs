@@ -147,7 +147,7 @@ namespace flowgraph {
 		}
 
 		/// <summary>
-		/// Negative infinity means nothing to report: the graph's progress is the max over nodes.
+		/// Negative infinity means nothing to report.
 		/// </summary>
 		public virtual float GetProgress() {
 			return float.NegativeInfinity;

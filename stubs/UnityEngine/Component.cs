@@ -31,7 +31,7 @@ namespace UnityEngine {
 					messages[key] = method;
 				}
 			}
-			if (method != null) method.Invoke(this, args);
+			if (method != null) method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 
 		internal override void DestroyNow() {

@@ -1,8 +1,9 @@
 // The stand-in's own class, not an engine API: it plays the engine's main loop for a host
 // program or a test. Step(deltaTime) advances Time, runs Start once then Update on each active
-// behaviour, resumes coroutines, fires Invoke timers and carries out pending Destroys. The host
-// also feeds keys, mouse presses on objects and application pause/quit through it, and a test can
-// Reset it.
+// behaviour, resumes coroutines, fires Invoke timers, carries out pending Destroys and sends OnGUI;
+// an exception a behaviour throws is logged and the frame goes on. The host also feeds keys, mouse
+// presses on objects, GUI button presses, prefabs and application pause/quit through it, and a
+// test can Reset it.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,28 +18,43 @@ namespace UnityEngine {
 			Time.deltaTime = Time.unscaledDeltaTime = deltaTime;
 			Time.time += deltaTime;
 			Time.frameCount++;
-			if (pressed && pressed.activeInHierarchy) Send(pressed, "OnMouseDrag");
+			if (pressed && pressed.activeInHierarchy) Safely(() => Send(pressed, "OnMouseDrag"));
 			MonoBehaviour[] behaviours = Behaviours();
 			foreach (MonoBehaviour b in behaviours) {
 				if (b && b.isActiveAndEnabled && !b.started) {
 					b.started = true;
-					b.Call("Start");
+					Safely(() => b.Call("Start"));
 				}
 			}
 			foreach (MonoBehaviour b in behaviours) {
-				if (b && b.isActiveAndEnabled) b.Call("Update");
+				if (b && b.isActiveAndEnabled) Safely(() => b.Call("Update"));
 			}
 			Resume(false);
 			foreach (KeyValuePair<float, System.Action> timer in timers.ToArray()) {
-				if (timer.Key <= Time.time && timers.Remove(timer)) timer.Value();
+				if (timer.Key <= Time.time && timers.Remove(timer)) Safely(timer.Value);
+			}
+			foreach (MonoBehaviour b in behaviours) {
+				if (b && b.isActiveAndEnabled) Safely(() => b.Call("OnGUI"));
 			}
 			Resume(true);
 			Input.EndFrame();
 		}
 
-		/// <summary>Destroys every object and clears time, timers, coroutines and input.</summary>
+		/// <summary>
+		/// Logs an exception the action (a behaviour's code) throws, as the engine does, and goes on.
+		/// </summary>
+		static void Safely(System.Action action) {
+			try {
+				action();
+			} catch (System.Exception e) {
+				Debug.LogError(e);
+			}
+		}
+
+		/// <summary>Destroys every object and clears time, timers, coroutines, prefabs and input.</summary>
 		public static void Reset() {
 			foreach (GameObject g in GameObject.all.ToArray()) g.DestroyNow();
+			Resources.prefabs.Clear();
 			routines.Clear();
 			timers.Clear();
 			pressed = null;
@@ -53,6 +69,22 @@ namespace UnityEngine {
 
 		public static void ReleaseKey(KeyCode key) {
 			Input.Press(key, false);
+		}
+
+		/// <summary>
+		/// Stand-in only: the host presses the immediate-mode GUI button with that text: GUI.Button
+		/// for it returns true during the next Step.
+		/// </summary>
+		public static void PressButton(string text) {
+			Input.guiButton = text;
+		}
+
+		/// <summary>
+		/// Stand-in only: the host puts a GameObject under a resource path, where the engine would
+		/// find a prefab: Resources.Load gives it back.
+		/// </summary>
+		public static void PutPrefab(string path, GameObject prefab) {
+			Resources.prefabs[path] = prefab;
 		}
 
 		/// <summary>
@@ -130,7 +162,7 @@ namespace UnityEngine {
 				} else if (!c.owner || !c.owner.gameObject.activeInHierarchy) {
 					routines.Remove(c);
 				} else if (c.endOfFrame == endOfFrame && c.frame < Time.frameCount && c.wakeTime <= Time.time) {
-					Advance(c);
+					Safely(() => Advance(c));
 				}
 			}
 		}

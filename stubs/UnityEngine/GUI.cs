@@ -1,12 +1,13 @@
-// Stand-in for the game engine's immediate-mode GUI: nothing is drawn and no GUI event comes, so a
-// button is never pressed and a text field keeps its text.
+// Stand-in for the game engine's immediate-mode GUI: nothing is drawn; EngineLoop sends OnGUI each
+// frame, a button is pressed in the frame in which the host pressed it by its text
+// (EngineLoop.PressButton), and a text field keeps its text.
 namespace UnityEngine {
 	public static class GUI {
 		public static void Box(Rect position, string text) {
 		}
 
 		public static bool Button(Rect position, string text) {
-			return false;
+			return text == Input.guiButton;
 		}
 
 		public static GUISkin skin = new GUISkin();

@@ -1,7 +1,7 @@
-// Stand-in for the game engine's input: keys held, pressed or released and the mouse button pressed
-// or released this frame, and the pointer's position, fed by the host through EngineLoop
-// (PressKey/ReleaseKey, PressMouse/ReleaseMouse, MoveMouse); the frame's presses are cleared at the
-// end of each EngineLoop.Step. There is no touch screen.
+// Stand-in for the game engine's input: keys held, pressed or released, the mouse button and the GUI
+// button pressed or released this frame, and the pointer's position, fed by the host through
+// EngineLoop (PressKey/ReleaseKey, PressMouse/ReleaseMouse, PressButton, MoveMouse); the frame's
+// presses are cleared at the end of each EngineLoop.Step. There is no touch screen.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -18,6 +18,8 @@ namespace UnityEngine {
 		}
 
 		static bool mouseDown;
+		/// <summary>The text of the GUI button the host pressed this frame.</summary>
+		internal static string guiButton;
 
 		/// <summary>Button 0 is the one the host presses.</summary>
 		public static bool GetMouseButtonDown(int button) {
@@ -37,6 +39,7 @@ namespace UnityEngine {
 		internal static void EndFrame() {
 			mouseDown = false;
 			mouseUp = false;
+			guiButton = null;
 			down.Clear();
 			up.Clear();
 		}

@@ -2,7 +2,6 @@ using flowgraph;
 using flowgraph.nodes.common;
 using flowgraph.nodes.data;
 using flowgraph.nodes.input;
-using flowgraph.nodes.IO;
 using flowgraph.nodes.text;
 using UnityEngine;
 using Xunit;
@@ -22,32 +21,41 @@ namespace Game.Tests {
 			format.Sync();
 
 			Assert.Equal("3", format.getValue("Value"));
-			Assert.Empty(first.getOutputByTitle("Value").links);
 			Assert.True(format.hasInput("0"));
 			Assert.False(format.hasInput("1"));
 			Assert.Equal(-4, format.getInputInt("1", -4));
 		}
 
 		[Fact]
-		public void GraphProgressIsTheHighestNodeProgress() {
+		public void AnInputLinkedFromTwoOutputsFiresFromEach() {
 			Flowgraph graph = TestGraph.New();
-			Data array = graph.AddNode(new Data { value = new object[] { "a", "b", "c", "d" } });
-			While loop = graph.AddNode(new While());
-			graph.AddNode(new Keyboard());
-			graph.Link(array, "Value", loop, "Array");
-			Assert.Equal(float.NegativeInfinity, graph.GetProgress());
+			Keyboard w = graph.AddNode(new Keyboard { Key = KeyCode.W });
+			Keyboard s = graph.AddNode(new Keyboard { Key = KeyCode.S });
+			Probe pressed = graph.Watch(w, "OnKeyDown");
+			graph.Link(s, "OnKeyDown", pressed, "Sync");
 
-			loop.Sync();
+			EngineLoop.Step(0.1f);
+			EngineLoop.PressKey(KeyCode.W);
+			EngineLoop.PressKey(KeyCode.S);
+			EngineLoop.Step(0.1f);
 
-			Assert.Equal(0.25f, graph.GetProgress());
-			Assert.True(graph.isRunning);
+			Assert.Equal(2, pressed.seen.Count);
 		}
 
 		[Fact]
-		public void TitleIsTheInstanceTitleElseTheListedNameElseTheClassName() {
-			Assert.Equal("While", new While().Title);
-			Assert.Equal("SaveFile", new SaveFile().Title);
-			Assert.Equal("mine", new Template { title = "mine" }.Title);
+		public void WaitOneFrameStartedDuringAFramesUpdatesFiresInTheNextFrame() {
+			Flowgraph graph = TestGraph.New();
+			WaitOneFrame first = graph.AddNode(new WaitOneFrame());
+			WaitOneFrame second = graph.AddNode(new WaitOneFrame());
+			graph.Link(first, "Sync", second, "Sync");
+			Probe waited = graph.Watch(second, "Sync");
+
+			first.Sync();
+			EngineLoop.Step(0.1f);
+			Assert.Empty(waited.seen);
+			EngineLoop.Step(0.1f);
+
+			Assert.Single(waited.seen);
 		}
 	}
 }

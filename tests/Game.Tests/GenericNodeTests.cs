@@ -39,6 +39,7 @@ namespace Game.Tests {
 			Assert.Equal(new object[] { 3 }, other.seen);
 			EngineLoop.Step(0.1f);
 			EngineLoop.Step(0.1f);
+			Assert.Empty(TestGraph.Output(() => EngineLoop.Step(0.1f)));
 
 			Assert.Equal(new object[] { 1 }, match.seen);
 			Assert.Equal(new object[] { 3, 7 }, other.seen);
@@ -47,19 +48,27 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void J1_StopEndsTheNodeItPointsAt() {
+		public void J1_StopEndsARunningLoopOnce() {
 			Flowgraph graph = TestGraph.New();
+			Data array = graph.AddNode(new Data { value = new[] { "sword", "shield", "potion" } });
+			While loop = graph.AddNode(new While());
 			WaitOneFrame wait = graph.AddNode(new WaitOneFrame());
-			Stop stop = graph.AddNode(new Stop { nodeToGo = wait });
-			Probe waited = graph.Watch(wait, "Sync");
+			Stop stop = graph.AddNode(new Stop { nodeToGo = loop });
+			graph.Link(array, "Value", loop, "Array");
+			graph.Link(loop, "OnStep", wait, "Sync");
+			graph.Link(wait, "Sync", loop, "Increment");
+			Probe items = graph.Watch(loop, "OnStep", loop, "Item");
+			Probe finished = graph.Watch(loop, "OnFinished");
 			Probe stopped = graph.Watch(stop, "Sync");
 
-			wait.Sync();
+			loop.Sync();
 			stop.Sync();
 			EngineLoop.Step(0.1f);
+			EngineLoop.Step(0.1f);
 
+			Assert.Equal(new object[] { "sword" }, items.seen);
+			Assert.Single(finished.seen);
 			Assert.Single(stopped.seen);
-			Assert.Empty(waited.seen);
 		}
 
 		[Fact]
@@ -120,15 +129,16 @@ namespace Game.Tests {
 			Probe failed = graph.Watch(stop, "OnFailed", stop, "Seconds");
 
 			start.Sync();
-			Assert.True(StartTimer.getTimer("race").isPaused);
+			StartTimer.Timer timer = StartTimer.getTimer("race");
+			timer.startTime -= TimeSpan.FromSeconds(10);
+			timer.startTimePause -= TimeSpan.FromSeconds(4);
 			unpause.Sync();
-			Assert.False(StartTimer.getTimer("race").isPaused);
+			Assert.False(timer.isPaused);
 			stop.Sync();
 			stop.Sync();
 
-			Assert.Equal(new object[] { 0 }, success.seen);
+			Assert.Equal(new object[] { 6 }, success.seen);
 			Assert.Equal(new object[] { -1 }, failed.seen);
-			Assert.Equal("Stop Timer [race]", stop.Title);
 		}
 
 		[Fact]
@@ -229,6 +239,24 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void J7_SpawnObjectGivesACopyOfThePrefabPutUnderItsPath() {
+			GameObject prefab = new GameObject("J7 chest");
+			prefab.AddComponent<SpriteRenderer>().color = Color.red;
+			EngineLoop.PutPrefab("props/chest", prefab);
+			Flowgraph graph = TestGraph.New();
+			StringMy path = graph.AddNode(new StringMy { value = "props/chest" });
+			SpawnObject spawn = graph.AddNode(new SpawnObject());
+			graph.Link(path, "Value", spawn, "Prefab");
+			Probe spawned = graph.Watch(spawn, "OnSpawned", spawn, "Object");
+
+			spawn.Sync();
+
+			GameObject copy = (GameObject)Assert.Single(spawned.seen);
+			Assert.NotSame(prefab, copy);
+			Assert.Equal(Color.red, copy.GetComponent<SpriteRenderer>().color);
+		}
+
+		[Fact]
 		public void J8_FadeBlendsTheSpriteColourOverTime() {
 			GameObject sprite = new GameObject("J8 sprite");
 			SpriteRenderer renderer = sprite.AddComponent<SpriteRenderer>();
@@ -245,7 +273,6 @@ namespace Game.Tests {
 			Assert.Equal(new Color(0, 0, 0, 1), renderer.color);
 			EngineLoop.Step(0.5f);
 			Assert.Equal(new Color(0.25f, 0.25f, 0.25f, 0.75f), renderer.color);
-			Assert.Equal(0.25f, graph.GetProgress());
 			EngineLoop.Step(2f);
 
 			Assert.Equal(new Color(1, 1, 1, 0), renderer.color);

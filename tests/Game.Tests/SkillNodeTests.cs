@@ -94,7 +94,7 @@ namespace Game.Tests {
 			Steps(4);
 			Assert.Equal(20, wolf.HP);
 			Assert.Empty(running.seen);
-			Steps(8);
+			Steps(9);
 
 			Assert.Equal(new[] { "Wolf 0 -30", "Knight 0 0.6", "Wolf 0 -30", "Knight 0 0.6" }, performed);
 			Assert.Equal(0.6f, knight.getStat(SkillStats.DmgRed));

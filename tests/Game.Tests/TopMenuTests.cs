@@ -240,5 +240,20 @@ namespace Game.Tests {
 			EngineLoop.Step(1f);
 			Assert.Equal(3, calls);
 		}
+
+		[Fact]
+		public void J39_AnimTestPositionButtonMovesItsTarget() {
+			Transform target = new GameObject("target").transform;
+			TestGraph.Part<AnimTest>(null, test => test.transPosition = target);
+			EngineLoop.Step(0.1f);
+			Assert.Equal(Vector3.zero, target.localPosition);
+
+			EngineLoop.PressButton("position");
+			EngineLoop.Step(0.1f);
+			EngineLoop.Step(1f);
+			EngineLoop.Step(1f);
+
+			Assert.Equal(3f, Vector3.Distance(Vector3.zero, target.localPosition), 3);
+		}
 	}
 }

@@ -114,7 +114,6 @@ namespace Game.Tests {
 			missing.Sync();
 			EngineLoop.Step(0.5f);
 			Assert.Equal(0.5f, sprite.color.a);
-			Assert.Equal(0.5f, graph.GetProgress());
 			EngineLoop.Step(0.5f);
 			fade.Sync();
 			EngineLoop.Step(1f);

@@ -118,7 +118,9 @@ namespace Game.Tests {
 			Assert.False(intro.gameObject.activeSelf);
 			Assert.Equal(0f, intro.lb_desc.color.a);
 
-			intro.Show();
+			TestGraph.Part<FirstCharsPresentationDebug>(null, debug => debug.present = intro);
+			EngineLoop.PressButton("show");
+			EngineLoop.Step(0f);
 			Run(0.6f);
 			Assert.Equal("Meet your new heroes!", intro.lb_desc.text);
 			TestGraph.Click(intro);

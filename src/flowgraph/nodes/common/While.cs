@@ -62,9 +62,10 @@ namespace flowgraph.nodes.common {
 
 		/// <summary>
 		/// Emits one element; the index advances after OnStep, so end fires once the last item is
-		/// handled.
+		/// handled. An Increment that arrives once the loop has ended does nothing.
 		/// </summary>
 		private void Increment() {
+			if (!isRunning) return;
 			setValue("Item", items[currentElement]);
 			setValue("Index", currentElement);
 			SyncVia("OnStep");

@@ -7,5 +7,10 @@ namespace flowgraph.nodes.unity {
 		public SpawnObject() {
 		}
 
+		public void Sync() {
+			setValue("Object", Object.Instantiate(Resources.Load<GameObject>(getInputString("Prefab"))));
+			SyncVia("OnSpawned");
+		}
+
 	}
 }
