@@ -27,6 +27,8 @@ public class BattleController : MonoBehaviour {
 	public GameObject[] hostileMonstersSlots;
 	public GameObject[] friendlyUnitsSlots;
 	public GameObject[] hostileUnitsSlots;
+	/// <summary>The scene's pool of trails and impacts.</summary>
+	public PrefabManager prefabManager;
 	/// <summary>Seconds a monster takes to move one world unit.</summary>
 	public float timeForAnimationMoveBack = 0.25f;
 	/// <summary>The battle pack's music track.</summary>
@@ -35,9 +37,20 @@ public class BattleController : MonoBehaviour {
 	static readonly Slots[] monsterPlaces = { Slots.MON_1_MIDDLE, Slots.MON_1_UP | Slots.MON_2_UP, Slots.MON_1_DOWN | Slots.MON_3_DOWN };
 	static readonly Slots[] unitPlaces = { Slots.UNIT_1, Slots.UNIT_2, Slots.UNIT_3, Slots.UNIT_4 };
 
+	/// <summary>
+	/// The player's choice becomes the unit to act (a friendly unit) or its target (a foe); the
+	/// info button opens the unit info popup for the chosen unit, with the player's items.
+	/// </summary>
 	void Awake() {
 		Instance = this;
 		BattleHandler.NewBattle();
+		BattleHandler.Instance.OnUnitSelected += unit => {
+			if (unit.Relation == Relation.FRIENDLY) SelectedUnit = unit;
+			else SelectedTarget = unit;
+		};
+		BattleHandler.Instance.OnButtonUnitInfoPushed += () => {
+			if (AEUnitInfoPopUp.self) AEUnitInfoPopUp.self.ShowUnitInfo(SelectedUnit, battle.PlayerItems);
+		};
 	}
 
 	/// <summary>
@@ -122,14 +135,24 @@ public class BattleController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A trail (named after its prefab) flying from a point to the target's center; it is gone
-	/// once it lands, after the delay and an action's time.
+	/// A trail flying from a point to the target's center over the delay and an action's time: the
+	/// scene's pooled prefab of that name, aimed at the target and switched off as it lands, which
+	/// leaves its impact there; with no pool or no such prefab, a bare object so named, destroyed
+	/// as it lands.
 	/// </summary>
 	public void SpawnTrail(BattleSlotBase target, string trail, Vector3 from, float delay) {
 		float time = delay + BalanceAsset.Instance.actionTime;
-		GameObject fx = new GameObject(trail);
-		MoveAnimation.CreateOrAdd(fx, from, target.center.position, time, true);
-		Destroy(fx, time);
+		GameObject fx = prefabManager ? prefabManager.create(trail, from) : null;
+		if (fx) {
+			fx.GetComponent<BattleTrail>().target = target.center;
+			fx.SetActive(true);
+			MoveAnimation.CreateOrAdd(fx, from, target.center.position, time, true);
+			DeactivateWithDelay.CreateOrAdd(fx, time);
+		} else {
+			fx = new GameObject(trail);
+			MoveAnimation.CreateOrAdd(fx, from, target.center.position, time, true);
+			Destroy(fx, time);
+		}
 	}
 
 	public void SpawnTrail(BattleSlotBase target, string trail) {

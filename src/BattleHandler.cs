@@ -72,12 +72,13 @@ public class BattleHandler {
 	public event Action<Relation> OnBattleStarted;
 	public event Action<Relation> OnBattleEnded;
 
-	// Raised by nothing here: the battle model has no miss chance, no effect that changes or
-	// switches on and off, and no unit dragging.
+	public event Action<BattleSlotBase> OnUnitDraggingEnded;
+
+	// Raised by nothing here: the battle model has no miss chance and no effect that changes or
+	// switches on and off.
 	public event Action<BattleSlotBase, BattleSlotBase, SkillInfo> OnSkillMissed;
 	public event Action<Effect> OnEffectUpdated;
 	public event Action<Effect> OnEffectActiveChanged;
-	public event Action<BattleSlotBase> OnUnitDraggingEnded;
 
 	public void callMainActionApplied(BattleSlotBase caster, BattleSlotBase target, SkillInfo skill, SkillAction action) {
 		if (OnMainActionApplied != null) OnMainActionApplied(caster, target, skill, action);
@@ -101,6 +102,10 @@ public class BattleHandler {
 
 	public void callUnitDied(BattleSlotBase unit) {
 		if (OnUnitDied != null) OnUnitDied(unit);
+	}
+
+	public void callUnitDraggingEnded(BattleSlotBase unit) {
+		if (OnUnitDraggingEnded != null) OnUnitDraggingEnded(unit);
 	}
 
 	public void callUnitSelected(BattleSlotBase unit) {

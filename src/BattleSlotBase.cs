@@ -249,6 +249,13 @@ public abstract class BattleSlotBase : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// A press released on it while the player's battle input (layer 0) is on ends its drag.
+	/// </summary>
+	void OnMouseUpAsButton() {
+		if (InputLayers.isLayerActive(0)) BattleHandler.Instance.callUnitDraggingEnded(this);
+	}
+
+	/// <summary>
 	/// Shows the effect's icon.
 	/// </summary>
 	public void addEffect(Effect effect) {

@@ -158,7 +158,8 @@ namespace GameServer {
 				["battleInfo"] = new JsonObject {
 					["mode"] = "PVE", ["PlayerId"] = (string)player["PlayerId"], ["PlayerName"] = (string)player["UserName"],
 					["PlayerLevel"] = (int)player["level"], ["MainQuestId"] = (string)inputs["QuestID"], ["SubQuestId"] = (string)inputs["EncounterID"],
-					["EnemyName"] = (string)encounter["name"], ["weavesCount"] = waves.Count, ["WaveInfo"] = new JsonObject { ["Monsters"] = waves[0].DeepClone() }
+					["EnemyId"] = (string)inputs["EncounterID"], ["EnemyName"] = (string)encounter["name"], ["weavesCount"] = waves.Count,
+					["WaveInfo"] = new JsonObject { ["Monsters"] = waves[0].DeepClone() }
 				}
 			};
 		}

@@ -104,6 +104,26 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void J35_AnItemCastInABattleLeavesItsTrailsImpactOnTheTarget() {
+			BattleController controller = BattleNodeTests.Scene();
+			controller.prefabManager = new GameObject("Pool").AddComponent<PrefabManager>();
+			GameObject spark = new GameObject("spark"), glow = new GameObject("glow");
+			glow.AddComponent<BattleTrail>().impactPrefab = "spark";
+			spark.SetActive(false);
+			glow.SetActive(false);
+			controller.prefabManager.prefabs = new[] { spark, glow };
+			controller.battle = new BattleInfo { PlayerLevel = 1, PlayerUnits = new UnitInfoList { Unit<UnitInfo>("Knight", Slots.UNIT_1, new SkillInfo()) } };
+			controller.InitializePlayerUnits();
+			BattleSlotBase knight = controller.AllSlots[0];
+			SkillAction heal = new SkillAction { Type = SkillTypes.HEAL, Stats = SkillStats.Hp, Value = 10, trail = "glow" };
+
+			SkillNodeTests.Cast(TestGraph.New(), null, knight, new SkillInfo { mainAction = heal }).Sync();
+			Steps(11);
+
+			Assert.Equal("spark", knight.transform.GetChild(0).name);
+		}
+
+		[Fact]
 		public void J36_ABattlePackLoadsFromItsFileThenFromTheCacheForTheSameVersion() {
 			string file = Path.Combine(Path.GetTempPath(), "pack-" + Guid.NewGuid().ToString("N") + ".bundle");
 			File.WriteAllText(file, "pack");

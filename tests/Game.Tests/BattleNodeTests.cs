@@ -7,6 +7,7 @@ using flowgraph.nodes.saga.ai;
 using flowgraph.nodes.saga.battle;
 using flowgraph.nodes.saga.battle.events;
 using flowgraph.nodes.saga.battle.panel;
+using flowgraph.nodes.saga.cloud;
 using Saga.Common;
 using UnityEngine;
 using Xunit;
@@ -63,19 +64,20 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void J20_PvESetupPlacesTheSquadAndTheWaveThenPlaysThePackMusic() {
+		public void J20_AServerBattleIsValidAndPvESetupPlacesTheSquadAndTheWaveThenPlaysThePackMusic() {
 			TestGraph.InNewDataFolder(folder => {
+				GameServer.Server.Reset();
 				BattleController controller = Scene();
-				BattleInfo info = Info(BattleMode.PVE);
 				Flowgraph graph = TestGraph.New();
-				Data given = graph.AddNode(new Data { value = info });
+				RequestSpecificBattle request = BattleRequestTests.Enter(graph);
 				GetBattleMode mode = graph.AddNode(new GetBattleMode());
 				GetBattleInfo names = graph.AddNode(new GetBattleInfo());
 				InitPvEBattle init = graph.AddNode(new InitPvEBattle());
 				InitMonsters monsters = graph.AddNode(new InitMonsters());
 				PlayPackMusic music = graph.AddNode(new PlayPackMusic());
 				PlayerName player = graph.AddNode(new PlayerName());
-				graph.Link(given, "Value", mode, "battleInfo");
+				graph.Link(request, "OnSuccess", mode, "Sync");
+				graph.Link(request, "battleInfo", mode, "battleInfo");
 				graph.Link(mode, "battleInfo", init, "battleInfo");
 				graph.Link(mode, "battleInfo", names, "battleInfo");
 				graph.Link(mode, "OnPVE", names, "Sync");
@@ -86,15 +88,16 @@ namespace Game.Tests {
 				Probe ready = graph.Watch(music, "Sync", player, "Value");
 				BackgroundMusic.track = null;
 
-				mode.Sync();
+				request.Sync();
+				EngineLoop.Step(0.1f);
 				Assert.Empty(ready.seen);
 				EngineLoop.Step(0.1f);
 
-				Assert.Equal(new object[] { "Orcs" }, enemy.seen);
-				Assert.Equal(new object[] { "Ann" }, ready.seen);
-				Assert.Equal("q1", init.getValue("questId"));
+				Assert.Equal(new object[] { "Wolf den" }, enemy.seen);
+				Assert.Equal(new object[] { "ann" }, ready.seen);
+				Assert.Equal("q-1", init.getValue("questId"));
 				Assert.Equal(2, controller.AllSlots.WithRelation(Relation.FRIENDLY).WithFraction(Fractions.Ally).Count);
-				Assert.Equal(3, controller.AllSlots.WithRelation(Relation.HOSTILE).WithFraction(Fractions.MONSTERS).Count);
+				Assert.Equal(2, controller.AllSlots.WithRelation(Relation.HOSTILE).WithFraction(Fractions.MONSTERS).Count);
 				Assert.Equal(new Vector3(-10f, 2f, 0f), Slot("Priest").transform.position);
 				Assert.Equal("battle", BackgroundMusic.track);
 			});
@@ -164,6 +167,22 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void J20_PvASetupOutputsTheEnemysHeroes() {
+			Scene();
+			BattleInfo info = Info(BattleMode.PVA);
+			info.EnemyUnits = new UnitInfoList { Hero("Rogue", Slots.UNIT_1, SkillTypes.DAMAGE) };
+			Flowgraph graph = TestGraph.New();
+			InitPvABattle init = graph.AddNode(new InitPvABattle());
+			graph.Link(graph.AddNode(new Data { value = info }), "Value", init, "battleInfo");
+			Probe ready = graph.Watch(init, "Sync", init, "enemyUnits");
+
+			init.Sync();
+			EngineLoop.Step(0.1f);
+
+			Assert.Same(info.EnemyUnits, Assert.Single(ready.seen));
+		}
+
+		[Fact]
 		public void J20_PlaceMonstersFillsTheEmptyMiddleSlot() {
 			BattleController controller = Fight();
 			BattleSlotMonster wolf = (BattleSlotMonster)Slot("Wolf"), bear = (BattleSlotMonster)Slot("Bear"), boar = (BattleSlotMonster)Slot("Boar");
@@ -172,7 +191,7 @@ namespace Game.Tests {
 			PlaceMonsters place = graph.AddNode(new PlaceMonsters());
 			Probe placed = graph.Watch(place, "OnMonstersPlaced");
 
-			place.start();
+			place.Sync();
 			EngineLoop.Step(0.25f);
 			Assert.Empty(placed.seen);
 			for (int i = 0; i < 3; i++) EngineLoop.Step(0.25f);

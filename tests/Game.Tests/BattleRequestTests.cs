@@ -16,19 +16,22 @@ namespace Game.Tests {
 			Cloud.initialize("game_db", "test-key", "test-secret");
 		}
 
+		/// <summary>The seeded player's request for the battle of quest q-1, encounter e-1.</summary>
+		internal static RequestSpecificBattle Enter(Flowgraph graph) {
+			RequestSpecificBattle request = graph.AddNode(new RequestSpecificBattle());
+			graph.Link(graph.AddNode(new StringMy { value = "p-1001" }), "Value", request, "playerId");
+			graph.Link(graph.AddNode(new StringMy { value = "q-1" }), "Value", request, "questId");
+			graph.Link(graph.AddNode(new StringMy { value = "e-1" }), "Value", request, "subQuestId");
+			return request;
+		}
+
 		[Fact]
 		public void J18_SpecificBattleEntersTheQuestAndSetsUpItsFirstWave() {
 			BattleController controller = BattleNodeTests.Scene();
 			Flowgraph graph = TestGraph.New();
-			StringMy player = graph.AddNode(new StringMy { value = "p-1001" });
-			StringMy quest = graph.AddNode(new StringMy { value = "q-1" });
-			StringMy encounter = graph.AddNode(new StringMy { value = "e-1" });
-			RequestSpecificBattle request = graph.AddNode(new RequestSpecificBattle());
+			RequestSpecificBattle request = Enter(graph);
 			InitPvEBattle init = graph.AddNode(new InitPvEBattle());
 			InitMonsters monsters = graph.AddNode(new InitMonsters());
-			graph.Link(player, "Value", request, "playerId");
-			graph.Link(quest, "Value", request, "questId");
-			graph.Link(encounter, "Value", request, "subQuestId");
 			graph.Link(request, "OnSuccess", init, "Sync");
 			graph.Link(request, "battleInfo", init, "battleInfo");
 			graph.Link(init, "Sync", monsters, "Sync");

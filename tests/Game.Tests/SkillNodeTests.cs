@@ -51,7 +51,7 @@ namespace Game.Tests {
 			return BattleController.Instance.AllSlots.Find(s => s.Title == name);
 		}
 
-		static PerformSkill Cast(Flowgraph graph, object caster, object target, SkillInfo skill) {
+		internal static PerformSkill Cast(Flowgraph graph, object caster, object target, SkillInfo skill) {
 			PerformSkill perform = graph.AddNode(new PerformSkill());
 			graph.Link(graph.AddNode(new Data { value = caster }), "Value", perform, "caster");
 			graph.Link(graph.AddNode(new Data { value = target }), "Value", perform, "target");
@@ -61,6 +61,19 @@ namespace Game.Tests {
 
 		static void Steps(int count) {
 			for (int i = 0; i < count; i++) EngineLoop.Step(0.25f);
+		}
+
+		/// <summary>A side's turn in the graph: its caster finds the target and casts its skill.</summary>
+		static FindCaster Turn(Flowgraph graph, Relation side, bool anyIfNone) {
+			FindCaster find = graph.AddNode(new FindCaster { casterRelation = side, anyIfNone = anyIfNone });
+			FindTarget target = graph.AddNode(new FindTarget { anyIfNone = anyIfNone });
+			PerformSkill perform = graph.AddNode(new PerformSkill());
+			graph.Link(find, "OnFound", target, "Sync");
+			graph.Link(find, "caster", target, "Unit");
+			graph.Link(find, "skill", target, "skill");
+			graph.Link(target, "OnFound", perform, "Sync");
+			foreach (string value in new[] { "caster", "target", "skill" }) graph.Link(target, value, perform, value);
+			return find;
 		}
 
 		[Fact]
@@ -107,11 +120,56 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void J22_PressesWhileThePlayersInputIsOnChooseTheCasterAndTheTarget() {
+			BattleController controller = Fight(Monster("Wolf", Slots.MON_1_MIDDLE), Monster("Bear", Slots.MON_1_UP));
+			controller.gameObject.AddComponent<BattleEffectsController>();
+			FindCaster turn = Turn(TestGraph.New(), Relation.FRIENDLY, false);
+			EngineLoop.Step(0.1f);
+
+			TestGraph.Click(Slot("Knight"));
+			TestGraph.Click(Slot("Bear"));
+			InputLayers.setLayerActivity(0, false);
+			TestGraph.Click(Slot("Priest"));
+			TestGraph.Click(Slot("Wolf"));
+			InputLayers.setLayerActivity(0, true);
+			turn.Sync();
+			Steps(4);
+
+			Assert.Equal(new[] { "Bear 0 -20" }, performed);
+		}
+
+		[Fact]
+		public void J22_OnTheShippedDataTheKnightStrikesTheWolfBitesAndThePriestHeals() {
+			BattleNodeTests.Scene();
+			Flowgraph graph = TestGraph.New();
+			RequestSpecificBattle request = BattleRequestTests.Enter(graph);
+			InitPvEBattle init = graph.AddNode(new InitPvEBattle());
+			graph.Link(request, "OnSuccess", init, "Sync");
+			graph.Link(request, "battleInfo", init, "battleInfo");
+			graph.Link(init, "Sync", graph.AddNode(new InitMonsters()), "Sync");
+			FindCaster[] turns = { Turn(graph, Relation.FRIENDLY, true), Turn(graph, Relation.HOSTILE, true), Turn(graph, Relation.FRIENDLY, true) };
+			request.Sync();
+			EngineLoop.Step(0.1f);
+			EngineLoop.Step(0.1f);
+			BattleSlotBase knight = Slot("Knight"), wolf = Slot("Wolf");
+			List<int> health = new List<int>();
+
+			foreach (FindCaster turn in turns) {
+				turn.Sync();
+				Steps(6);
+				health.AddRange(new[] { knight.HP, wolf.HP });
+			}
+
+			Assert.Equal(new[] { 120, 20, 112, 20, 120, 20 }, health);
+		}
+
+		[Fact]
 		public void J22_AnItemWorksWithoutACasterAndShowsItsOwnLabels() {
 			BattleController controller = Fight(Monster("Wolf", Slots.MON_1_MIDDLE));
 			controller.SelectedItem = new InventoryItemInfo { Id = "elixir", name = "Elixir", description = "elixir-text", icon = "elixir-icon" };
 			SkillAction rage = new SkillAction { Type = SkillTypes.BUFF, Stats = SkillStats.Strike, Value = 4, Kind = ActionType.Persistent, trail = "glow" };
-			SkillInfo elixir = new SkillInfo { mainAction = rage, actions = { Act(SkillTypes.HEAL, 30, true) } };
+			SkillAction haste = new SkillAction { Type = SkillTypes.BUFF, Stats = SkillStats.EvCh, Value = 0.1f, Kind = ActionType.Persistent };
+			SkillInfo elixir = new SkillInfo { mainAction = rage, actions = { Act(SkillTypes.HEAL, 30, true), haste } };
 			BattleSlotBase knight = Slot("Knight"), priest = Slot("Priest");
 			knight.HP = 50;
 			priest.HP = 90;
@@ -128,6 +186,7 @@ namespace Game.Tests {
 			Steps(3);
 
 			Assert.Equal(new[] { 80, 100 }, new[] { knight.HP, priest.HP });
+			Assert.Equal("Elixir", ((PersistentAction)knight.effects[1].action).PersistentTitleId);
 			Assert.Single(done.seen);
 			Assert.False(perform.isRunning);
 		}

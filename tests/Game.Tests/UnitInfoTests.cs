@@ -70,22 +70,13 @@ namespace Game.Tests {
 
 		[Fact]
 		public void J33_InfoButtonAsksTheBattleForUnitInfoAndThePopupOpens() {
+			BattleNodeTests.Scene().battle = new BattleInfo();
 			AEUnitInfoPopUp popup = TestGraph.Part<AEUnitInfoPopUp>(null, p => p.gameObject.AddComponent<AEPopup>());
 			ButtonInfo info = TestGraph.Part<ButtonInfo>(null);
 			EngineLoop.Step(0.1f);
 			Assert.False(info.gameObject.activeSelf);
 
-			int asked = 0;
-			Action ask = () => asked++;
-			BattleHandler.Instance.OnButtonUnitInfoPushed += ask;
-			try {
-				info.OnPushed();
-			} finally {
-				BattleHandler.Instance.OnButtonUnitInfoPushed -= ask;
-			}
-			Assert.Equal(1, asked);
-
-			AEUnitInfoPopUp.self.ShowUnitInfo(null, new InventoryItemInfoList());
+			info.OnPushed();
 			Run(0.5f);
 			Assert.True(Shown(popup));
 			popup.Hide();

@@ -22,9 +22,8 @@ namespace flowgraph.nodes.saga.battle
 			// No null check here: a missing battleInfo input throws.
 			setValue ( "playerUnits", battle.PlayerUnits );
 			setValue ( "playerItems", battle.PlayerItems );
-			// Enemy outputs are filled from the player's units and items.
-			setValue ( "enemyUnits", battle.PlayerUnits );
-			setValue ( "enemyItems", battle.PlayerItems );
+			setValue ( "enemyUnits", battle.EnemyUnits );
+			setValue ( "enemyItems", battle.EnemyItems );
 
 			// The remaining setup waits for setBattleInfo to call OnFinished back.
 			BattleController.Instance.setBattleInfo (battle, OnFinished);

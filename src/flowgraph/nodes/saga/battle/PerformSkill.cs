@@ -175,7 +175,7 @@ namespace flowgraph.nodes.saga.battle
 			foreach (var action in _savedActions.Keys) {
 				if(action != mainAction){
 					
-					mainAction.importActionDerivedData (_savedSkill);
+					action.importActionDerivedData (_savedSkill);
 					
 					BattleSlots targetsForAction = _savedActions[action];
 					

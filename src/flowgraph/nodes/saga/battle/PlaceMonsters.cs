@@ -141,10 +141,10 @@ namespace flowgraph.nodes.saga.battle
 		}
 
 		/// <summary>
-		/// Sync skips placement and reports the monsters as placed straight away.
+		/// Sync starts the placement; update reports the monsters as placed once they have moved.
 		/// </summary>
 		public void Sync () {
-			SyncVia ("OnMonstersPlaced");
+			start ();
 		}
 
 	}
