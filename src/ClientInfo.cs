@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Text.Json;
 using UnityEngine;
+using Saga.Database;
+using SimpleJSON;
 using flowgraph.nodes.saga.data;
 
 /// <summary>
@@ -46,12 +47,12 @@ public class ClientInfo {
 
 	internal void Load() {
 		string json = PlayerPrefs.GetString("tableVersions", "{}");
-		tables = JsonSerializer.Deserialize<Dictionary<string, int>>(json);
+		tables = (Dictionary<string, int>)DbBase.FromNode(JSON.Parse(json), typeof(Dictionary<string, int>));
 		LastLangDateTime = Saga.Utils.Convert.toDateTime(PlayerPrefs.GetString("lastLangDate"), DateTime.MinValue);
 	}
 
 	internal void Save() {
-		PlayerPrefs.SetString("tableVersions", JsonSerializer.Serialize(tables));
+		PlayerPrefs.SetString("tableVersions", DbBase.ToNode(tables).ToString());
 		PlayerPrefs.SetString("lastLangDate", Saga.Utils.Convert.toString(LastLangDateTime));
 	}
 }

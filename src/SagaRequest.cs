@@ -1,8 +1,7 @@
 using System;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.storage;
+using SimpleJSON;
 
 /// <summary>
 /// A request to the cloud. start() raises OnRequestStarted and calls send(), which asks the cloud
@@ -111,7 +110,7 @@ public class SagaRequest : App42CallBack {
 	/// A document read into plain fields; enums are written by name.
 	/// </summary>
 	protected static T fromJson<T>(string json) {
-		return JsonSerializer.Deserialize<T>(json, new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } });
+		return (T)Saga.Database.DbBase.FromNode(JSON.Parse(json), typeof(T));
 	}
 
 	public static string getDocId(Storage storage) {

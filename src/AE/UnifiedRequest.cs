@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Text.Json;
-using System.Text.Json.Nodes;
-using System.Text.Json.Serialization;
 using Saga.Database;
+using SimpleJSON;
 
 namespace AE {
 	/// <summary>
@@ -17,14 +15,12 @@ namespace AE {
 	public class UnifiedRequest {
 		public static readonly UnifiedRequest Instance = new UnifiedRequest();
 
-		static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
-
 		public static Output Data { get; set; }
 
 		public SagaRequest.Options Options { get; set; }
 
 		readonly List<RequestMode> modes = new List<RequestMode>();
-		readonly JsonObject inputs = new JsonObject();
+		JSONClass inputs = new JSONClass();
 		readonly List<voidOutput> completed = new List<voidOutput>();
 
 		public void AppendRequest(params RequestMode[] requestModes) {
@@ -32,7 +28,7 @@ namespace AE {
 		}
 
 		public void AppendInputField(InputParam param, object value) {
-			inputs[param.ToString()] = JsonSerializer.SerializeToNode(value, json);
+			inputs.Add(param.ToString(), DbBase.ToNode(value));
 		}
 
 		/// <summary>
@@ -43,14 +39,14 @@ namespace AE {
 		}
 
 		public void Send(voidOutput callback) {
-			JsonArray names = new JsonArray();
-			foreach (RequestMode mode in modes) names.Add(mode.ToString());
-			string batch = new JsonObject { ["modes"] = names, ["inputs"] = inputs.DeepClone() }.ToJsonString();
+			JSONClass batch = new JSONClass();
+			batch.Add("modes", DbBase.ToNode(modes));
+			batch.Add("inputs", inputs);
 			voidOutput[] callbacks = completed.ToArray();
 			modes.Clear();
-			inputs.Clear();
+			inputs = new JSONClass();
 			completed.Clear();
-			SagaRequestHandler.Instance.StartCoroutine(deliver(GameServer.Server.Handle(batch), callback, callbacks));
+			SagaRequestHandler.Instance.StartCoroutine(deliver(GameServer.Server.Handle(batch.ToString()), callback, callbacks));
 		}
 
 		/// <summary>
@@ -65,16 +61,16 @@ namespace AE {
 		}
 
 		static Output Read(string reply) {
-			JsonObject sections = JsonNode.Parse(reply).AsObject();
+			JObject sections = JSON.Parse(reply);
 			Output output = new Output();
 			foreach (FieldInfo field in typeof(Output).GetFields()) {
-				JsonNode section;
-				if (!sections.TryGetPropertyValue(field.Name, out section) || section == null) continue;
+				JObject section = sections[field.Name];
+				if (section == null) continue;
 				if (typeof(DbBase).IsAssignableFrom(field.FieldType)) {
 					DbBase record = (DbBase)Activator.CreateInstance(field.FieldType);
-					field.SetValue(output, record.Parse(section.ToJsonString()) ? record : null);
+					field.SetValue(output, record.Parse(section.ToString()) ? record : null);
 				} else {
-					field.SetValue(output, section.Deserialize(field.FieldType, json));
+					field.SetValue(output, DbBase.FromNode(section, field.FieldType));
 				}
 			}
 			return output;

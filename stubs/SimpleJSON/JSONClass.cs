@@ -21,6 +21,10 @@ namespace SimpleJSON {
 			items[key] = item;
 		}
 
+		public IEnumerator<KeyValuePair<string, JObject>> GetEnumerator() {
+			return items.GetEnumerator();
+		}
+
 		public override string ToString() {
 			return "{" + string.Join(",", items.Select(p => JSONData.Quote(p.Key) + ":" + p.Value)) + "}";
 		}

@@ -4,24 +4,15 @@ using System.Globalization;
 
 namespace Saga.Database {
 	/// <summary>
-	/// Converts a record to and from its JSON text.
+	/// Converts a record from its JSON text.
 	/// </summary>
 	public class JSONClassConverter<T> : TypeConverter where T : DbBase, new() {
-		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) {
-			return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
-		}
-
 		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) {
 			string json = value as string;
 			if (json == null) return base.ConvertFrom(context, culture, value);
 			T record = new T();
 			if (!record.Parse(json)) throw new FormatException("Not a JSON object: " + json);
 			return record;
-		}
-
-		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType) {
-			if (destinationType == typeof(string) && value is T) return value.ToString();
-			return base.ConvertTo(context, culture, value, destinationType);
 		}
 	}
 }

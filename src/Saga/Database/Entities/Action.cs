@@ -1,4 +1,3 @@
-using System.Text.Json.Serialization;
 using Saga.Common;
 
 namespace Saga.Database.Entities {
@@ -56,12 +55,10 @@ namespace Saga.Database.Entities {
 			get { return Type == SkillTypes.DAMAGE || Type == SkillTypes.DEBUFF; }
 		}
 
-		[JsonIgnore]
 		public string ToJSON {
 			get { return ToString(); }
 		}
 
-		[JsonIgnore]
 		public PersistentAction AsPersistentAction {
 			get { return this as PersistentAction; }
 		}

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Text.Json.Nodes;
+using SimpleJSON;
 
 namespace Saga.Database.Entities {
 	/// <summary>
@@ -14,9 +14,10 @@ namespace Saga.Database.Entities {
 
 		public void Parse(string json) {
 			items.Clear();
-			foreach (JsonNode node in JsonNode.Parse(json).AsArray()) {
+			JArray array = JSON.Parse(json).AsArray;
+			for (int i = 0; i < array.Count; i++) {
 				Item item = new Item();
-				item.Parse(node.ToJsonString());
+				item.Parse(array[i].ToString());
 				items.Add(item);
 			}
 		}

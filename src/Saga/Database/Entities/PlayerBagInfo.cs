@@ -1,6 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Text.Json;
+using SimpleJSON;
 
 namespace Saga.Database.Entities {
 	/// <summary>
@@ -28,15 +29,15 @@ namespace Saga.Database.Entities {
 
 			public override bool Parse(string json) {
 				try {
-					counts = JsonSerializer.Deserialize<Dictionary<string, int>>(json);
+					counts = (Dictionary<string, int>)FromNode(JSON.Parse(json), typeof(Dictionary<string, int>));
 					return true;
-				} catch (JsonException) {
+				} catch (Exception) {
 					return false;
 				}
 			}
 
 			public override string ToString() {
-				return JsonSerializer.Serialize(counts);
+				return ToNode(counts).ToString();
 			}
 		}
 	}

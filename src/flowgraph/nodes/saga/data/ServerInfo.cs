@@ -1,6 +1,6 @@
 using System;
-using System.Text.Json.Nodes;
 using Saga.Database;
+using SimpleJSON;
 
 namespace flowgraph.nodes.saga.data {
 	/// <summary>
@@ -27,8 +27,8 @@ namespace flowgraph.nodes.saga.data {
 		/// The table's version; 0 for a table the server does not list.
 		/// </summary>
 		public int getTableVersion(string table) {
-			JsonNode version = tables == null ? null : JsonNode.Parse(tables)[table];
-			return version == null ? 0 : version.GetValue<int>();
+			JObject version = tables == null ? null : JSON.Parse(tables)[table];
+			return version == null ? 0 : (int)FromNode(version, typeof(int));
 		}
 	}
 }
