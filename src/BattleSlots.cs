@@ -7,7 +7,8 @@ using Action = Saga.Database.Entities.Action;
 /// <summary>
 /// A set of battle slots. Each filter returns a new set with the slots that pass it. The finders
 /// prefer the unit the player chose (BattleController.SelectedUnit, SelectedTarget) and with
-/// anyIfNone fall back to the first that fits.
+/// anyIfNone, or on the player's side with the panel's autofight on, fall back to the first that
+/// fits.
 /// </summary>
 public class BattleSlots : List<BattleSlotBase> {
 	public BattleSlots() {
@@ -70,14 +71,14 @@ public class BattleSlots : List<BattleSlotBase> {
 	/// The unit to act now on a side: one with no turns left to wait.
 	/// </summary>
 	public BattleSlotBase FindCaster(Relation relation, bool anyIfNone) {
-		return pick(WithRelation(relation).filter(s => s.cooldown == 0), BattleController.Instance.SelectedUnit, anyIfNone);
+		return pick(WithRelation(relation).filter(s => s.cooldown == 0), BattleController.Instance.SelectedUnit, anyIfNone || relation == Relation.FRIENDLY && BattleController.Instance.battlePanel.autofight);
 	}
 
 	/// <summary>
 	/// The target of the caster's skill: a living unit its main action reaches.
 	/// </summary>
 	public BattleSlotBase FindSelectedTarget(BattleSlotBase caster, bool anyIfNone) {
-		return pick(sideFor(caster.ActiveSkill.mainAction, caster.Relation), BattleController.Instance.SelectedTarget, anyIfNone);
+		return pick(sideFor(caster.ActiveSkill.mainAction, caster.Relation), BattleController.Instance.SelectedTarget, anyIfNone || caster.Relation == Relation.FRIENDLY && BattleController.Instance.battlePanel.autofight);
 	}
 
 	public BattleSlots FindAffectedTargets(BattleSlotBase caster, BattleSlotBase target, bool anyIfNone) {

@@ -6,22 +6,11 @@ using System.Text.Json.Nodes;
 using Saga.Common;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGraph;
 using SkillAction = Saga.Database.Entities.Action;
 
 namespace Game.Tests {
 	public class BattleFeedbackTests : EngineTest {
-		static SkillAction Hit(float value, bool area = false) {
-			return new SkillAction { Type = SkillTypes.DAMAGE, Stats = SkillStats.Hp, Value = value, School = SkillStats.Strike, Area = area };
-		}
-
-		static T Unit<T>(string name, Slots slot, SkillInfo skill) where T : UnitInfo, new() {
-			return new T { Name = name, Slot = slot, HP = 100, Skills = { skill }, SoundHit = name + "-hit" };
-		}
-
-		static void Steps(int count) {
-			for (int i = 0; i < count; i++) EngineLoop.Step(0.05f);
-		}
-
 		[Fact]
 		public void J35_ACriticalCleaveShowsOneNumberPerUnitLabelsIconsAndSoundsAndShakesTheCamera() {
 			BackgroundMusic.EnableSfx(true);
@@ -33,8 +22,8 @@ namespace Game.Tests {
 			shaker.amplitude = 0.02f;
 			shaker.frequency = 2f;
 			SkillAction guard = new SkillAction { Type = SkillTypes.BUFF, Stats = SkillStats.DmgRed, Value = 0.5f, Duration = 1, Icon = "shield" };
-			SkillInfo cleave = new SkillInfo { mainAction = Hit(10, true), actions = { Hit(10), guard }, SoundAct = "swing", SoundHit = "clang" };
-			SkillInfo bite = new SkillInfo { mainAction = Hit(5), SoundHit = "snap" };
+			SkillInfo cleave = new SkillInfo { mainAction = Act(SkillTypes.DAMAGE, 10, true), actions = { Act(SkillTypes.DAMAGE, 10), guard }, SoundAct = "swing", SoundHit = "clang" };
+			SkillInfo bite = new SkillInfo { mainAction = Act(SkillTypes.DAMAGE, 5), SoundHit = "snap" };
 			controller.setBattleInfo(new BattleInfo { PlayerLevel = 1, PlayerUnits = new UnitInfoList { Unit<UnitInfo>("Knight", Slots.UNIT_1, cleave) } }, () => { });
 			Assert.True(controller.InitializePlayerUnits() && controller.InitializeEnemies(new MonsterInfoList {
 				Unit<MonsterInfo>("Wolf", Slots.MON_1_MIDDLE, bite), Unit<MonsterInfo>("Bat", Slots.MON_1_UP, bite) }));
@@ -56,7 +45,7 @@ namespace Game.Tests {
 				EngineLoop.Step(0.05f);
 				Assert.Equal(new[] { "-30 CRIT" }, wolf.helper.messages.shown);
 				wolf.performSkill(bite, new BattleSlots { knight }, knight);
-				Steps(14);
+				Steps(7);
 			}).Where(line => line.StartsWith("SFX")).ToArray();
 
 			Assert.Equal(new[] { "EVADE" }, bat.helper.messages.shown);
@@ -72,6 +61,10 @@ namespace Game.Tests {
 			Assert.Equal("disappear", knight.helper.effectsHelper.played[shield]);
 			controller.battlePanel.victory = new GameObject("Victory");
 			controller.battlePanel.showVictory(() => { });
+			Assert.DoesNotContain(TestGraph.Output(() => {
+				wolf.performSkill(bite, new BattleSlots { knight }, knight);
+				Steps(7);
+			}), line => line.StartsWith("SFX"));
 		}
 
 		[Fact]
@@ -118,7 +111,7 @@ namespace Game.Tests {
 			SkillAction heal = new SkillAction { Type = SkillTypes.HEAL, Stats = SkillStats.Hp, Value = 10, trail = "glow" };
 
 			SkillNodeTests.Cast(TestGraph.New(), null, knight, new SkillInfo { mainAction = heal }).Sync();
-			Steps(11);
+			Steps(6);
 
 			Assert.Equal("spark", knight.transform.GetChild(0).name);
 		}
@@ -149,6 +142,7 @@ namespace Game.Tests {
 		public void J36_TheDropViewerOpensInTheVaultOnlyAndClosingPutsTheVaultBackAndSavesItsLoot() {
 			GameServer.Server.Reset();
 			GameServer.Server.Data["players"][0]["quest"] = new JsonObject { ["QuestID"] = "q1" };
+			GameServer.Server.Data["players"][0]["items"] = new JsonArray(new JsonObject { ["Id"] = "axe" });
 			PlayerInfo.sharedInstance.playerId = "p-1001";
 			new GameObject("Menu").AddComponent<AETopMenu>();
 			GameObject vault = new GameObject("Vault");
@@ -166,12 +160,15 @@ namespace Game.Tests {
 			ItemsDropViewer.TestStart();
 			EngineLoop.Step(0.1f);
 			items.SetItems(new InventoryItemInfoList(), 8);
-			AE.UnifiedRequest.Data = new AE.UnifiedRequest.Output { Inventory = new AE.UnifiedRequest.InventoryResult { items = kept } };
+			AE.UnifiedRequest.Instance.AppendRequest(AE.RequestMode.PlayerInventory);
+			AE.UnifiedRequest.Instance.AppendInputField(AE.InputParam.PlayerID, "p-1001");
+			AE.UnifiedRequest.Instance.Send(data => { });
+			EngineLoop.Step(0.1f);
 			ItemsDropViewer.TestStop(true);
 			EngineLoop.Step(0.1f);
 
 			Assert.Same(kept, items.AllItems);
-			Assert.Equal("sword", (string)GameServer.Server.Data["players"][0]["quest"]["LootItems"][0]["Id"]);
+			Assert.Equal("axe", (string)GameServer.Server.Data["players"][0]["quest"]["LootItems"][0]["Id"]);
 			Assert.Null(GameObject.Find("New Game Object"));
 		}
 	}

@@ -11,6 +11,7 @@ using flowgraph.nodes.saga.cloud;
 using Saga.Common;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGraph;
 
 namespace Game.Tests {
 	public class BattleNodeTests : EngineTest {
@@ -57,10 +58,6 @@ namespace Game.Tests {
 			controller.battle = Info(BattleMode.PVE);
 			Assert.True(controller.InitializePlayerUnits() && controller.InitializeEnemies(controller.battle.WaveInfo.Monsters));
 			return controller;
-		}
-
-		static BattleSlotBase Slot(string name) {
-			return BattleController.Instance.AllSlots.Find(s => s.Title == name);
 		}
 
 		[Fact]
@@ -263,21 +260,27 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void J21_ToggleAutoFightGoesOnAndDisableAutoFightSwitchesItOff() {
-			BattleController controller = Fight();
+		public void J21_ToggledAutoFightPicksTheCasterAndTargetForThePlayerUntilDisableAutoFight() {
+			Fight();
 			Flowgraph graph = TestGraph.New();
 			ToggleAutoFight toggle = graph.AddNode(new ToggleAutoFight());
 			DisableAutoFight off = graph.AddNode(new DisableAutoFight());
-			Probe toggled = graph.Watch(toggle, "Sync");
-			Probe switchedOff = graph.Watch(off, "Sync");
+			FindCaster find = graph.AddNode(new FindCaster { casterRelation = Relation.FRIENDLY, anyIfNone = false });
+			FindTarget target = graph.AddNode(new FindTarget { anyIfNone = false });
+			graph.Link(toggle, "Sync", find, "Sync");
+			graph.Link(off, "Sync", find, "Sync");
+			graph.Link(find, "OnFound", target, "Sync");
+			graph.Link(find, "caster", target, "Unit");
+			Probe found = graph.Watch(target, "OnFound", target, "target");
+			Probe waiting = graph.Watch(find, "OnNotFound");
 
 			toggle.Sync();
-			Assert.True(controller.battlePanel.autofight);
+			Steps(2);
 			off.Sync();
+			Steps(2);
 
-			Assert.False(controller.battlePanel.autofight);
-			Assert.Single(toggled.seen);
-			Assert.Single(switchedOff.seen);
+			Assert.Equal(new object[] { Slot("Wolf") }, found.seen);
+			Assert.Single(waiting.seen);
 		}
 
 		[Fact]

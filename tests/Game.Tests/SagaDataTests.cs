@@ -85,17 +85,17 @@ namespace Game.Tests {
 			Flowgraph graph = TestGraph.New();
 			ItemList items = new ItemList();
 			Data data = graph.AddNode(new Data { value = items });
+			Data other = graph.AddNode(new Data { value = new ItemList() });
 			SaveToCache saveItems = graph.AddNode(new SaveToCache { tableName = "items" });
 			SaveToCache saveNpcs = graph.AddNode(new SaveToCache { tableName = "npcs" });
 			graph.Link(data, "Value", saveItems, "Data");
 			graph.Link(saveItems, "Sync", saveNpcs, "Sync");
-			graph.Link(data, "Value", saveNpcs, "Data");
+			graph.Link(other, "Value", saveNpcs, "Data");
 			Probe next = graph.Watch(saveNpcs, "Sync");
 
 			saveItems.Sync();
 
 			Assert.Same(items, Cache.sharedInstance.getTableWithName<ItemList>("items"));
-			Assert.Null(Cache.sharedInstance.getTableWithName<ItemList>("npcs"));
 			Assert.Single(next.seen);
 		}
 

@@ -9,6 +9,7 @@ using Saga.Common;
 using Saga.Database.Entities;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGraph;
 using SkillAction = Saga.Database.Entities.Action;
 
 namespace Game.Tests {
@@ -19,16 +20,8 @@ namespace Game.Tests {
 			GameServer.Server.Reset();
 		}
 
-		static SkillAction Act(SkillTypes type, float value, bool area = false) {
-			return new SkillAction { Type = type, Stats = SkillStats.Hp, Value = value, School = SkillStats.Strike, Area = area };
-		}
-
 		static SkillInfo Skill(SkillAction main) {
 			return new SkillInfo { Type = main.Type, mainAction = main };
-		}
-
-		static T Unit<T>(string name, Slots slot, params SkillInfo[] skills) where T : UnitInfo, new() {
-			return new T { Name = name, UnitID = name.ToLower(), Slot = slot, HP = 100, Skills = skills.ToList() };
 		}
 
 		/// <summary>A PvE battle: the Knight (a strike) and the Priest (a heal) against the monsters.</summary>
@@ -47,20 +40,12 @@ namespace Game.Tests {
 			return Unit<MonsterInfo>(name, slot, Skill(Act(SkillTypes.DAMAGE, 5)));
 		}
 
-		static BattleSlotBase Slot(string name) {
-			return BattleController.Instance.AllSlots.Find(s => s.Title == name);
-		}
-
 		internal static PerformSkill Cast(Flowgraph graph, object caster, object target, SkillInfo skill) {
 			PerformSkill perform = graph.AddNode(new PerformSkill());
 			graph.Link(graph.AddNode(new Data { value = caster }), "Value", perform, "caster");
 			graph.Link(graph.AddNode(new Data { value = target }), "Value", perform, "target");
 			graph.Link(graph.AddNode(new Data { value = skill }), "Value", perform, "skill");
 			return perform;
-		}
-
-		static void Steps(int count) {
-			for (int i = 0; i < count; i++) EngineLoop.Step(0.25f);
 		}
 
 		/// <summary>A side's turn in the graph: its caster finds the target and casts its skill.</summary>
@@ -104,10 +89,10 @@ namespace Game.Tests {
 			Probe won = graph.Watch(wave, "OnWaveWon");
 
 			find.Sync();
-			Steps(4);
+			Steps(10);
 			Assert.Equal(20, wolf.HP);
 			Assert.Empty(running.seen);
-			Steps(9);
+			Steps(23);
 
 			Assert.Equal(new[] { "Wolf 0 -30", "Knight 0 0.6", "Wolf 0 -30", "Knight 0 0.6" }, performed);
 			Assert.Equal(0.6f, knight.getStat(SkillStats.DmgRed));
@@ -133,7 +118,7 @@ namespace Game.Tests {
 			TestGraph.Click(Slot("Wolf"));
 			InputLayers.setLayerActivity(0, true);
 			turn.Sync();
-			Steps(4);
+			Steps(10);
 
 			Assert.Equal(new[] { "Bear 0 -20" }, performed);
 		}
@@ -156,7 +141,7 @@ namespace Game.Tests {
 
 			foreach (FindCaster turn in turns) {
 				turn.Sync();
-				Steps(6);
+				Steps(15);
 				health.AddRange(new[] { knight.HP, wolf.HP });
 			}
 
@@ -181,9 +166,9 @@ namespace Game.Tests {
 			PersistentAction kept = Assert.IsType<PersistentAction>(knight.effects.Single().action);
 			Assert.Equal(new object[] { "Elixir", "elixir-text", "elixir-icon", 4f }, new object[] { kept.PersistentTitleId, kept.PersistentDescriptionId, kept.PersistentIcon, knight.getStat(SkillStats.Strike) });
 			Assert.True(GameObject.Find("glow"));
-			Steps(1);
-			Assert.Equal(50, knight.HP);
 			Steps(3);
+			Assert.Equal(50, knight.HP);
+			Steps(8);
 
 			Assert.Equal(new[] { 80, 100 }, new[] { knight.HP, priest.HP });
 			Assert.Equal("Elixir", ((PersistentAction)knight.effects[1].action).PersistentTitleId);
@@ -207,9 +192,9 @@ namespace Game.Tests {
 			PerformSkill strike = Cast(graph, knight, null, knight.ActiveSkill);
 
 			heal.Sync();
-			Steps(4);
+			Steps(10);
 			strike.Sync();
-			Steps(4);
+			Steps(10);
 
 			Assert.Equal(new[] { "Knight Crit 30", "Wolf Evaded 0", "Bear Blocked -10", "Knight Reflected -5", "Boar Resisted 0" }, performed);
 			Assert.Equal(new[] { 65, 100, 90, 100 }, new[] { "Knight", "Wolf", "Bear", "Boar" }.Select(n => Slot(n).HP));
@@ -230,15 +215,15 @@ namespace Game.Tests {
 
 			knight.HP = 40;
 			check.Sync();
-			Steps(3);
+			Steps(8);
 			knight.HP = 20;
 			check.Sync();
 			Steps(1);
 			Assert.Empty(performed);
-			Steps(2);
+			Steps(7);
 			knight.HP = 10;
 			check.Sync();
-			Steps(3);
+			Steps(8);
 
 			Assert.Equal(new[] { "Knight Conditional 25" }, performed);
 			Assert.Equal(10, knight.HP);
@@ -345,13 +330,13 @@ namespace Game.Tests {
 			Assert.Equal(new[] { 100, 100 }, controller.AllSlots.Select(s => s.HP));
 			Assert.Equal(0.25f, slot.getStat(SkillStats.DmgRed));
 			Assert.True(GameObject.Find("item-resurrect"));
-			Steps(3);
+			Steps(8);
 			Assert.Empty(finished.seen);
-			Steps(1);
+			Steps(3);
 			Assert.Single(finished.seen);
 
 			revive.Sync();
-			Steps(3);
+			Steps(8);
 			Assert.Single(finished.seen);
 		}
 	}

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using flowgraph;
+using Saga.Common;
 using UnityEngine;
 using Xunit;
+using SkillAction = Saga.Database.Entities.Action;
 
 // The engine stand-in keeps its objects and time in static state, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -78,6 +81,48 @@ namespace Game.Tests {
 			if (setUp != null) setUp(part);
 			g.SetActive(true);
 			return part;
+		}
+
+		/// <summary>
+		/// Steps the engine the given number of frames of a tenth of a second.
+		/// </summary>
+		public static void Steps(int frames) {
+			for (int i = 0; i < frames; i++) EngineLoop.Step(0.1f);
+		}
+
+		/// <summary>
+		/// Steps the engine through the given seconds, a tenth of a second a frame.
+		/// </summary>
+		public static void Run(float seconds) {
+			Steps((int)Math.Round(seconds * 10f));
+		}
+
+		/// <summary>
+		/// Whether a popup is open (shown at its full size).
+		/// </summary>
+		public static bool Shown(Component popup) {
+			return popup.transform.localScale.x == 1f;
+		}
+
+		/// <summary>
+		/// The battle's slot of the unit with that name.
+		/// </summary>
+		public static BattleSlotBase Slot(string name) {
+			return BattleController.Instance.AllSlots.Find(s => s.Title == name);
+		}
+
+		/// <summary>
+		/// A unit at full health (100) in a slot with the skills, its id and hit sound after its name.
+		/// </summary>
+		public static T Unit<T>(string name, Slots slot, params SkillInfo[] skills) where T : UnitInfo, new() {
+			return new T { Name = name, UnitID = name.ToLower(), Slot = slot, HP = 100, Skills = skills.ToList(), SoundHit = name + "-hit" };
+		}
+
+		/// <summary>
+		/// An action of that type on health, of the Strike school, on one unit or an area.
+		/// </summary>
+		public static SkillAction Act(SkillTypes type, float value, bool area = false) {
+			return new SkillAction { Type = type, Stats = SkillStats.Hp, Value = value, School = SkillStats.Strike, Area = area };
 		}
 
 		/// <summary>

@@ -1,8 +1,9 @@
 using System;
-using System.IO;
+using System.Collections.Generic;
 using AE;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGraph;
 
 namespace Game.Tests {
 	/// <summary>
@@ -17,16 +18,13 @@ namespace Game.Tests {
 			});
 		}
 
-		internal static bool Shown(Component popup) {
-			return popup.transform.localScale.x == 1f;
-		}
-
 		internal static AETopMenu TopMenu() {
 			return TestGraph.Part<AETopMenu>(null, menu => {
 				Transform t = menu.transform;
 				menu.bt_back = new GameObject("back");
 				menu.stamina_layout = new GameObject("stamina");
 				menu.notifyHandler = TestGraph.Part<AETopMenuNotifyHandler>(t, h => h.mask = TestGraph.Part<tk2dUIMask>(t));
+				menu.notifyHandler.items = new List<AETopMenuNotifyItemUI> { NotifyItem(menu.notifyHandler) };
 				TestGraph.Part<AETopMenuLevel>(t, l => {
 					l.lb_level = TestGraph.Part<TMPro.TextMeshPro>(t);
 					l.mask = TestGraph.Part<tk2dUIMask>(t, m => m.size = new Vector2(8.56f, 1f));
@@ -43,14 +41,17 @@ namespace Game.Tests {
 			});
 		}
 
-		internal static AETopMenuNotifyItemUI NotifyItem() {
-			return TestGraph.Part<AETopMenuNotifyItemUI>(null, i => {
+		/// <summary>The side notifications' row that the handler clones for each entry.</summary>
+		static AETopMenuNotifyItemUI NotifyItem(AETopMenuNotifyHandler handler) {
+			return TestGraph.Part<AETopMenuNotifyItemUI>(handler.transform, i => {
 				Transform t = i.transform;
 				i.gameObject.AddComponent<Rigidbody2D>();
-				i.handler = TestGraph.Part<AETopMenuNotifyHandler>(t, h => h.mask = TestGraph.Part<tk2dUIMask>(t));
+				i.handler = handler;
 				i.red = TestGraph.Part<RedNotifier>(t, r => r.lb_count = TestGraph.Part<TMPro.TextMeshPro>(r.transform));
 				i.red_bg = new GameObject("red_bg");
-				i.lb_timer = TestGraph.Part<TMPro.TextMeshPro>(new GameObject("timer").transform);
+				GameObject timer = new GameObject("timer");
+				timer.transform.parent = t;
+				i.lb_timer = TestGraph.Part<TMPro.TextMeshPro>(timer.transform);
 				i.icon = TestGraph.Part<tk2dBaseSprite>(t);
 				i.lock_anim = TestGraph.Part<LockAnim>(t, l => l.lockTop = TestGraph.Part<tk2dSprite>(l.transform));
 			});
@@ -82,7 +83,10 @@ namespace Game.Tests {
 			Assert.Equal(3, menu.Info.mercsCount);
 
 			StaminaManager.Instance.Stamina = 5;
+			GameServer.Server.Data["players"][0]["gems"] = 40L;
 			menu.RequestData(finilize => UnifiedRequest.Instance.Send(data => finilize()));
+			EngineLoop.Step(0.1f);
+			Assert.Equal(40, AETopMenuGems.self.Gems);
 			Assert.Equal(5, StaminaManager.Instance.Stamina);
 		}
 
@@ -169,36 +173,6 @@ namespace Game.Tests {
 			EngineLoop.Step(0.5f);
 			Assert.True(Shown(noFunds));
 			Assert.Equal(3, StaminaManager.Instance.Stamina);
-		}
-
-		[Fact]
-		public void J30_NotificationEntryCountsDownAndUnlocksOnce() {
-			AETopMenuNotifyItemUI item = NotifyItem();
-			Application.loadedLevelName = "Map";
-			AETopMenuNotifyHandler.Item mercs = new AETopMenuNotifyHandler.Item(AETopMenuNotifyItemUI.Action.Mercenaries, "a139", 3, 3725000);
-
-			item.SetItem(mercs);
-			Assert.Equal("01:02:05", item.lb_timer.text);
-			Assert.Equal("3", item.red.lb_count.text);
-			EngineLoop.Step(1f);
-			Assert.Equal("01:02:04", item.lb_timer.text);
-			Assert.False(item.icon.gameObject.activeSelf);
-			TestGraph.Click(item);
-			Assert.NotEqual("ShopUnits", Application.loadedLevelName);
-
-			AchievementsManager.Instance.MarkAsUnlocked(AchievementIndex.UnlockMercenaries);
-			item.SetItem(mercs);
-			Assert.True(item.icon.gameObject.activeSelf && item.lock_anim.gameObject.activeSelf);
-			for (int i = 0; i < 25; i++) EngineLoop.Step(0.1f);
-			Assert.False(item.lock_anim.gameObject.activeSelf);
-			Assert.Equal(1f, item.icon.color.a);
-			Assert.True(AchievementsManager.Instance.IsAnimated(AchievementIndex.UnlockMercenaries));
-			Assert.Equal("01:02:02", item.lb_timer.text);
-
-			item.SetItem(mercs);
-			Assert.False(item.lock_anim.gameObject.activeSelf);
-			TestGraph.Click(item);
-			Assert.Equal("ShopUnits", Application.loadedLevelName);
 		}
 
 		[Fact]

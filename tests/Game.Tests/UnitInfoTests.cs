@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Saga.Common;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGraph;
 
 namespace Game.Tests {
 	/// <summary>
@@ -10,14 +11,6 @@ namespace Game.Tests {
 	/// button and scroll view test scenes, as GameObjects stepped by the engine loop.
 	/// </summary>
 	public class UnitInfoTests : EngineTest {
-		static void Run(float seconds) {
-			for (float t = 0f; t < seconds - 0.01f; t += 0.1f) EngineLoop.Step(0.1f);
-		}
-
-		static bool Shown(Component popup) {
-			return popup.transform.localScale.x == 1f;
-		}
-
 		[Fact]
 		public void J33_UnitRowShowsPortraitAndSixSlotsAndPerkRowItsTexts() {
 			Sprite knight = new Sprite { name = "knight" }, fire = new Sprite { name = "fire" };

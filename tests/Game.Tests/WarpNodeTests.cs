@@ -10,6 +10,7 @@ using flowgraph.nodes.data;
 using flowgraph.nodes.warp;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGraph;
 
 namespace Game.Tests {
 	public class WarpNodeTests : EngineTest {
@@ -36,10 +37,6 @@ namespace Game.Tests {
 				seen.Add(string.Join(" ", args.OfType<string>().Prepend(method.Name)));
 				return null;
 			}
-		}
-
-		static void Steps(int frames) {
-			for (int i = 0; i < frames; i++) EngineLoop.Step(0.1f);
 		}
 
 		/// <summary>

@@ -6,6 +6,7 @@ using System.Text.Json.Nodes;
 using AE;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGraph;
 using static Game.Tests.TopMenuTests;
 
 namespace Game.Tests {
@@ -30,7 +31,7 @@ namespace Game.Tests {
 		/// <summary>The map scene: top menu, popups, and the map with its camera, fog and pin sample.</summary>
 		static SceneMap Map() {
 			Utils.LoadLevelAsync("Map");
-			TopMenu().notifyHandler.items = new List<AETopMenuNotifyItemUI> { NotifyItem() };
+			TopMenu();
 			Popup<MapQuestInfoPopUp>("quest_info");
 			Popup<MapDungeonInfoPopUp>("dungeon_info");
 			TestGraph.Part<AEPopup>(null, p => p.id = "teleport_break");
@@ -54,10 +55,6 @@ namespace Game.Tests {
 				m.bt_quest_parent.parent = world;
 				m.ship = TestGraph.Part<MapShipHandler>(world, s => s.gameObject.SetActive(false));
 			});
-		}
-
-		static void Run(float seconds) {
-			for (float t = 0f; t < seconds; t += 0.1f) EngineLoop.Step(0.1f);
 		}
 
 		static MapQuestButton Pin(string quest) {
@@ -104,6 +101,33 @@ namespace Game.Tests {
 			});
 			Assert.Contains("Tutorial step State_11_00", log);
 			Assert.True(map.scrollCam.scrollEnabled);
+		}
+
+		[Fact]
+		public void J30_TheMapListsTheLotteryKeysAndTheMercenaryOfferAndDropsTheOfferWhenItRunsOut() {
+			AchievementsManager.Instance.MarkAsUnlocked(AchievementIndex.UnlockLottery);
+			Player["mercs"] = new JsonObject { ["count"] = 3, ["expires"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 7900 };
+			Map();
+			Run(0.5f);
+			AETopMenuNotifyHandler handler = AETopMenu.self.notifyHandler;
+			AETopMenuNotifyItemUI keys = handler.items[0], mercs = handler.items[1];
+
+			Assert.Equal(new[] { "a164 2", "a139 3" }, handler.items.Select(row => row.icon.spriteName + " " + row.red.lb_count.text));
+			Assert.Equal("00:00:07", mercs.lb_timer.text);
+			Assert.False(keys.lb_timer.transform.parent.gameObject.activeSelf || mercs.icon.gameObject.activeSelf);
+			Assert.Equal(10.35f, handler.mask.size.y, 3);
+			Run(5f);
+			Assert.False(keys.lock_anim.gameObject.activeSelf);
+			Assert.Equal(1f, keys.icon.color.a);
+			Assert.True(AchievementsManager.Instance.IsAnimated(AchievementIndex.UnlockLottery));
+			TestGraph.Click(mercs);
+			Run(5f);
+			Assert.False(mercs.gameObject.activeSelf);
+			Assert.Equal(5.85f, handler.mask.size.y, 3);
+			Assert.Equal("Map", Application.loadedLevelName);
+			TestGraph.Click(keys);
+			Run(0.5f);
+			Assert.Equal("Lottery", Application.loadedLevelName);
 		}
 
 		[Fact]
