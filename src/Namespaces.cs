@@ -28,9 +28,3 @@ namespace Saga.App42 {
 
 namespace TheGoblinQueen {
 }
-
-namespace UnityEngine.UI {
-}
-
-namespace UnityEngine.Rendering {
-}
