@@ -38,9 +38,10 @@ namespace flowgraph {
 		/// A node started during this frame's updates is first updated in the next frame.
 		/// </summary>
 		void Update() {
-			List<Node> idle = nodes.FindAll(n => !n.isRunning);
-			foreach (Node node in nodes.ToArray()) {
-				if (!node.isRunning || !idle.Contains(node)) node.update(Time.deltaTime);
+			Node[] frame = nodes.ToArray();
+			bool[] wasRunning = System.Array.ConvertAll(frame, n => n.isRunning);
+			for (int i = 0; i < frame.Length; i++) {
+				if (wasRunning[i] || !frame[i].isRunning) frame[i].update(Time.deltaTime);
 			}
 		}
 
