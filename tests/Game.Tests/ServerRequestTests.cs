@@ -18,13 +18,6 @@ namespace Game.Tests {
 			GameServer.Server.Reset();
 		}
 
-		/// <summary>
-		/// Steps the engine once for each answer the server sends.
-		/// </summary>
-		static void Answer(int answers) {
-			for (int i = 0; i < answers; i++) EngineLoop.Step(0.1f);
-		}
-
 		[Fact]
 		public void J15_ANewNameRegistersAndLogsInAndATakenOrEmptyNameIsRefused() {
 			TestGraph.InNewDataFolder(folder => {
@@ -44,7 +37,7 @@ namespace Game.Tests {
 				Probe refused = graph.Watch(register, "OnRegisterFailed");
 
 				register.Sync();
-				Answer(2);
+				TestGraph.Steps(2);
 				Assert.Equal(new object[] { "player-2" }, registered.seen);
 				Assert.Equal(new object[] { "user-2" }, loggedIn.seen);
 				PlayerInfo.sharedInstance.Load();
@@ -123,8 +116,8 @@ namespace Game.Tests {
 				LanguageNode language = graph.AddNode(new LanguageNode());
 				Probe done = graph.Watch(language, "OnSuccess");
 
-				string[] first = TestGraph.Output(() => { language.Sync(); Answer(3); });
-				string[] second = TestGraph.Output(() => { language.Sync(); Answer(1); });
+				string[] first = TestGraph.Output(() => { language.Sync(); TestGraph.Steps(3); });
+				string[] second = TestGraph.Output(() => { language.Sync(); TestGraph.Steps(1); });
 
 				Assert.Contains("Analytics event debug_stats/strings_downloaded_pages/3/0", first);
 				Assert.Contains("Analytics event debug_stats/strings_downloaded_pages/1/0", second);
