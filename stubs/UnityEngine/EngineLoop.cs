@@ -2,8 +2,8 @@
 // program or a test. Step(deltaTime) advances Time, runs Start once then Update on each active
 // behaviour, resumes coroutines, fires Invoke timers, carries out pending Destroys and sends OnGUI;
 // an exception a behaviour throws is logged and the frame goes on. The host also feeds keys, mouse
-// presses on objects, GUI button presses, prefabs and application pause/quit through it, and a
-// test can Reset it.
+// presses on objects, GUI button presses and typing, prefabs and application pause/quit through
+// it, and a test can Reset it.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -77,6 +77,14 @@ namespace UnityEngine {
 		/// </summary>
 		public static void PressButton(string text) {
 			Input.guiButton = text;
+		}
+
+		/// <summary>
+		/// Stand-in only: the host types a text into the immediate-mode GUI text field: GUI.TextField
+		/// returns it during the next Step.
+		/// </summary>
+		public static void TypeText(string text) {
+			Input.guiText = text;
 		}
 
 		/// <summary>

@@ -1,7 +1,8 @@
 // Stand-in for the game engine's input: keys held, pressed or released, the mouse button and the GUI
-// button pressed or released this frame, and the pointer's position, fed by the host through
-// EngineLoop (PressKey/ReleaseKey, PressMouse/ReleaseMouse, PressButton, MoveMouse); the frame's
-// presses are cleared at the end of each EngineLoop.Step. There is no touch screen.
+// button pressed or released this frame, the text typed into the GUI text field and the pointer's
+// position, fed by the host through EngineLoop (PressKey/ReleaseKey, PressMouse/ReleaseMouse,
+// PressButton, TypeText, MoveMouse); the frame's presses are cleared at the end of each
+// EngineLoop.Step. There is no touch screen.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -20,6 +21,8 @@ namespace UnityEngine {
 		static bool mouseDown;
 		/// <summary>The text of the GUI button the host pressed this frame.</summary>
 		internal static string guiButton;
+		/// <summary>The text the host typed into the GUI text field this frame.</summary>
+		internal static string guiText;
 
 		/// <summary>Button 0 is the one the host presses.</summary>
 		public static bool GetMouseButtonDown(int button) {
@@ -40,6 +43,7 @@ namespace UnityEngine {
 			mouseDown = false;
 			mouseUp = false;
 			guiButton = null;
+			guiText = null;
 			down.Clear();
 			up.Clear();
 		}

@@ -137,18 +137,70 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void J18_AnUnansweredRequestTimesOut() {
+		public void J18_PlayerAndUserLookupsGiveTheirIdsOrFail() {
 			Flowgraph graph = TestGraph.New();
+			StringMy userId = graph.AddNode(new StringMy { value = "u-1001" });
+			StringMy userName = graph.AddNode(new StringMy { value = "ann" });
+			RequestPlayerInfoByUserId player = graph.AddNode(new RequestPlayerInfoByUserId());
+			RequestUser user = graph.AddNode(new RequestUser());
+			graph.Link(userId, "Value", player, "userId");
+			graph.Link(userName, "Value", user, "userName");
+			Probe playerFound = graph.Watch(player, "OnFinished", player, "playerId");
+			Probe playerFailed = graph.Watch(player, "OnFailed");
+			Probe userFound = graph.Watch(user, "OnFinished", user, "userId");
+			Probe userFailed = graph.Watch(user, "OnFailed");
+
+			player.Sync();
+			user.Sync();
+			EngineLoop.Step(0.1f);
+			userId.value = "u-404";
+			userName.value = "nobody";
+			player.Sync();
+			user.Sync();
+			EngineLoop.Step(0.1f);
+
+			Assert.Equal(new object[] { "p-1001" }, playerFound.seen);
+			Assert.Equal(new object[] { "u-1001" }, userFound.seen);
+			Assert.Single(playerFailed.seen);
+			Assert.Single(userFailed.seen);
+		}
+
+		[Fact]
+		public void J18_TheFacebookIdIsStoredInTheUsersPlayerDocument() {
+			Flowgraph graph = TestGraph.New();
+			StringMy userId = graph.AddNode(new StringMy { value = "u-1002" });
+			StringMy fbUserId = graph.AddNode(new StringMy { value = "fb-42" });
 			RequestUpdateUserFacebookId update = graph.AddNode(new RequestUpdateUserFacebookId());
+			graph.Link(userId, "Value", update, "userId");
+			graph.Link(fbUserId, "Value", update, "fbUserId");
+			Probe success = graph.Watch(update, "OnSuccess");
+			Probe failed = graph.Watch(update, "OnFailed");
+
+			update.Sync();
+			EngineLoop.Step(0.1f);
+			Assert.Single(success.seen);
+			Player player = SagaRequest.deserializeResult<Player>(Find("players", "p-1002"));
+			Assert.Equal("fb-42", player.FacebookId);
+			Assert.Equal("bo-pass", player.Password);
+
+			userId.value = "u-404";
+			update.Sync();
+			EngineLoop.Step(0.1f);
+			Assert.Single(failed.seen);
+			Assert.Single(success.seen);
+		}
+
+		[Fact]
+		public void J18_AnUnansweredRequestTimesOut() {
+			SagaRequest request = new SagaRequest { options = SagaRequest.Options.Timeout };
 			List<SagaRequest> finished = new List<SagaRequest>();
 			SagaRequestHandler.Instance.OnRequestFinished += finished.Add;
 
-			update.Sync();
+			request.start();
 			EngineLoop.Step(SagaRequest.TimeoutSeconds - 1f);
-			Assert.True(update.isRunning);
+			Assert.Empty(finished);
 			EngineLoop.Step(2f);
 
-			Assert.False(update.isRunning);
 			Assert.Equal(SagaRequest.Status.TimedOut, Assert.Single(finished).status);
 		}
 

@@ -134,6 +134,18 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void J42_TextMeshProGUIInputLabelShowsTheTextTypedIntoItsField() {
+			TMPro.TextMeshPro label = TestGraph.Part<TMPro.TextMeshPro>(null, l => l.text = "font");
+			TestGraph.Part<TextMeshProGUIInput>(null, i => i.lb = label);
+			EngineLoop.Step(0.1f);
+			Assert.Equal("font", label.text);
+
+			EngineLoop.TypeText("glyphs");
+			TestGraph.Steps(2);
+			Assert.Equal("glyphs", label.text);
+		}
+
+		[Fact]
 		public void TestScenesBuildTheSkyGridTintChildrenAndCycleTexts() {
 			Texture2D map = new Texture2D(2, 1);
 			map.SetPixel(0, 0, new Color(0.25f, 0, 0));

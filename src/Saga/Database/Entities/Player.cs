@@ -16,5 +16,7 @@ namespace Saga.Database.Entities {
 		public int Gems { get; set; }
 		[Db("inventory")]
 		public string InventoryDocId { get; set; }
+		[Db("facebookId")]
+		public string FacebookId { get; set; }
 	}
 }

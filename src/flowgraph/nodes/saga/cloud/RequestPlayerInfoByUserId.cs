@@ -48,8 +48,7 @@ namespace flowgraph.nodes.saga.cloud
 				else
 				{
 					Saga.Database.Entities.Player player = (request as RequestPlayer).Result;
-					// The id is converted to a string to match the String output anchor.
-					setValue( "playerId", player.Id.ToString() );
+					setValue( "playerId", (request as RequestPlayer).PlayerId );
 					setValue( "playerAvatarUrl", "http://google.images.com" );
 					setValue( "playerLevel", player.Level );
 					SyncVia("OnFinished");

@@ -7,7 +7,8 @@ using AE;
 namespace flowgraph.nodes.saga.cloud
 {
 	/// <summary>
-	/// Graph node for a user lookup; its Sync always leaves through OnFailed.
+	/// Graph node that looks up a user by name and outputs the name and user id; a name that no
+	/// player has leaves through OnFailed.
 	/// </summary>
 	[FlowgraphInput("Sync", AnchorType.Default)]
 	[FlowgraphInput("userName", AnchorType.String)]
@@ -17,11 +18,32 @@ namespace flowgraph.nodes.saga.cloud
 	[FlowgraphOutput("userId", AnchorType.String)]
     public class RequestUser : Node
     {
+		private string userName;
 		public RequestUser() {}
 
 		public void Sync()
 		{
-            SyncVia("OnFailed");
+			start();
+			userName = getInputString("userName", null);
+			RequestPlayer.ByName( userName, OnRequestFinished );
+		}
+
+		private void OnRequestFinished( SagaRequest request )
+		{
+			if (isRunning)
+			{
+				end();
+				if (request.status != SagaRequest.Status.Received)
+				{
+					SyncVia("OnFailed");
+				}
+				else
+				{
+					setValue( "userName", userName );
+					setValue( "userId", (request as RequestPlayer).Result.Id );
+					SyncVia("OnFinished");
+				}
+			}
 		}
     }
 }
