@@ -45,6 +45,15 @@ namespace Game.Tests {
 			Assert.Equal(new object[] { 3, 7 }, other.seen);
 			Assert.Equal(new object[] { 3 }, finished.seen);
 			Assert.False(loop.isRunning);
+
+			While direct = graph.AddNode(new While());
+			graph.Link(array, "Value", direct, "Array");
+			Probe steps = graph.Watch(direct, "OnStep", direct, "Item");
+			graph.Link(direct, "OnStep", direct, "Increment");
+			Probe done = graph.Watch(direct, "OnFinished");
+			direct.Sync();
+			Assert.Equal(new object[] { 3, 5, 7 }, steps.seen);
+			Assert.Single(done.seen);
 		}
 
 		[Fact]

@@ -61,16 +61,17 @@ namespace flowgraph.nodes.common {
 		}
 
 		/// <summary>
-		/// Emits one element; the index advances after OnStep, so end fires once the last item is
-		/// handled. An Increment that arrives once the loop has ended does nothing.
+		/// Emits one element; the index advances before OnStep, so an Increment fired from OnStep
+		/// emits the next element, and end fires once, after the last item is handled. An
+		/// Increment that arrives once the loop has ended or emitted every item does nothing.
 		/// </summary>
 		private void Increment() {
-			if (!isRunning) return;
+			if (!isRunning || currentElement >= totalElements) return;
 			setValue("Item", items[currentElement]);
 			setValue("Index", currentElement);
-			SyncVia("OnStep");
 			currentElement++;
-			if (currentElement >= totalElements) {
+			SyncVia("OnStep");
+			if (currentElement >= totalElements && isRunning) {
 				end();
 			}
 		}
