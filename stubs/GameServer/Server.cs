@@ -273,9 +273,8 @@ namespace GameServer {
 		}
 
 		/// <summary>
-		/// The strings changed after the given date, a page at a time. The client asks again with
-		/// the same date while repeatRequest is true, so the server counts the pages it has sent
-		/// for that date.
+		/// The strings changed after the given date, oldest first, a page at a time. While
+		/// repeatRequest is true the client asks again from the date of the page's last string.
 		/// </summary>
 		static JsonNode Language(JsonNode input) {
 			JsonObject language = Data["language"].AsObject();
@@ -285,13 +284,9 @@ namespace GameServer {
 			JsonNode[] changed = language["strings"].AsArray()
 				.Where(s => DateTime.Parse((string)s["updated"], CultureInfo.InvariantCulture) > sinceDate)
 				.OrderBy(s => DateTime.Parse((string)s["updated"], CultureInfo.InvariantCulture)).ToArray();
-			JsonObject pagesSent = language["pagesSent"].AsObject();
-			int page = pagesSent.ContainsKey(since) ? (int)pagesSent[since] : 0;
 			int size = (int)language["pageSize"];
-			JsonNode[] strings = changed.Skip(page * size).Take(size).ToArray();
-			bool more = changed.Length > (page + 1) * size;
-			pagesSent.Remove(since);
-			if (more) pagesSent[since] = page + 1;
+			JsonNode[] strings = changed.Take(size).ToArray();
+			bool more = changed.Length > size;
 			JsonObject texts = new JsonObject();
 			foreach (JsonNode s in strings) texts[(string)s["id"]] = (string)s["text"];
 			return new JsonObject {

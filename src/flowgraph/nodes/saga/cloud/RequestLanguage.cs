@@ -46,7 +46,7 @@ namespace flowgraph.nodes.saga.cloud {
 		public override void start () {
 			base.start ();
             UnifiedRequest.Instance.AppendRequest(RequestMode.LocalizedLanguage);
-            // The date sent is the one read at Sync, not the date saved by later pages.
+            // The date sent is the one read at Sync, then the one saved by each later page.
             UnifiedRequest.Instance.AppendInputField(InputParam.LangInput, new LangInput(new int[1], this.lastdate));
             UnifiedRequest.Instance.Send(this.OnAEResult);
 		}
@@ -62,10 +62,11 @@ namespace flowgraph.nodes.saga.cloud {
 					// fallback.
 					PlayerInfo.sharedInstance.clientInfo.LastLangDateTime = Convert.toDateTime(lastRequestDate, PlayerInfo.GetServerTime());
                     PlayerInfo.sharedInstance.Save();
-                    // The server asks for another page; the same request is sent again and the
-                    // index grows by one.
+                    // The server asks for another page; the request is sent again from the date
+                    // just saved and the index grows by one.
                     if(data.LanguageOutput.repeatRequest) {
 						this.langPageIdx++;
+						this.lastdate = Convert.toString(PlayerInfo.sharedInstance.clientInfo.LastLangDateTime);
 						this.start();
 					} else {
                         GoogleAnaliticsComponent.Instance.LogEvent("debug_stats", "strings_downloaded_pages", Convert.toString(this.langPageIdx + 1), 0L);
