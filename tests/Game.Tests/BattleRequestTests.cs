@@ -56,7 +56,9 @@ namespace Game.Tests {
 			graph.Link(quest, "Value", request, "questId");
 			graph.Link(encounter, "Value", request, "encounterId");
 			graph.Link(wave, "Value", request, "waveIndex");
+			graph.Link(graph.AddNode(new BoolMy { value = true }), "Value", request, "isLast");
 			Probe found = graph.Watch(request, "OnFinished", request, "monsters");
+			Probe last = graph.Watch(request, "OnFinished", request, "isLast");
 			Probe failed = graph.Watch(request, "OnFailed");
 
 			request.Sync();
@@ -67,6 +69,7 @@ namespace Game.Tests {
 
 			MonsterList monsters = Assert.IsType<MonsterList>(Assert.Single(found.seen));
 			Assert.True(monsters[0].Name == "Bear" && monsters[0].Rooted && monsters[0].Slot == Slots.MON_1_MIDDLE);
+			Assert.Equal(new object[] { true }, last.seen);
 			Assert.Single(failed.seen);
 		}
 

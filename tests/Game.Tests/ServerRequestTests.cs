@@ -71,7 +71,16 @@ namespace Game.Tests {
 			Assert.Equal(1, info.getTableVersion("items"));
 			Assert.True(Math.Abs(PlayerInfo.timeDifference.TotalSeconds) < 5);
 
+			GameServer.Server.Data["server"]["majorVersion"] = 0;
+			GameServer.Server.Data["server"]["minorVersion"] = 5;
+			GameServer.Server.Data["server"]["revision"] = 3;
+			request.Sync();
+			EngineLoop.Step(0.1f);
+			Assert.Equal(2, finished.seen.Count);
+
+			GameServer.Server.Data["server"]["majorVersion"] = 1;
 			GameServer.Server.Data["server"]["minorVersion"] = 1;
+			GameServer.Server.Data["server"]["revision"] = 0;
 			request.Sync();
 			EngineLoop.Step(0.1f);
 			Assert.Single(failed.seen);

@@ -27,9 +27,13 @@ namespace flowgraph.nodes.saga.cloud {
             TimeRequest request = TimeRequest.New(OnRequestFinished);
         }
         private void OnRequestFinished(SagaRequest request) {
-            // Replies after the node stopped are ignored.
+            // Replies after the node stopped are ignored; a failed or timed-out request has no time,
+            // so nothing is stored and OnSuccess does not fire.
             if(this.isRunning) {
                 this.end();
+                if(request.status != SagaRequest.Status.Received) {
+                    return;
+                }
                 DateTime serverTime = ((TimeRequest)request).Result;
                 DateTime clientTime = DateTime.Now;
                 GameConsole.LogFormat("SERVER TIME: {0}", serverTime.ToString("u"));

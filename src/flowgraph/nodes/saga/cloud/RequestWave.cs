@@ -54,10 +54,11 @@ namespace flowgraph.nodes.saga.cloud
 				}
 				else
 				{
-					// Only the monsters output is set; the isLast and isBoss outputs are left as
-					// they are.
+					// The isLast and isBoss outputs pass on the node's inputs (false when unlinked).
 					MonsterList monsters = (request as RequestWaveInfo).Result.Monsters;
 					setValue("monsters", monsters);
+					setValue("isLast", getInputValue("isLast", false));
+					setValue("isBoss", getInputValue("isBoss", false));
 					SyncVia("OnFinished");
 				}
 			}

@@ -44,12 +44,11 @@ namespace flowgraph.nodes.saga.requests {
 
                         VersionAsset currentVersion = Resources.Load<VersionAsset>("version");
                         if(currentVersion != null) {
-                            // Each part is compared separately, so 2.0.0 against server 1.5.0
-                            // fails on minor (0 less than 5) even though the major version is
-                            // newer.
+                            // A lower part counts only while the parts before it are equal, so
+                            // 2.0.0 against server 1.5.0 passes.
                             if(currentVersion.MajorVersion >= response.majorVersion) {
-                                if(currentVersion.MinorVersion >= response.minorVersion) {
-                                    if(currentVersion.Build >= response.revision) {
+                                if(currentVersion.MajorVersion > response.majorVersion || currentVersion.MinorVersion >= response.minorVersion) {
+                                    if(currentVersion.MajorVersion > response.majorVersion || currentVersion.MinorVersion > response.minorVersion || currentVersion.Build >= response.revision) {
                                         Debug.LogFormat("Current version: {0}.{1}.{2}",
                                             currentVersion.MajorVersion, currentVersion.MinorVersion, currentVersion.Build);
                                         Debug.LogFormat("Avaible version: {0}.{1}.{2}",
