@@ -41,9 +41,8 @@ public class AETopMenuGold : MonoBehaviour
 		if (goldQuantity != null)
 		{
 
-	// The start value is parsed from the label text. This expects plain digits, while Awake writes
-	// the label with ShortNumber.
-	AE.Utils.AnimateLabelNumberText(goldQuantity, int.Parse(goldQuantity.text), Gold);
+	// The count runs from the gold before this add, whatever the label shows now.
+	AE.Utils.AnimateLabelNumberText(goldQuantity, Gold - addGold, Gold);
 		}
 	}
     /// <summary>

@@ -39,9 +39,9 @@ public class VersionChangesChecker
 		}
 
 		var v = PlayerInfo.sharedInstance.ClientVersion;
-		// Parts are joined without separators, e.g. 1.12.47 gives "11247", then compared as plain
-		// numbers.
-		long currVersion = long.Parse(v.Major + "" + v.Minor + "" + v.Build);
+		// Minor and build take two digits each, e.g. 1.12.47 gives 11247 and 1.13.5 gives 11305,
+		// then compared as plain numbers.
+		long currVersion = v.Major * 10000L + v.Minor * 100 + v.Build;
 		// Without a stored value, prev equals current, so nothing is granted or saved.
 		long prevVersion = UserPrefs.HasKey(UserPrefsKey.key_last_version_checked) ? UserPrefs.GetLongByKey(UserPrefsKey.key_last_version_checked) : currVersion;
 

@@ -88,6 +88,16 @@ namespace Game.Tests {
 			EngineLoop.Step(0.1f);
 			Assert.Equal(40, AETopMenuGems.self.Gems);
 			Assert.Equal(5, StaminaManager.Instance.Stamina);
+
+			AETopMenuGold gold = TestGraph.Part<AETopMenuGold>(null, g => {
+				g.goldQuantity = TestGraph.Part<TMPro.TextMeshPro>(g.transform);
+				g.lb_anim_change = TestGraph.Part<TMPro.TextMeshPro>(g.transform);
+				g.icon_anim_change = TestGraph.Part<tk2dBaseSprite>(g.transform);
+			});
+			gold.UpdateGold(1000);
+			EngineLoop.Step(0.25f);
+			gold.AddGoldAnimated(100, Vector3.zero, Vector3.up);
+			Assert.Equal("1000", gold.goldQuantity.text);
 		}
 
 		[Fact]
@@ -107,6 +117,10 @@ namespace Game.Tests {
 				AchievementsManager.Instance.Lock(AchievementIndex.UnlockVault);
 				VersionChangesChecker.Instance.Check(info);
 				Assert.False(AchievementsManager.Instance.IsUnlocked(AchievementIndex.UnlockVault));
+
+				PlayerInfo.sharedInstance.ClientVersion = new Version(1, 13, 5);
+				VersionChangesChecker.Instance.Check(info);
+				Assert.Equal(11305, UserPrefs.GetLongByKey(UserPrefsKey.key_last_version_checked));
 			} finally {
 				PlayerInfo.sharedInstance.ClientVersion = running;
 			}
