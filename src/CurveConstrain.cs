@@ -35,13 +35,14 @@ public class CurveConstrain : MonoBehaviour
 	}
 
 	void Update () {
-
+		// Edit mode runs Update before a curve is assigned.
+		if(curve == null) return;
 
 		if(animate) {
 			elapsed += Time.deltaTime;
 		} else {
 			currentSegment = (int)(position*curve.curveCount);
-			var overallCurveTime = timeForSegment / Mathf.Round(curve.curveCount);
+			var overallCurveTime = 1f / Mathf.Round(curve.curveCount);
 			elapsed = ((position / overallCurveTime) - Mathf.Round(currentSegment)) * timeForSegment;
 		}
 
@@ -53,7 +54,8 @@ public class CurveConstrain : MonoBehaviour
 			transform.position = _new_p;
 		}
 
-		if(constrainRotation) {
+		// Without movement there is no direction, so the rotation is kept.
+		if(constrainRotation && !_new_p.Equals(_old_p)) {
 			Vector3 movement = _new_p - _old_p;
 			var direction = Quaternion.LookRotation(movement);
 			transform.rotation = direction;

@@ -4,16 +4,20 @@ using UnityEngine;
 public class LockAnim : MonoBehaviour
 {
 	public tk2dSprite lockTop;
+	private Vector3 startPosition;
 
 	private void Awake()
 	{
+		startPosition = transform.localPosition;
 		AE.Utils.FadeRecursive(transform, false, 0f, 0f);
 	}
 
 	public void Show(bool animate = false, float delay = 0f)
 	{
 		gameObject.SetActive(true);
-		// Resets the tilt left by a previous unlock animation so the lock reappears upright.
+		// Resets the tilt and slide left by a previous unlock animation so the lock reappears
+		// upright in its place.
+		transform.localPosition = startPosition;
 		transform.localEulerAngles = Vector3.zero;
 		lockTop.transform.localEulerAngles = Vector3.zero;
 		AE.Utils.FadeRecursive(transform, true, 0f, 0f);
@@ -55,7 +59,7 @@ public class LockAnim : MonoBehaviour
 		AE.Utils.FadeRecursive(transform, false, 0.75f, 0f);
 		yield return new WaitForSeconds(0.75f);
 		// Deactivating stops this coroutine with the object; a later Show reactivates and resets
-		// rotation and fade.
+		// position, rotation and fade.
 		gameObject.SetActive(false);
 	}
 }

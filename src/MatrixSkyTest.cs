@@ -48,7 +48,9 @@ public class MatrixSkyTest : MonoBehaviour {
 		float wBlock = rect.width / map.width;
 		float hBlock = rect.height / map.height;
 
-		Vector2 newV2 = Vector2.Scale(sample.GetComponent<Renderer>().bounds.extents, new Vector2(wBlock, hBlock));
+		// The sprite is twice its extents across; this scale makes it one cell wide and tall.
+		Vector3 extents = sample.GetComponent<Renderer>().bounds.extents;
+		Vector2 newV2 = new Vector2(wBlock / (2f * extents.x), hBlock / (2f * extents.y));
 		sample.scale = newV2;
 
 		sprites = new tk2dSprite[texMaps[index].width, texMaps[index].height];

@@ -90,6 +90,15 @@ namespace Game.Tests {
 			EngineLoop.Step(0.5f);
 			Assert.Equal("(13.0, 0.0, 0.0)", follower.transform.position.ToString());
 			Assert.False(follower.enabled);
+
+			CurveConstrain scrubbed = TestGraph.Part<CurveConstrain>(null, f => { f.curve = curve; f.time = 2f; });
+			EngineLoop.Step(0.5f);
+			scrubbed.animate = false;
+			scrubbed.position = 0.5f;
+			EngineLoop.Step(0.1f);
+			EngineLoop.Step(0.1f);
+			Assert.Equal("(11.5, 0.0, 0.0)", scrubbed.transform.position.ToString());
+			Assert.Equal(90f, scrubbed.transform.localEulerAngles.y, 3);
 		}
 
 		[Fact]
@@ -166,7 +175,7 @@ namespace Game.Tests {
 			tk2dSprite[] cells = { sky.transform.GetChild(0).GetComponent<tk2dSprite>(), sky.transform.GetChild(1).GetComponent<tk2dSprite>() };
 			Assert.Same(sample, cells[0]);
 			Assert.Equal(new[] { -0.25f, 0.25f }, cells.Select(t => t.transform.localPosition.x));
-			Assert.Equal(new Vector3(0.5f, 1f, 0f), sample.scale);
+			Assert.Equal(new Vector3(0.25f, 0.5f, 0f), sample.scale);
 			Assert.Equal(0.75f, cells[0].color.a);
 			Assert.False(cells[1].gameObject.activeSelf);
 			Assert.Equal(new[] { 0.5f, 0.5f, 1f }, new[] { child.color.a, grandchild.color.a, tooDeep.color.a });

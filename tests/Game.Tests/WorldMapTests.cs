@@ -118,6 +118,8 @@ namespace Game.Tests {
 			Assert.Equal(10.35f, handler.mask.size.y, 3);
 			Run(5f);
 			Assert.False(keys.lock_anim.gameObject.activeSelf);
+			keys.lock_anim.Show();
+			Assert.Equal(Vector3.zero, keys.lock_anim.transform.localPosition);
 			Assert.Equal(1f, keys.icon.color.a);
 			Assert.True(AchievementsManager.Instance.IsAnimated(AchievementIndex.UnlockLottery));
 			TestGraph.Click(mercs);
