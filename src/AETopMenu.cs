@@ -40,15 +40,15 @@ public class AETopMenu : MonoBehaviour
 			AE.Tween.Create(bt_yt, AE.TweenParam.tk2dSpriteColor, time).Range(Color.white, Color.clear).LerpMode(TweenMode.SlowEnd).Start();
 			AE.Tween.Create(bt_tw, AE.TweenParam.tk2dSpriteColor, time).Range(Color.white, Color.clear).LerpMode(TweenMode.SlowEnd).Delayed(time * 0.250f).Start();
 			AE.Tween.Create(bt_fb, AE.TweenParam.tk2dSpriteColor, time).Range(Color.white, Color.clear).LerpMode(TweenMode.SlowEnd).Delayed(time * 0.500f).Start();
-			// Deactivation waits the full tween time so the fade-out can be seen. Returning false
-			// presumably means the callback runs once.
+			// Deactivation waits for the last fade-out, delayed by half the tween time, to end.
+			// Returning false makes the callback run once.
 			AE.TweenEngine.Instance.InvokeDelayed(delegate()
 			                                      {
 				bt_fb.gameObject.SetActive(false);
 				bt_tw.gameObject.SetActive(false);
 				bt_yt.gameObject.SetActive(false);
 				return false;
-			}, time);
+			}, time * 1.5f);
 		}
 	}
 	/// <summary>

@@ -47,7 +47,7 @@ public class CameraShaker : MonoBehaviour
     }
     void OnDestroy()
     {
-        Current = null;
+        if (Current == this) Current = null;
     }
 
     // Update is called once per frame

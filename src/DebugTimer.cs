@@ -15,7 +15,7 @@ public class DebugTimer : MonoBehaviour {
 	{
 		get {
 			if(_instance == null) {
-				_instance = Resources.Load<DebugTimer>("_DebugTimer");
+				_instance = Instantiate(Resources.Load<DebugTimer>("_DebugTimer"));
 				DontDestroyOnLoad(_instance.gameObject);
 			}
 			
@@ -64,6 +64,7 @@ public class DebugTimer : MonoBehaviour {
 
 		SceneManager.sharedManager.OnSceneTransitionBegin -= SharedManager_OnSceneTransitionBegin;
 
+		Destroy(_instance.gameObject);
 		_instance = null;
 	}
 

@@ -88,8 +88,9 @@ public class FirstCharsPresentation : AE.Button
 		yield return new WaitForSeconds(0.5f);
 
 		int index = 0;
-    // Clicks only count once Active is set. clicked could already be true from before, which would
-    // skip the first wait.
+    // Clicks only count once Active is set; a click left from an earlier run is dropped, so the
+    // first hero waits for a new one.
+    clicked = false;
     Active = true;
 
     while (index < 4)

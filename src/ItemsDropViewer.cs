@@ -118,7 +118,7 @@ public class ItemsDropViewer : MonoBehaviour
   /// </summary>
   void Update()
   {
-    if (!Chamber.CurrentChamberID.Equals("Vault"))
+    if (!"Vault".Equals(Chamber.CurrentChamberID))
       Destroy(gameObject);
   }
 
