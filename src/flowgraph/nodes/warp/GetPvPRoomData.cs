@@ -105,11 +105,14 @@ namespace flowgraph.nodes.warp
 
             if (result == com.shephertz.app42.gaming.multiplayer.client.WarpResponseResultCode.SUCCESS)
             {
-                // end runs before the properties are read, so an exception below leaves the node
-                // stopped without any output event.
                 end();
                 var events = eventObj.getProperties();
-                // The indexer throws if either property is absent from the room.
+                // A room without either property has no PvP data.
+                if (events == null || !events.ContainsKey("invaderId") || !events.ContainsKey("targetId"))
+                {
+                    SyncVia("OnFailed");
+                    return;
+                }
                 setValue("invaderId", events["invaderId"].ToString());
                 setValue("targetId", events["targetId"].ToString());
 

@@ -36,7 +36,7 @@ namespace flowgraph.nodes.saga.battle
 				Debug.Log("First battle wave monsters are null!");
 			}
 
-			if (BattleController.Instance.InitializeEnemies(monsterNodeInfoList)) {
+			if (BattleController.Instance != null && BattleController.Instance.InitializeEnemies(monsterNodeInfoList)) {
 				SyncVia ("Sync");
 
 			} else {

@@ -16,7 +16,7 @@ namespace flowgraph.nodes.saga.cloud {
     /// </summary>
     [Serializable, FlowgraphOutput("serverInfo", AnchorType.Other), FlowgraphOutput("OnSuccess", AnchorType.Event), FlowgraphInput("Sync", AnchorType.Default), FlowgraphOutput("OnFailed", AnchorType.Event)]
 	public class RequestServer : Node, App42CallBack {
-		private bool finished;
+		private volatile bool finished;
 		private object result;
 		public RequestServer() {
 
@@ -71,9 +71,10 @@ namespace flowgraph.nodes.saga.cloud {
             }
 		}
 		public void OnSuccess(object response) {
+            // The result is stored before the flag, so update never sees the flag without it.
             if(this.isRunning) {
-                this.finished = true;
                 this.result = response;
+                this.finished = true;
             }
 		}
     }
