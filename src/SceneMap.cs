@@ -721,13 +721,6 @@ public class SceneMap :  Chamber
                                 UnlockHanlder.self.Show(AchievementsManager.Instance[AchievementIndex.UnlockVault]);
 							}
 							break;
-						case "Heroes":
-							if (!AchievementsManager.Instance.IsUnlocked(AchievementIndex.UnlockTavern))
-							{
-								AchievementsManager.Instance.MarkAsUnlocked(AchievementIndex.UnlockTavern);
-								UnlockHanlder.self.Show(AchievementsManager.Instance[AchievementIndex.UnlockTavern]);
-							}
-							break;
 					}
                 }
             }
