@@ -36,8 +36,8 @@ namespace flowgraph {
 		public virtual string Title {
 			get {
 				if (!string.IsNullOrEmpty(title)) return title;
-				FlowgraphNodeAttribute node = (FlowgraphNodeAttribute)Attribute.GetCustomAttribute(GetType(), typeof(FlowgraphNodeAttribute));
-				return node != null ? node.displayName : GetType().Name;
+				FlowgraphNodeAttribute attribute = (FlowgraphNodeAttribute)Attribute.GetCustomAttribute(GetType(), typeof(FlowgraphNodeAttribute));
+				return attribute != null ? attribute.displayName : GetType().Name;
 			}
 		}
 

@@ -13,7 +13,7 @@ namespace flowgraph.nodes.IO {
     public class ReadLocalBalance : Node {
         public void Sync() {
             bool binaryFormat = true;
-            string resultContent = UnityFile.ReadFile("stats_sheet.csv", binaryFormat);
+            UnityFile.ReadFile("stats_sheet.csv", binaryFormat);
             this.SyncVia("OnSuccess");
         }
     }

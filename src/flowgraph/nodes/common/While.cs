@@ -34,7 +34,7 @@ namespace flowgraph.nodes.common {
 			if (val != null) { 
 				System.Array array = val as System.Array;
 				// Boxes every element into an object array, so arrays of value types work too.
-				items = ((IEnumerable)array).OfType<object>().ToArray();
+				items = array.OfType<object>().ToArray();
 				totalElements = items.Length;
 			}
 

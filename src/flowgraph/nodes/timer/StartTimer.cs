@@ -51,8 +51,7 @@ namespace flowgraph.nodes.timer
 					if(timer.isPaused) {
 						// The paused span is added only on unpause, for example 3 seconds paused
 						// adds 3 seconds.
-						TimeSpan tmp = DateTime.Now - timer.startTimePause;
-						timer.durationPaused += tmp;
+						timer.durationPaused += DateTime.Now - timer.startTimePause;
 						timer.isPaused = false;
 					}
 				}

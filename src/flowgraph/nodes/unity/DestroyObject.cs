@@ -13,8 +13,7 @@ namespace flowgraph.nodes.unity {
         }
 
         public void Sync() {
-            object val = getValue("Object");
-            GameObject gameObject = val as GameObject; 
+            GameObject gameObject = getValue("Object") as GameObject; 
 
             if (gameObject != null) {
                 // The destroy is scheduled TimeToWait seconds ahead; the flow continues straight

@@ -13,9 +13,7 @@ namespace flowgraph.nodes.unity {
 		}
 
 		public void Sync() {
-			object val = getInputValue("Object");
-            
-            GameObject gameObject  = val as GameObject;
+			GameObject gameObject  = getInputValue("Object") as GameObject;
 
             // Sync fires only when the input is a GameObject; otherwise the flow stops here.
             if (gameObject != null) {

@@ -22,8 +22,7 @@ namespace flowgraph.nodes.unity.sprites {
 		/// Starts the fade from startColor. With no usable renderer it reports OnFinished at once.
 		/// </summary>
 		public void Sync() {
-			object val = getInputValue("SpriteRenderer");
-			GameObject gameObject = val as GameObject; 
+			GameObject gameObject = getInputValue("SpriteRenderer") as GameObject; 
 
 			if (gameObject != null) {
 				spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
@@ -52,8 +51,8 @@ namespace flowgraph.nodes.unity.sprites {
 			if (isRunning) {
 				timeElapsed += dt;
 				// Example: Time 2 and 0.5 s elapsed gives 0.25 of the way to endColor.
-				float idx = Mathf.Clamp01(timeElapsed/Time);
-				spriteRenderer.color = Color.Lerp(startColor, endColor, idx);
+				float progress = Mathf.Clamp01(timeElapsed/Time);
+				spriteRenderer.color = Color.Lerp(startColor, endColor, progress);
 				if (timeElapsed >= Time) {
 					// Snaps to endColor so the last frame does not stop short of it.
 					spriteRenderer.color = endColor;

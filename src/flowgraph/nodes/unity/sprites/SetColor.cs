@@ -10,9 +10,7 @@ namespace flowgraph.nodes.unity.sprites {
 		}
 
 		public void Sync() {
-			object val = getInputValue("SpriteRenderer");
-			
-			GameObject gameObject = val as GameObject; 
+			GameObject gameObject = getInputValue("SpriteRenderer") as GameObject;
 
 			if (gameObject != null) {
 				SpriteRenderer renderer = gameObject.GetComponent<SpriteRenderer>();
