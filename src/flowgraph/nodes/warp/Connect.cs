@@ -33,8 +33,8 @@ namespace flowgraph.nodes.warp {
 
         public string getUserName() {
             // The input wins; the inspector name is used only when it is not a string.
-            string fname = getInputValue("UserName") as string; 
-            return fname == null ? UserName : fname;
+            string userName = getInputValue("UserName") as string; 
+            return userName == null ? UserName : userName;
         }
         
         /// <summary>

@@ -12,8 +12,7 @@ namespace flowgraph.nodes.warp {
 		/// Builds a fresh dictionary on each Sync, so earlier room data is never changed.
 		/// </summary>
 		public void Sync() {
-			Dictionary<string, object> roomData = null;
-			roomData = new Dictionary<string, object>(); 
+			Dictionary<string, object> roomData = new Dictionary<string, object>();
 			
 			roomData["invaderId"] = getInputString("invaderId");
 			roomData["targetId"] = getInputString("targetId"); 

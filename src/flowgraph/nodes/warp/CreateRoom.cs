@@ -90,9 +90,8 @@ namespace flowgraph.nodes.warp
 
         public Dictionary<string, object> getRoomData()
         {
-            Dictionary<string, object> roomData = getInputValue("RoomData", null) as Dictionary<string, object>;
             // May be null when the input is unset or is not a string-to-object dictionary.
-            return roomData;
+            return getInputValue("RoomData", null) as Dictionary<string, object>;
         }
 
         public override void end()

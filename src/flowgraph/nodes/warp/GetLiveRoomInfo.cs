@@ -35,8 +35,7 @@ namespace flowgraph.nodes.warp
         public string getRoomID()
         {
             // Null when the input is unset or not a string; it is passed to the client unchanged.
-            string roomOwner = getInputValue("RoomID", null) as string;
-            return roomOwner;
+            return getInputValue("RoomID", null) as string;
         }
 
         public override void start()
@@ -100,8 +99,7 @@ namespace flowgraph.nodes.warp
         public void onGetLiveRoomInfoDone(com.shephertz.app42.gaming.multiplayer.client.events.LiveRoomInfoEvent eventObj)
         {
 
-            // The result is read through the RoomEvent base type.
-            byte result = ((com.shephertz.app42.gaming.multiplayer.client.events.RoomEvent)eventObj).getResult();
+            byte result = eventObj.getResult();
 
             if (result == com.shephertz.app42.gaming.multiplayer.client.WarpResponseResultCode.SUCCESS)
             {

@@ -38,8 +38,7 @@ namespace flowgraph.nodes.warp
 
         public string getRoomID()
         {
-            string roomOwner = getInputValue("RoomID", null) as string;
-            return roomOwner;
+            return getInputValue("RoomID", null) as string;
         }
 
         public override void start()
@@ -101,20 +100,20 @@ namespace flowgraph.nodes.warp
         public void onGetLiveRoomInfoDone(com.shephertz.app42.gaming.multiplayer.client.events.LiveRoomInfoEvent eventObj)
         {
 
-            byte result = ((com.shephertz.app42.gaming.multiplayer.client.events.RoomEvent)eventObj).getResult();
+            byte result = eventObj.getResult();
 
             if (result == com.shephertz.app42.gaming.multiplayer.client.WarpResponseResultCode.SUCCESS)
             {
                 end();
-                var events = eventObj.getProperties();
+                var properties = eventObj.getProperties();
                 // A room without either property has no PvP data.
-                if (events == null || !events.ContainsKey("invaderId") || !events.ContainsKey("targetId"))
+                if (properties == null || !properties.ContainsKey("invaderId") || !properties.ContainsKey("targetId"))
                 {
                     SyncVia("OnFailed");
                     return;
                 }
-                setValue("invaderId", events["invaderId"].ToString());
-                setValue("targetId", events["targetId"].ToString());
+                setValue("invaderId", properties["invaderId"].ToString());
+                setValue("targetId", properties["targetId"].ToString());
 
                 // Both outputs are set before OnFinished fires, so the next node sees the values.
                 SyncVia("OnFinished");

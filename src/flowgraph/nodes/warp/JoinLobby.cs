@@ -36,9 +36,7 @@ namespace flowgraph.nodes.warp
             base.start();
             // Registered before JoinLobby is sent so an immediate reply is not lost.
             com.shephertz.app42.gaming.multiplayer.client.WarpClient.GetInstance().AddLobbyRequestListener(this);
-            var warpClientInstance = com.shephertz.app42.gaming.multiplayer.client.WarpClient.GetInstance();
-            
-            warpClientInstance.JoinLobby();
+            com.shephertz.app42.gaming.multiplayer.client.WarpClient.GetInstance().JoinLobby();
         }
 
         public override void end()

@@ -34,8 +34,7 @@ namespace flowgraph.nodes.warp
         public string getRoomID()
         {
             // Null when the input is unset or not a string.
-            string roomOwner = getInputValue("RoomID", null) as string;
-            return roomOwner;
+            return getInputValue("RoomID", null) as string;
         }
 
         public override void start()

@@ -35,9 +35,7 @@ namespace flowgraph.nodes.warp
             base.start();
             // The listener must be in place before GetLiveLobbyInfo is sent.
             com.shephertz.app42.gaming.multiplayer.client.WarpClient.GetInstance().AddLobbyRequestListener(this);
-            var warpClientInstance = com.shephertz.app42.gaming.multiplayer.client.WarpClient.GetInstance();
-            
-            warpClientInstance.GetLiveLobbyInfo();
+            com.shephertz.app42.gaming.multiplayer.client.WarpClient.GetInstance().GetLiveLobbyInfo();
         }
 
         public override void end()

@@ -34,8 +34,7 @@ namespace flowgraph.nodes.warp {
 		public string getRoomID() {
 			// With the input unconnected this returns null, and null is passed on to
 			// SubscribeRoom.
-			string roomId = getInputString("RoomID", null);
-			return roomId;
+			return getInputString("RoomID", null);
 		}
 		
         public override void start () {
