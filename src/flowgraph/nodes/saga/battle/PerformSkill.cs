@@ -113,7 +113,6 @@ namespace flowgraph.nodes.saga.battle
 				}
 				
 				//apply real action (ApplyAction depends on previous final action position)
-				BattleSlotBase applyWaveActionOnSlot = _savedMainTarget;
 				// Throws if actions has no entry for the main action.
 				BattleSlots targetsForAction = _savedActions[action];
 				
@@ -134,13 +133,13 @@ namespace flowgraph.nodes.saga.battle
 				
 				//in case of pers effect we need to adjust efect action values from item not from real action!
 				if(applyActionInfo.effects != null){
-					foreach(var item in applyActionInfo.effects){
-						if(item.action.AsPersistentAction != null){
+					foreach(var effect in applyActionInfo.effects){
+						if(effect.action.AsPersistentAction != null){
 							// Lasting effects from the main action show the item's icon and texts,
 							// not the action's own.
-							item.action.AsPersistentAction.PersistentIcon = skillInfo.Icon;
-							item.action.AsPersistentAction.PersistentTitleId = skillInfo.Name;
-							item.action.AsPersistentAction.PersistentDescriptionId = skillInfo.Description;
+							effect.action.AsPersistentAction.PersistentIcon = skillInfo.Icon;
+							effect.action.AsPersistentAction.PersistentTitleId = skillInfo.Name;
+							effect.action.AsPersistentAction.PersistentDescriptionId = skillInfo.Description;
 						}
 					}
 				}
@@ -194,13 +193,13 @@ namespace flowgraph.nodes.saga.battle
 					
 					//in case of pers effect we need to adjust efect action values from item not from real action!
 					if(applyActionInfo.effects != null){
-						foreach(var item in applyActionInfo.effects){
-							if(item.action.AsPersistentAction != null){
+						foreach(var effect in applyActionInfo.effects){
+							if(effect.action.AsPersistentAction != null){
 								// These lasting effects keep their own action's icon and texts,
 								// unlike the main action's.
-								item.action.AsPersistentAction.PersistentIcon = item.action.getBigIcon();
-								item.action.AsPersistentAction.PersistentTitleId = item.action.getTitleId();
-								item.action.AsPersistentAction.PersistentDescriptionId = item.action.getDescriptionId();
+								effect.action.AsPersistentAction.PersistentIcon = effect.action.getBigIcon();
+								effect.action.AsPersistentAction.PersistentTitleId = effect.action.getTitleId();
+								effect.action.AsPersistentAction.PersistentDescriptionId = effect.action.getDescriptionId();
 							}
 						}
 					}

@@ -21,18 +21,16 @@ namespace flowgraph.nodes.saga.battle
 		 * */
 		public BattleSlots checkMonstersPositions(){
 
-			BattleController battleController = BattleController.Instance;
-			
 			// Only living monsters are considered; dead ones never move.
-			BattleSlots monsters = battleController.AllSlots.Alive().WithFraction (Fractions.MONSTERS);
+			BattleSlots monsters = BattleController.Instance.AllSlots.Alive().WithFraction (Fractions.MONSTERS);
 
 			BattleSlots monstersInMiddleSlot = monsters.WithSlot(Slots.MONSTER_SLOT_2);
-			BattleSlots monstersInLowerSlot = monsters.WithSlot(Slots.MON_1_UP_DOWN).NotRooted ();
+			BattleSlots monstersInUpperOrLowerSlot = monsters.WithSlot(Slots.MON_1_UP_DOWN).NotRooted ();
 			// Moves are needed only when the middle slot is empty and an up or down monster can
 			// move; rooted ones stay put.
-			if(monstersInMiddleSlot.Count == 0 && monstersInLowerSlot.Count > 0){
+			if(monstersInMiddleSlot.Count == 0 && monstersInUpperOrLowerSlot.Count > 0){
 				//Move monsters:
-				return monstersInLowerSlot;
+				return monstersInUpperOrLowerSlot;
 			}
 			return new BattleSlots();
 		}
