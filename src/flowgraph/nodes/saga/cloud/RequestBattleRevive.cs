@@ -19,7 +19,7 @@ namespace flowgraph.nodes.saga.cloud
 		/// <summary>
 		/// Seconds to wait before OnFinished; reset when the node starts.
 		/// </summary>
-		float ddt = 1f;
+		float timeLeft = 1f;
 
 		public RequestBattleRevive() {}
 
@@ -53,7 +53,7 @@ namespace flowgraph.nodes.saga.cloud
 				slot.inintializePerksAndEquippment( heroSlots );
 				slot.applyGlobalEffects( heroSlots, BattleController.Instance.battle.PersistentPlayerActions );
 			}
-			ddt = 1f;
+			timeLeft = 1f;
 			base.start();
 		}
 
@@ -62,10 +62,10 @@ namespace flowgraph.nodes.saga.cloud
 			base.update( dt );
 			if (isRunning)
 			{
-				ddt -= dt;
+				timeLeft -= dt;
 				// For example, at 60 frames per second about 60 updates pass before OnFinished
 				// fires.
-				if ( ddt <= 0 )
+				if ( timeLeft <= 0 )
 				{
 					end();
 					SyncVia("OnFinished");

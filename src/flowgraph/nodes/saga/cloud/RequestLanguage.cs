@@ -55,8 +55,7 @@ namespace flowgraph.nodes.saga.cloud {
                 // Ending before a possible repeat lets start run again as a fresh run.
                 this.end();
                 if(data.LanguageOutput != null) {
-                    Saga.Database.Entities.StringIDList resultLangEn = data.LanguageOutput.lang_en;
-                    LanguageAsset.Instance.AddTexts(resultLangEn);
+                    LanguageAsset.Instance.AddTexts(data.LanguageOutput.lang_en);
                     string lastRequestDate = data.LanguageOutput.lastDateUpdated;
 					// If the server date cannot be converted, the server time is stored as the
 					// fallback.

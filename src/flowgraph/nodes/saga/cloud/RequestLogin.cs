@@ -30,24 +30,24 @@ namespace flowgraph.nodes.saga.cloud {
             // The node ends before the result is checked, so replies are handled even if the node
             // was stopped.
             this.end();
-            global::RequestLogin result = request as global::RequestLogin;
-            if(result != null && result.Result != null) {
+            global::RequestLogin loginRequest = request as global::RequestLogin;
+            if(loginRequest != null && loginRequest.Result != null) {
                 // A failed status with a result object outputs the server's error message.
                 if(request.status != SagaRequest.Status.Received) {
-                    this.setValue("error", result.Result.ErrorMessage);
+                    this.setValue("error", loginRequest.Result.ErrorMessage);
                     this.SyncVia("OnLoginFailed");
                 } else {
                     // A received result carrying an error message resets the player data and
                     // returns to the login scene; no output event fires.
-                    if(string.IsNullOrEmpty(result.Result.ErrorMessage)) {
-                        PlayerInfo.sharedInstance.playerId = result.Result.PlayerId;
-                        PlayerInfo.sharedInstance.userId = result.Result.UserId;
+                    if(string.IsNullOrEmpty(loginRequest.Result.ErrorMessage)) {
+                        PlayerInfo.sharedInstance.playerId = loginRequest.Result.PlayerId;
+                        PlayerInfo.sharedInstance.userId = loginRequest.Result.UserId;
                         PlayerInfo.sharedInstance.Save();
-                        this.setValue("playerId", result.Result.PlayerId.ToString());
-                        this.setValue("userId", result.Result.UserId);
+                        this.setValue("playerId", loginRequest.Result.PlayerId.ToString());
+                        this.setValue("userId", loginRequest.Result.UserId);
                         this.SyncVia("OnLoginSuccess");
                     } else {
-                        GameConsole.LogErrorFormat("Login error: {0}", result.Result.ErrorMessage);
+                        GameConsole.LogErrorFormat("Login error: {0}", loginRequest.Result.ErrorMessage);
                         PlayerInfo.sharedInstance.Reset();
                         SceneManager.sharedManager.changeSceneAsync(SceneIDs.Login);
                     }
@@ -55,7 +55,7 @@ namespace flowgraph.nodes.saga.cloud {
             } else {
                 // Reached when the request is not a login request or has no result; an object that
                 // is not a login request makes this line throw.
-                this.setValue("error", result.ErrorMessage);
+                this.setValue("error", loginRequest.ErrorMessage);
                 this.SyncVia("OnLoginFailed");
             }
         }

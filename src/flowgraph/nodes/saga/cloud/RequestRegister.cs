@@ -46,8 +46,7 @@ namespace flowgraph.nodes.saga.cloud {
                 // Replies arriving after the node has stopped are ignored.
                 if(this.isRunning) {
                     this.end();
-                    var registerData = data.Register;
-                    this.OnResult(registerData);
+                    this.OnResult(data.Register);
                 }
             });
 		}

@@ -48,7 +48,7 @@ namespace flowgraph.nodes.saga.cloud {
 					// is parsed.
 					if(storage != null && storage.IsResponseSuccess() && storage.jsonDocList.Count > 0) {
 						ServerInfo serverInfoInstance = new ServerInfo();
-						if(((Saga.Database.DbBase)serverInfoInstance).Parse(storage.jsonDocList[0].jsonDoc)) {
+						if(serverInfoInstance.Parse(storage.jsonDocList[0].jsonDoc)) {
 							this.setValue("serverInfo", serverInfoInstance);
 							this.SyncVia("OnSuccess");
 							return;

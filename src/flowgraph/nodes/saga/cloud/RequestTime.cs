@@ -24,7 +24,7 @@ namespace flowgraph.nodes.saga.cloud {
         public override void start() {
             base.start();
             // The request starts itself inside New, so it is not kept.
-            TimeRequest request = TimeRequest.New(OnRequestFinished);
+            TimeRequest.New(OnRequestFinished);
         }
         private void OnRequestFinished(SagaRequest request) {
             // Replies after the node stopped are ignored; a failed or timed-out request has no time,
@@ -70,9 +70,8 @@ namespace flowgraph.nodes.saga.cloud {
             }
             public override void receive() {
                 base.receive();
-                Timer result = (Timer)this.result;
                 // The raw result is assumed to be a Timer; another type throws here.
-                this.Result = result.GetCurrentTime();
+                this.Result = ((Timer)this.result).GetCurrentTime();
             }
         }
     }
