@@ -28,26 +28,26 @@ public class AETopMenuGems : MonoBehaviour
 	/// A positive change moves the label from pos1 to pos2, and a negative one moves it the other
 	/// way. Both fade out over the second half of animTime.
 	/// </summary>
-	void anim_change_val(int newVal, Vector3 pos1, Vector3 pos2)
+	void anim_change_val(int change, Vector3 pos1, Vector3 pos2)
 	{
-		lb_anim_change.text = (newVal >= 0 ? "+" + newVal : newVal.ToString());
+		lb_anim_change.text = (change >= 0 ? "+" + change : change.ToString());
 		lb_anim_change.color = Color.white;
 		icon_anim_change.color = Color.white;
-		lb_anim_change.transform.localPosition = (newVal >= 0) ? pos1 : pos2;
-		AE.Tween.Create(lb_anim_change.transform, AE.TweenParam.Position, animTime).RangeEnd((newVal >= 0) ? pos2 : pos1).LerpMode(AE.TweenMode.Smooth).Start();
+		lb_anim_change.transform.localPosition = (change >= 0) ? pos1 : pos2;
+		AE.Tween.Create(lb_anim_change.transform, AE.TweenParam.Position, animTime).RangeEnd((change >= 0) ? pos2 : pos1).LerpMode(AE.TweenMode.Smooth).Start();
 		AE.Tween.Create(lb_anim_change.transform, AE.TweenParam.TextMeshProColor, animTime*0.5f).Delayed(animTime*0.5f).RangeEnd(Color.clear).LerpMode(AE.TweenMode.Smooth).Start();
 		AE.Tween.Create(icon_anim_change.transform, AE.TweenParam.tk2dSpriteColor, animTime*0.5f).Delayed(animTime*0.5f).RangeEnd(Color.clear).LerpMode(AE.TweenMode.Smooth).Start();
 	}
 	/// <summary>
 	/// Unlike UpdateGems, the caller supplies the positions of the floating label.
 	/// </summary>
-	public void AddGemsAnimated(int addGold, Vector3 bottom, Vector3 top)
+	public void AddGemsAnimated(int addGems, Vector3 bottom, Vector3 top)
 	{
-		if (addGold == 0)
+		if (addGems == 0)
 		    return;
-		anim_change_val(addGold, bottom, top);
+		anim_change_val(addGems, bottom, top);
 		int was = Gems;
-		Gems += addGold;
+		Gems += addGems;
 		AE.Utils.AnimateLabelNumberText(lb_gems_count, was, Gems);
 	}
 	public void AddGems(int addGems, bool animated=false)

@@ -21,14 +21,14 @@ public class AETopMenuGold : MonoBehaviour
 	{
 		self = null;
 	}
-	void anim_change_val(int newVal, Vector3 bottom, Vector3 top)
+	void anim_change_val(int change, Vector3 bottom, Vector3 top)
 	{
-		lb_anim_change.text = (newVal >= 0 ? "+" + newVal : newVal.ToString());
+		lb_anim_change.text = (change >= 0 ? "+" + change : change.ToString());
 		lb_anim_change.color = Color.white;
 		icon_anim_change.color = Color.white;
 		// A gain rises from bottom to top, and a loss falls from top to bottom.
-		lb_anim_change.transform.localPosition = (newVal >= 0) ? bottom : top;
-		AE.Tween.Create(lb_anim_change.transform, AE.TweenParam.Position, animTime).RangeEnd((newVal >= 0) ? top: bottom).LerpMode(AE.TweenMode.Smooth).Start();
+		lb_anim_change.transform.localPosition = (change >= 0) ? bottom : top;
+		AE.Tween.Create(lb_anim_change.transform, AE.TweenParam.Position, animTime).RangeEnd((change >= 0) ? top: bottom).LerpMode(AE.TweenMode.Smooth).Start();
 		AE.Tween.Create(lb_anim_change.transform, AE.TweenParam.TextMeshProColor, animTime*0.5f).Delayed(animTime*0.5f).RangeEnd(Color.clear).LerpMode(AE.TweenMode.Smooth).Start();
 		AE.Tween.Create(icon_anim_change.transform, AE.TweenParam.tk2dSpriteColor, animTime*0.5f).Delayed(animTime*0.5f).RangeEnd(Color.clear).LerpMode(AE.TweenMode.Smooth).Start();
 	}

@@ -19,15 +19,15 @@ public class AETopMenuLevel : MonoBehaviour
 	/// Lerps the mask width over about 0.5 s, with step rising by deltaTime*2 per frame. Clamp01
 	/// guarantees step reaches exactly 1, so the loop ends.
 	/// </summary>
-	IEnumerator coUpdateMask(float val2)
+	IEnumerator coUpdateMask(float targetWidth)
 	{
-		float val1 = mask.size.x;
+		float startWidth = mask.size.x;
 		float step = 0f;
 		while (step != 1f)
 		{
 			step = Mathf.Clamp01(step + Time.deltaTime * 2f);
 			Vector2 size = mask.size;
-			size.x = Mathf.Lerp(val1, val2, step);
+			size.x = Mathf.Lerp(startWidth, targetWidth, step);
 			mask.size = size;
 			mask.Build();
 			yield return new WaitForEndOfFrame();
@@ -41,8 +41,8 @@ public class AETopMenuLevel : MonoBehaviour
             rank.SetSprite(Ranking.CurrentRank.icon);
 			// Full progress gives a mask width of 0 and no progress gives 8.56, so the mask
 			// shrinks as experience grows.
-			float val2 = Mathf.Lerp(8.56f, 0f, AETopMenu.self.Info.GetCurrentLevelData().LevelProgress(AETopMenu.self.Info.experienceCurrent));
-			StartCoroutine(coUpdateMask(val2));
+			float targetWidth = Mathf.Lerp(8.56f, 0f, AETopMenu.self.Info.GetCurrentLevelData().LevelProgress(AETopMenu.self.Info.experienceCurrent));
+			StartCoroutine(coUpdateMask(targetWidth));
 		}
 	}
 }

@@ -29,9 +29,9 @@ public class AEUnitInfoListUnitUI : MonoBehaviour
     /// </summary>
     public static AEUnitInfoListUnitUI FindByIndex(int index)
     {
-        foreach (AEUnitInfoListUnitUI uI in list)
-            if (uI.index == index)
-                return uI;
+        foreach (AEUnitInfoListUnitUI row in list)
+            if (row.index == index)
+                return row;
         return null;
     }
 
@@ -63,11 +63,11 @@ public class AEUnitInfoListUnitUI : MonoBehaviour
     /// The buttons are set before the null check, so a null unit still gets correct navigation
     /// while keeping its previous unitInfo and slot contents.
     /// </summary>
-    public void SetUnit(UnitInfo uI, ItemIndex index, int listIndex)
+    public void SetUnit(UnitInfo unit, ItemIndex itemIndex, int listIndex)
     {
         this.index = listIndex;
-        this.itemIndex = index;
-        switch (index)
+        this.itemIndex = itemIndex;
+        switch (itemIndex)
         {
             case ItemIndex.First:
                 bt_prev.SetActive(false);
@@ -89,9 +89,9 @@ public class AEUnitInfoListUnitUI : MonoBehaviour
                 break;
         }
 
-        if (uI == null)
+        if (unit == null)
             return;
-        unitInfo = uI;
+        unitInfo = unit;
         AEUnitInfoListSlotUI[] cells = { slotLeft0, slotLeft1, slotLeft2, slotRight0, slotRight1, slotRight2 };
         for (int i = 0; i < cells.Length; i++)
             cells[i].SetItem(null, listIndex * 6 + i);

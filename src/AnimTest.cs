@@ -23,7 +23,7 @@ public class AnimTest : MonoBehaviour
         x = Screen.width; y = Screen.height;
     }
 
-    bool b = false;
+    bool moveLeft = false;
 
     void OnGUI()
     {
@@ -85,9 +85,9 @@ public class AnimTest : MonoBehaviour
         {
             AE.Tween.Create(transInterpolation, AE.TweenParam.Position, 3f)
                 .LerpMode(AE.TweenMode.Bounce)
-                .Range(transInterpolation.localPosition, transInterpolation.localPosition + (!b ? Vector3.right : Vector3.left) * 3f)
+                .Range(transInterpolation.localPosition, transInterpolation.localPosition + (!moveLeft ? Vector3.right : Vector3.left) * 3f)
                 .Start();
-            b = !b;
+            moveLeft = !moveLeft;
         }
         if (GUI.Button(new Rect(x * 0.025f, y * 0.65f, x * 0.2f, y * 0.05f), "chain anims"))
         {
@@ -110,8 +110,8 @@ public class AnimTest : MonoBehaviour
 
                     }).Start();
                 }).Start();
-            // Flipping b here also changes the direction of the next "custom interpolation" press.
-            b = !b;
+            // Flipping moveLeft here also changes the direction of the next "custom interpolation" press.
+            moveLeft = !moveLeft;
         }
     }
 

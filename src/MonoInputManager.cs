@@ -12,7 +12,7 @@ public class MonoInputManager : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		Transform tr = transform;
-		System.DateTime dt_1 = System.DateTime.Now;
+		System.DateTime startTime = System.DateTime.Now;
 		int count = 1000;
 		for (int i = 0; i < count; i++) {
 			if(tr == null){
@@ -20,6 +20,6 @@ public class MonoInputManager : MonoBehaviour {
 			}
 		}
 		// DateTime ticks are 100 ns each, so dividing by 10000 gives milliseconds.
-		AE.Utils.print("time: " + (((System.DateTime.Now.Ticks - dt_1.Ticks)/10000f)) + " ms");
+		AE.Utils.print("time: " + (((System.DateTime.Now.Ticks - startTime.Ticks)/10000f)) + " ms");
 	}
 }

@@ -24,8 +24,8 @@ public class MonoJSONSerializerTest : MonoBehaviour {
 public class JSONSerializer{
 	
 	public static void main() {
-		Type intType = typeof(List<string>);
-		Type[] interfaces = intType.GetInterfaces ();
+		Type listType = typeof(List<string>);
+		Type[] interfaces = listType.GetInterfaces ();
 		for (int i = 0; i < interfaces.Length; i++) {
 			Debug.LogFormat("interface[{0}] : {1} , isOf IEnumerable : {2}, isOf IEnumerable<T> : {3}", 
 			                i, 
@@ -44,20 +44,20 @@ public class JSONSerializer{
 		Type itemType = typeof(T);
 		MemberInfo[] mis = itemType.GetMembers();
 
-		foreach (MemberInfo mtu in mis) {
-			switch(mtu.MemberType){
+		foreach (MemberInfo member in mis) {
+			switch(member.MemberType){
 				case MemberTypes.Field:
 				string fName;
 				// Only public fields that carry JSONParam are written, under the attribute's name
 				// instead of the field name.
-				if(IsJSONable(mtu, out fName)){
-					FieldInfo fi = instance.GetType().GetField(mtu.Name);
+				if(IsJSONable(member, out fName)){
+					FieldInfo fi = instance.GetType().GetField(member.Name);
 					object fVal = null;
 
 					// Null fields are left out of the result, and every value is stored as its
 					// ToString text.
 					if((fVal = fi.GetValue(instance)) != null){
-						Debug.Log("were is my fuckin field ? " + mtu.Name + "[" + fName + "] : " + fVal.ToString());
+						Debug.Log("were is my fuckin field ? " + member.Name + "[" + fName + "] : " + fVal.ToString());
 						result.Add(fName,fVal.ToString());
 					}
 				}
@@ -72,9 +72,9 @@ public class JSONSerializer{
 		object[] attributes = mi.GetCustomAttributes(false);
 		for (int i = 0; i < attributes.Length; i++) {
 			// The first JSONParam found wins.
-			JSONParam tmp = attributes[i] as JSONParam;
-			if(tmp != null){
-				fieldName = tmp.fieldName;
+			JSONParam jsonParam = attributes[i] as JSONParam;
+			if(jsonParam != null){
+				fieldName = jsonParam.fieldName;
 				return true;
 			}
 		}

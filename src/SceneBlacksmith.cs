@@ -93,8 +93,8 @@ public class SceneBlacksmith : Chamber
 
 						// Schematics are treated as single items, so every count is forced to 1
 						// for display.
-						foreach (InventoryItemInfo obj in this.data.schemas) // change the itemCount from 0 to 1
-							obj.itemCount = 1;
+						foreach (InventoryItemInfo schema in this.data.schemas) // change the itemCount from 0 to 1
+							schema.itemCount = 1;
 						
 						// Reading Instance here creates the animation before the first craft. It
 						// is destroyed again in Exit.
@@ -465,7 +465,7 @@ public class SceneBlacksmith : Chamber
 			case (BlacksmithButton.Action.DoRemoveSchematic):
 				AEPopup.GetPopUpByID("remove_schematic").Hide();
 
-				string itemId = (string)BlacksmithCollectionUI.SelectedItem.item.Id;
+				string itemId = BlacksmithCollectionUI.SelectedItem.item.Id;
 
 				AE.UnifiedRequest.Instance.AppendRequest(AE.RequestMode.BlacksmithRemoveSchema);
 				AE.UnifiedRequest.Instance.AppendInputField(AE.InputParam.PlayerID, PlayerInfo.sharedInstance.playerId.ToString());

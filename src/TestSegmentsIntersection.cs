@@ -24,10 +24,10 @@ public class TestSegmentsIntersection : MonoBehaviour {
 	}
 
 	void check(){
-		Vector2 eps = Vector2.zero;
+		Vector2 hit = Vector2.zero;
 		// When the segments do not meet, X is parked at (50, 50) far off screen; only x and y are
 		// used, so the z coordinate is dropped.
-		X.position = Mathg.CheckLinesIntersection (A.position, B.position, C.position, D.position, out eps) ? eps : Vector2.one * 50;
+		X.position = Mathg.CheckLinesIntersection (A.position, B.position, C.position, D.position, out hit) ? hit : Vector2.one * 50;
 		DrawRect(X.position, .2f, Color.red);
 	}
 
