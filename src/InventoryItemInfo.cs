@@ -1,5 +1,5 @@
 /// <summary>
-/// An item the player owns: its id, texts and icon. Later issues add the members their files call.
+/// An item the player owns: its id, texts and icon.
 /// </summary>
 public class InventoryItemInfo {
 	public string Id;
