@@ -27,7 +27,7 @@ public class AEScrollViewHandler : MonoBehaviour {
 		int count = del_ItemsCount != null ? del_ItemsCount() : 0;
 		firstRow = Math.Clamp(firstRow, 0, Math.Max(0, count - visibleRows));
 		while (rows.Count < Math.Min(count, visibleRows)) {
-			GameObject copy = (GameObject)Instantiate(row);
+			GameObject copy = Instantiate(row);
 			copy.transform.parent = transform;
 			rows.Add(copy);
 		}

@@ -67,7 +67,7 @@ public class AETopMenuNotifyHandler : MonoBehaviour
 		// the inspector.
 		while(workList.Count > items.Count)
 		{
-			var item = (AETopMenuNotifyItemUI)Instantiate(items[0]);
+			var item = Instantiate(items[0]);
 			item.transform.parent = items[0].transform.parent;
 			// Rows are spaced 5.35 units apart below the first row.
 			item.transform.localPosition = items[0].transform.localPosition + Vector3.down * 5.35f * items.Count;

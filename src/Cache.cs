@@ -19,8 +19,7 @@ public class Cache
     {
         if (name == "items" && value != null)
         {
-            ItemList itemList = value as ItemList;
-            this.items = itemList;
+            this.items = value as ItemList;
         }
     }
 
@@ -32,6 +31,6 @@ public class Cache
         if (name == "items")
             return this.items as T;
         else
-            return (T)null;
+            return null;
     }
 }

@@ -57,8 +57,7 @@ public class CurveConstrain : MonoBehaviour
 		// Without movement there is no direction, so the rotation is kept.
 		if(constrainRotation && !_new_p.Equals(_old_p)) {
 			Vector3 movement = _new_p - _old_p;
-			var direction = Quaternion.LookRotation(movement);
-			transform.rotation = direction;
+			transform.rotation = Quaternion.LookRotation(movement);
 		}
 
 		_old_p = _new_p;

@@ -25,7 +25,7 @@ public class DEBUGTweenEngine : MonoBehaviour
         // random inside a circle or sphere.
         if (Time.frameCount % 100 == 0)
             AE.Tween.Create(t1, AE.TweenParam.Position, 1f)
-                .RangeEnd((Vector3)(Random.insideUnitCircle * 5f))
+                .RangeEnd(Random.insideUnitCircle * 5f)
                .Start();
         if (Time.frameCount % 300 == 0)
             AE.Tween.Create(t2, AE.TweenParam.Scale, 1f)

@@ -74,13 +74,11 @@ public class DbUtils
 
 
 		public static ItemGiver GiveByTitleId(string pid, string itemTitleId, int count) {
-			var g = new ItemGiver(pid, itemTitleId, count, true);
-			return g;
+			return new ItemGiver(pid, itemTitleId, count, true);
 		}
 
 		public static ItemGiver GiveByItemId(string pid, string itemId, int count) {
-			var g = new ItemGiver(pid, itemId, count, false);
-			return g;
+			return new ItemGiver(pid, itemId, count, false);
 		}
 
 
@@ -171,8 +169,7 @@ public class DbUtils
 
 
 		public static GemsGiver Give(string pid, int count) {
-			var g = new GemsGiver(pid, count);
-			return g;
+			return new GemsGiver(pid, count);
 		}
 
 
@@ -411,8 +408,7 @@ public class DbUtils
 
 
 		public static ChangePlayer ChangeWithName(string playerName) {
-			var g = new ChangePlayer(playerName);
-			return g;
+			return new ChangePlayer(playerName);
 		}
 
 

@@ -34,7 +34,7 @@ public class LockAnim : MonoBehaviour
 		{
 			yield return new WaitForSeconds(delay);
 		}
-		AE.Utils.ShakeTransform(transform, (Vector3)Random.insideUnitCircle.normalized * 0.3f, 0.45f, 7);
+		AE.Utils.ShakeTransform(transform, Random.insideUnitCircle.normalized * 0.3f, 0.45f, 7);
 		// Waits slightly longer than the 0.45 second shake before opening the shackle.
 		yield return new WaitForSeconds(0.5f);
 

@@ -50,15 +50,14 @@ public class MatrixSkyTest : MonoBehaviour {
 
 		// The sprite is twice its extents across; this scale makes it one cell wide and tall.
 		Vector3 extents = sample.GetComponent<Renderer>().bounds.extents;
-		Vector2 newV2 = new Vector2(wBlock / (2f * extents.x), hBlock / (2f * extents.y));
-		sample.scale = newV2;
+		sample.scale = new Vector2(wBlock / (2f * extents.x), hBlock / (2f * extents.y));
 
 		sprites = new tk2dSprite[texMaps[index].width, texMaps[index].height];
 		for (int i = 0; i < texMaps[index].width; i++) {
 			for (int j = 0; j < texMaps[index].height; j++) {
 				// The sample itself fills cell (0,0) and every other cell is a copy, so the sample
 				// is moved into the grid.
-				sprites[i,j] = i == 0 && j == 0 ? sample : (tk2dSprite)Instantiate(sample);
+				sprites[i,j] = i == 0 && j == 0 ? sample : Instantiate(sample);
 				sprites[i,j].transform.parent = transform;
 				// Cells are centred on the parent: with width 1 and 4 columns, the x values are
 				// -0.375, -0.125, 0.125 and 0.375.

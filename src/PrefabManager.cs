@@ -19,7 +19,7 @@ public class PrefabManager : MonoBehaviour {
 		if (go == null) {
 			GameObject original = Array.Find(prefabs, p => p.name == prefab);
 			if (original == null) return null;
-			go = (GameObject)Instantiate(original);
+			go = Instantiate(original);
 			go.SetActive(false);
 			go.name = prefab;
 			go.AddComponent<PrefabManagerItem>().manager = this;

@@ -20,7 +20,7 @@ public class RotationTrail : MonoBehaviour {
 		trans = new Transform[count];
 		for (int i = 0; i < count; i++) {
 			// The first slot reuses trail; count 0 leaves the array empty.
-			Transform child = i == 0 ? trail : ((GameObject)Instantiate (trail.gameObject)).transform;
+			Transform child = i == 0 ? trail : Instantiate (trail.gameObject).transform;
 			child.parent = transform;
 			child.localPosition = Vector3.zero;
 			// onUnitSphere*360 gives each axis an angle from -360 to 360.

@@ -372,7 +372,7 @@ public class SceneMap :  Chamber
             }
             else
             {
-                bt = (MapQuestButton)Instantiate(questButtonSample);
+                bt = Instantiate(questButtonSample);
                 bt.transform.parent = bt_quest_parent;
                 // Each new button sits 0.1 further back along z than the one before (quest_3 at z
                 // = -0.3), which keeps overlapping buttons in a fixed draw order.
@@ -586,9 +586,8 @@ public class SceneMap :  Chamber
                             {
                                 bt.Fade(true, animTime);
                                 TweenEngine.Instance.InvokeDelayed(()=> {
-                                    bool d = lastAnim;
                                     // after fade in complete
-                                    if (d)
+                                    if (lastAnim)
                                         ToogleInputEnabled(true);
                                     bt.autoFade = true;
                                     return false;

@@ -24,7 +24,7 @@ namespace Saga {
 			foreach (XmlNode node in element.ChildNodes) {
 				XmlElement child = node as XmlElement;
 				if (child == null) continue;
-				DialogItem item = child.Name == "group" ? (DialogItem)new Group() : new Dialog();
+				DialogItem item = child.Name == "group" ? new Group() : new Dialog();
 				item.group = this;
 				item.Read(child, controller);
 				items.Add(item);
