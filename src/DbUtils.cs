@@ -220,7 +220,7 @@ public class DbUtils
 	{
 		public class PageDataInfo
 		{
-			public JArray jarray;
+			public JSONArray jarray;
 			public int currentPage;
 			public int totalPages;
 			public int maxItems;
@@ -242,7 +242,7 @@ public class DbUtils
 			this.handlerOnException = callbackOnSException;
 			this.handlerOnState 	= callbackOnState;
 			this.pageInfo = new PageDataInfo();
-			this.pageInfo.jarray = new JArray();
+			this.pageInfo.jarray = new JSONArray();
 			this.pageInfo.currentPage = 0;
 			this.pageInfo.totalPages = 0;
 			this.pageInfo.documentsCount = 0;
@@ -270,7 +270,7 @@ public class DbUtils
 		public delegate void OnResultException(Exception exception);
 		public event OnResultException handlerOnException;
 
-		public delegate void OnResultSuccess(JArray result);
+		public delegate void OnResultSuccess(JSONArray result);
 		public event OnResultSuccess handlerOnSuccess;
 
 		public delegate void OnStateChanged(string message, float value);

@@ -6,8 +6,8 @@ using SimpleJSON;
 /// </summary>
 public class TestJSONUseage : MonoBehaviour {
 	void Start () {
-		JObject jo = JObject.Parse("{\"key\" : \"value\", \"arr\" : [\"val1\", \"val2\"]}");
-		JArray arr = jo["arr"].AsArray;
+		JSONNode jo = JSONNode.Parse("{\"key\" : \"value\", \"arr\" : [\"val1\", \"val2\"]}");
+		JSONArray arr = jo["arr"].AsArray;
 
 		AE.Utils.print ("1 : " + (string)arr[0] + " , 2 : " + (string)arr[1]);
 	}

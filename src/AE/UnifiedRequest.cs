@@ -61,10 +61,10 @@ namespace AE {
 		}
 
 		static Output Read(string reply) {
-			JObject sections = JSON.Parse(reply);
+			JSONNode sections = JSON.Parse(reply);
 			Output output = new Output();
 			foreach (FieldInfo field in typeof(Output).GetFields()) {
-				JObject section = sections[field.Name];
+				JSONNode section = sections[field.Name];
 				if (section == null) continue;
 				if (typeof(DbBase).IsAssignableFrom(field.FieldType)) {
 					DbBase record = (DbBase)Activator.CreateInstance(field.FieldType);

@@ -4,20 +4,20 @@ using System.Text.Json;
 
 namespace SimpleJSON {
 	public static class JSON {
-		public static JObject Parse(string json) {
+		public static JSONNode Parse(string json) {
 			using (JsonDocument document = JsonDocument.Parse(json)) {
 				return Node(document.RootElement);
 			}
 		}
 
-		static JObject Node(JsonElement element) {
+		static JSONNode Node(JsonElement element) {
 			switch (element.ValueKind) {
 				case JsonValueKind.Object:
 					JSONClass obj = new JSONClass();
 					foreach (JsonProperty property in element.EnumerateObject()) obj.Add(property.Name, Node(property.Value));
 					return obj;
 				case JsonValueKind.Array:
-					JArray array = new JArray();
+					JSONArray array = new JSONArray();
 					foreach (JsonElement item in element.EnumerateArray()) array.Add(Node(item));
 					return array;
 				case JsonValueKind.String:

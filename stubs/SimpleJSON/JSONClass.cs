@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace SimpleJSON {
-	public class JSONClass : JObject {
-		readonly Dictionary<string, JObject> items = new Dictionary<string, JObject>();
+	public class JSONClass : JSONNode {
+		readonly Dictionary<string, JSONNode> items = new Dictionary<string, JSONNode>();
 
-		public override JObject this[string key] {
+		public override JSONNode this[string key] {
 			get {
-				JObject item;
+				JSONNode item;
 				return items.TryGetValue(key, out item) ? item : null;
 			}
 		}
@@ -17,11 +17,11 @@ namespace SimpleJSON {
 			get { return items.Count; }
 		}
 
-		public void Add(string key, JObject item) {
+		public void Add(string key, JSONNode item) {
 			items[key] = item;
 		}
 
-		public IEnumerator<KeyValuePair<string, JObject>> GetEnumerator() {
+		public IEnumerator<KeyValuePair<string, JSONNode>> GetEnumerator() {
 			return items.GetEnumerator();
 		}
 

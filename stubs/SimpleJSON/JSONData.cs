@@ -1,7 +1,7 @@
 // Stand-in for the SimpleJSON library (outside code): a JSON string, number, boolean or null,
 // kept as its text.
 namespace SimpleJSON {
-	public class JSONData : JObject {
+	public class JSONData : JSONNode {
 		readonly string value;
 		readonly bool isString;
 

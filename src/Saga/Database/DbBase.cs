@@ -23,7 +23,7 @@ namespace Saga.Database {
 				if (obj == null) return false;
 				foreach (PropertyInfo property in GetType().GetProperties()) {
 					DbAttribute db = property.GetCustomAttribute<DbAttribute>();
-					JObject node = db == null ? null : obj[db.key];
+					JSONNode node = db == null ? null : obj[db.key];
 					if (node == null) continue;
 					property.SetValue(this, node is JSONData ? FromNode(node, property.PropertyType) : TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(node.ToString()));
 				}
@@ -58,20 +58,20 @@ namespace Saga.Database {
 		/// (absent keys keep their default), a list from an array, a dictionary from an object, a
 		/// string, number or enum name by the type's converter; JSON null gives null.
 		/// </summary>
-		public static object FromNode(JObject node, Type type) {
+		public static object FromNode(JSONNode node, Type type) {
 			if (node is JSONData) return node.ToString() == "null" ? null : TypeDescriptor.GetConverter(type).ConvertFromInvariantString(node.Value);
 			object value = Activator.CreateInstance(type);
 			Type generic = type;
 			while (!generic.IsGenericType && generic.BaseType != null) generic = generic.BaseType;
 			Type[] args = generic.GetGenericArguments();
 			if (value is IDictionary) {
-				foreach (KeyValuePair<string, JObject> entry in (JSONClass)node) {
+				foreach (KeyValuePair<string, JSONNode> entry in (JSONClass)node) {
 					((IDictionary)value)[TypeDescriptor.GetConverter(args[0]).ConvertFromInvariantString(entry.Key)] = FromNode(entry.Value, args[1]);
 				}
 			} else if (value is IList) {
 				for (int i = 0; i < node.Count; i++) ((IList)value).Add(FromNode(node[i], args[0]));
 			} else {
-				foreach (KeyValuePair<string, JObject> entry in (JSONClass)node) {
+				foreach (KeyValuePair<string, JSONNode> entry in (JSONClass)node) {
 					FieldInfo field = type.GetField(entry.Key, BindingFlags.Public | BindingFlags.Instance);
 					PropertyInfo property = type.GetProperty(entry.Key, BindingFlags.Public | BindingFlags.Instance);
 					if (field != null) field.SetValue(value, FromNode(entry.Value, field.FieldType));
@@ -84,7 +84,7 @@ namespace Saga.Database {
 		/// <summary>
 		/// A plain value as JSON, the other way from FromNode; enums are written by name.
 		/// </summary>
-		public static JObject ToNode(object value) {
+		public static JSONNode ToNode(object value) {
 			if (value == null) return new JSONData("null", false);
 			if (value is bool) return new JSONData((bool)value ? "true" : "false", false);
 			if (value is string || value is Enum) return value.ToString();
@@ -95,7 +95,7 @@ namespace Saga.Database {
 				return map;
 			}
 			if (value is IEnumerable) {
-				JArray array = new JArray();
+				JSONArray array = new JSONArray();
 				foreach (object item in (IEnumerable)value) array.Add(ToNode(item));
 				return array;
 			}

@@ -14,7 +14,7 @@ namespace Saga.Database.Entities {
 
 		public void Parse(string json) {
 			items.Clear();
-			JArray array = JSON.Parse(json).AsArray;
+			JSONArray array = JSON.Parse(json).AsArray;
 			for (int i = 0; i < array.Count; i++) {
 				Item item = new Item();
 				item.Parse(array[i].ToString());

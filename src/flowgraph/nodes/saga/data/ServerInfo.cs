@@ -27,7 +27,7 @@ namespace flowgraph.nodes.saga.data {
 		/// The table's version; 0 for a table the server does not list.
 		/// </summary>
 		public int getTableVersion(string table) {
-			JObject version = tables == null ? null : JSON.Parse(tables)[table];
+			JSONNode version = tables == null ? null : JSON.Parse(tables)[table];
 			return version == null ? 0 : (int)FromNode(version, typeof(int));
 		}
 	}

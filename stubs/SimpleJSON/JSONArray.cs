@@ -2,10 +2,10 @@
 using System.Collections.Generic;
 
 namespace SimpleJSON {
-	public class JArray : JObject {
-		readonly List<JObject> items = new List<JObject>();
+	public class JSONArray : JSONNode {
+		readonly List<JSONNode> items = new List<JSONNode>();
 
-		public override JObject this[int index] {
+		public override JSONNode this[int index] {
 			get { return items[index]; }
 		}
 
@@ -13,7 +13,7 @@ namespace SimpleJSON {
 			get { return items.Count; }
 		}
 
-		public void Add(JObject item) {
+		public void Add(JSONNode item) {
 			items.Add(item);
 		}
 
