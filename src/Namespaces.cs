@@ -1,4 +1,4 @@
-// Namespaces that files import and take nothing from yet.
+// Namespaces that files import and take nothing from.
 namespace flowgraph.variables {
 }
 
